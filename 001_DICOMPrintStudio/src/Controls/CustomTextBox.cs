@@ -1,0 +1,41 @@
+using System.Drawing;
+using System.Windows.Forms;
+using System.Drawing.Design;
+
+namespace DICOMPrintStudio.Controls
+{
+    public class CustomTextBox : TextBox
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        public CustomTextBox()
+            : base()
+        {
+            InitializeComponent();
+
+            this.SetStyle(ControlStyles.SupportsTransparentBackColor, true);
+            // UserPaint makes the control draw itself, and double buffering reduces flicker on
+            // redraw.
+            this.SetStyle(ControlStyles.UserPaint |
+                ControlStyles.ResizeRedraw |
+                ControlStyles.SupportsTransparentBackColor |
+                ControlStyles.AllPaintingInWmPaint |
+                ControlStyles.OptimizedDoubleBuffer, true);
+            // Transparent is accepted only because SupportsTransparentBackColor was set above;
+            // without it this assignment throws ArgumentException.
+            this.BackColor = Color.Transparent;
+        }
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+        private void InitializeComponent()
+        {
+            components = new System.ComponentModel.Container();
+        }
+    }
+}

@@ -1,0 +1,77 @@
+using System;
+using System.Windows.Forms;
+using System.Runtime.InteropServices;
+using System.Text;
+
+
+namespace DICOMPrintStudio
+{
+    static class _util
+    {
+        [DllImport("kernel32.dll", CharSet = CharSet.Auto)]
+        public static extern int GetShortPathName(
+        [MarshalAs(UnmanagedType.LPTStr)] string path,
+        [MarshalAs(UnmanagedType.LPTStr)] StringBuilder shortPath,
+        int shortPathLength);
+
+        public static float inch2mm(float val)
+        {
+            return val * 25.4f;
+        }
+        public static bool IsDate(String sdate)
+        {
+            // Accepts a string that parses under either the fr-FR (day first) or en-US (month
+            // first) culture, so "03/04/2020" passes as either date.
+            if (ValidateDateFR(sdate) || ValidateDateUS(sdate))
+            {
+                return true;
+            }
+            return false;
+        }
+        public static bool ValidateDateFR(String stringDateValue)
+        {
+
+            try
+            {
+
+                System.Globalization.CultureInfo enGB = new System.Globalization.CultureInfo("fr-FR");
+
+                DateTime result = System.DateTime.Parse(stringDateValue, enGB);
+
+                return true;
+
+            }
+
+            catch { return false; }
+
+        }
+        public static bool ValidateDateUS(String stringDateValue)
+        {
+
+            try
+            {
+
+                System.Globalization.CultureInfo enGB = new System.Globalization.CultureInfo("en-US");
+
+                DateTime result = System.DateTime.Parse(stringDateValue, enGB);
+
+                return true;
+
+            }
+
+            catch { return false; }
+
+        }
+
+        /// <summary>
+        /// Buffer holds 255 characters; the API result is ignored, so a failure or longer path
+        /// yields an empty or partial string.
+        /// </summary>
+        public static string ToShortPathName(string longName)
+        {
+            StringBuilder s = new StringBuilder(255);
+            GetShortPathName(longName, s, s.Capacity);
+            return s.ToString();
+        }
+    }
+}

@@ -155,7 +155,7 @@ namespace BackupControl{
         /// Creates only the parent folder of the target path, not a folder named after the file.
         /// </summary>
         private void createDir(string filename) {
-            Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(destinyDirectory, filename)));
+            Directory.CreateDirectory(Path.GetDirectoryName(destinyDirectory + filename));
         }
 
 
@@ -170,8 +170,8 @@ namespace BackupControl{
             }
             for (int i = 0; i < movedFiles.Length; i++) {
                 FileNode searched = FileNode.Find(remoteFiles, movedFiles[i].Hash);
-                string fileOld = Path.Combine(destinyDirectory, searched.RelativePath);
-                string fileNew = Path.Combine(destinyDirectory, movedFiles[i].RelativePath);
+                string fileOld = destinyDirectory + searched.RelativePath;
+                string fileNew = destinyDirectory + movedFiles[i].RelativePath;
 
                 if (File.Exists(fileNew)) {
                     File.Delete(fileNew);

@@ -1,7 +1,6 @@
 using OpenCvImage.Debug;
 using OpenCvSharp.Extensions;
 using OpenCvSharp;
-using OpenCvSharp.CPlusPlus;
 using System;
 using System.Drawing;
 using System.Collections;
@@ -58,7 +57,7 @@ namespace OpenCvImage
         private Stack redoStack = new Stack();
 
         private void Read(string name) {
-            original = Cv2.ImRead(name, OpenCvSharp.LoadMode.GrayScale);
+            original = Cv2.ImRead(name, ImreadModes.Grayscale);
             original.CopyTo(image);
             image.ConvertTo(image, MatType.CV_8UC1);
         }
@@ -67,7 +66,7 @@ namespace OpenCvImage
         /// Loads the file as three-channel colour. Name keeps the path exactly as given.
         /// </summary>
         public CvImage(string name) {
-            image = new Mat(name, LoadMode.Color);
+            image = new Mat(name, ImreadModes.Color);
             original = new Mat();
             image.CopyTo(original);
             
@@ -86,7 +85,7 @@ namespace OpenCvImage
 
         public void Write(string name)
         {
-            Cv2.ImWrite(name, this.image);
+            System.IO.File.WriteAllBytes(name, this.image.ToBytes(System.IO.Path.GetExtension(name)));
         }
 
         /// <summary>
@@ -108,7 +107,7 @@ namespace OpenCvImage
         public void Resize(int x, int y) {
             this.actionSave();
             var output = new Mat();
-            Cv2.Resize(image, output, new OpenCvSharp.CPlusPlus.Size(x, y));
+            Cv2.Resize(image, output, new OpenCvSharp.Size(x, y));
             output.CopyTo(image);
         }
 
@@ -176,7 +175,7 @@ namespace OpenCvImage
             Mat gray = new Mat();
             if (this.image.Channels() == 1)
                 return;
-            Cv2.CvtColor(this.image, gray, ColorConversion.BgrToGray);
+            Cv2.CvtColor(this.image, gray, ColorConversionCodes.BGR2GRAY);
             gray.CopyTo(this.image);
         }
 
@@ -303,7 +302,7 @@ namespace OpenCvImage
         {
             this.actionSave();
             this.image.ConvertTo(this.image, MatType.CV_32FC1);
-            Cv2.Filter2D(this.image, this.image, -1, kernel, new OpenCvSharp.CPlusPlus.Point(-1, -1), 0, BorderType.Default);
+            Cv2.Filter2D(this.image, this.image, -1, kernel, new OpenCvSharp.Point(-1, -1), 0, BorderTypes.Default);
             this.image.ConvertTo(this.image, MatType.CV_8UC1);
         }
 
@@ -351,7 +350,7 @@ namespace OpenCvImage
             this.toGray();
 
             Mat blur = new Mat();
-            Cv2.GaussianBlur(image, blur, new OpenCvSharp.CPlusPlus.Size(), radius);
+            Cv2.GaussianBlur(image, blur, new OpenCvSharp.Size(), radius);
             Mat lowContrastMask = image - blur;
 
             image = image*(1+amount) + blur*-amount;
@@ -379,7 +378,7 @@ namespace OpenCvImage
             Mat img = image.Clone();
             
             // The same value is used for both window width and height.
-            Cv2.AdaptiveBilateralFilter(image, img, new OpenCvSharp.CPlusPlus.Size(windowsSize, windowsSize), sigma);
+            Cv2.BilateralFilter(image, img, windowsSize, sigma, sigma);
             img.CopyTo(image);
         }
 
@@ -387,9 +386,9 @@ namespace OpenCvImage
             switch (morphlogy) {
                 case Morphology.Open:
                     // Opening with an elliptical structuring element KernelSize pixels across.
-                    Cv2.MorphologyEx(image, image, MorphologyOperation.Open,
-                        Cv2.GetStructuringElement(OpenCvSharp.CPlusPlus.StructuringElementShape.Ellipse,
-                        new OpenCvSharp.CPlusPlus.Size(KernelSize, KernelSize)));
+                    Cv2.MorphologyEx(image, image, MorphTypes.Open,
+                        Cv2.GetStructuringElement(MorphShapes.Ellipse,
+                        new OpenCvSharp.Size(KernelSize, KernelSize)));
                     break;
 
                 case Morphology.Close:
@@ -454,7 +453,7 @@ namespace OpenCvImage
             Mat negative = new Mat(image.Rows, image.Cols, MatType.CV_64FC1);
             for (int i = 0; i < image.Rows; i++) {
                 for (int j = 0; j < image.Cols; j++) {
-                    double v = image.Get<double>(i, j);
+                    double v = image.Get<byte>(i, j);
                     negative.Set<double>(i, j, Math.Abs(mean - v));
                 }
             }

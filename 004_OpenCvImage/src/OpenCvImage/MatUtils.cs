@@ -1,5 +1,5 @@
 using System.Linq;
-using OpenCvSharp.CPlusPlus;
+using OpenCvSharp;
 using System.Diagnostics.Contracts;
 
 namespace OpenCvImage {

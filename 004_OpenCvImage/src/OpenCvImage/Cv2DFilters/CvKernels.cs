@@ -1,4 +1,3 @@
-using OpenCvSharp.CPlusPlus;
 using OpenCvSharp;
 
 namespace OpenCvImage.Cv2DFilters
@@ -13,11 +12,11 @@ namespace OpenCvImage.Cv2DFilters
 
         private CvKernels()
         {
-            this.Sharpen = new Mat(new OpenCvSharp.CPlusPlus.Size(3, 3), OpenCvSharp.CPlusPlus.MatType.CV_64FC1);
-            this.GaussianBlur = new Mat(new OpenCvSharp.CPlusPlus.Size(3, 3), OpenCvSharp.CPlusPlus.MatType.CV_64FC1);
-            this.Unsharp = new Mat(new OpenCvSharp.CPlusPlus.Size(3, 3), OpenCvSharp.CPlusPlus.MatType.CV_64FC1);
-            this.EdgeDetection = new Mat(new OpenCvSharp.CPlusPlus.Size(3, 3), OpenCvSharp.CPlusPlus.MatType.CV_64FC1);
-            this.EdgeFortification = new Mat(new OpenCvSharp.CPlusPlus.Size(3, 3), OpenCvSharp.CPlusPlus.MatType.CV_64FC1);
+            this.Sharpen = new Mat(new OpenCvSharp.Size(3, 3), OpenCvSharp.MatType.CV_64FC1);
+            this.GaussianBlur = new Mat(new OpenCvSharp.Size(3, 3), OpenCvSharp.MatType.CV_64FC1);
+            this.Unsharp = new Mat(new OpenCvSharp.Size(3, 3), OpenCvSharp.MatType.CV_64FC1);
+            this.EdgeDetection = new Mat(new OpenCvSharp.Size(3, 3), OpenCvSharp.MatType.CV_64FC1);
+            this.EdgeFortification = new Mat(new OpenCvSharp.Size(3, 3), OpenCvSharp.MatType.CV_64FC1);
 
             // Set takes (row, col), but each kernel here is symmetric, so the order does not
             // matter. The weights sum to 1, so flat areas keep their brightness.

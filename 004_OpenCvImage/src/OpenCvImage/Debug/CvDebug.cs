@@ -1,4 +1,3 @@
-using OpenCvSharp.CPlusPlus;
 using OpenCvSharp;
 using System.Drawing;
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using OpenCvSharp;
-using OpenCvSharp.CPlusPlus;
 
 namespace OpenCvImage.Fft
 {
@@ -36,7 +35,7 @@ namespace OpenCvImage.Fft
             int height = Cv2.GetOptimalDFTSize(image.Rows);
             int width = Cv2.GetOptimalDFTSize(image.Cols);
 
-            Cv2.CopyMakeBorder(image, p, 0, height - image.Rows, 0, width - image.Cols, BorderType.Constant, Scalar.All(0));
+            Cv2.CopyMakeBorder(image, p, 0, height - image.Rows, 0, width - image.Cols, BorderTypes.Constant, Scalar.All(0));
 
             Mat pConvert = new Mat();
             p.ConvertTo(pConvert, MatType.CV_32FC1, 1, 0);
@@ -84,10 +83,10 @@ namespace OpenCvImage.Fft
             Mat invert = new Mat();
 
             //invert 
-            Cv2.Dft(revert, invert, DftFlag2.REAL_OUTPUT | DftFlag2.INVERSE);
+            Cv2.Dft(revert, invert, DftFlags.RealOutput | DftFlags.Inverse);
 
             // The inverse DFT is not scaled; normalising to 0..1 makes that scale irrelevant.
-            Cv2.Normalize(invert, invert, 0, 1, NormType.MinMax);
+            Cv2.Normalize(invert, invert, 0, 1, NormTypes.MinMax);
 
             //crop
             image = new Mat(invert, new Rect(0, 0, imageCols, imageRows));
@@ -148,7 +147,7 @@ namespace OpenCvImage.Fft
             // magI2 shares data with toShow.
             var magI2 = toShow[new Rect(0, 0, toShow.Cols & -2, toShow.Rows & -2)];
 
-            Cv2.Normalize(magI2, magI2, 0, 1, NormType.MinMax);
+            Cv2.Normalize(magI2, magI2, 0, 1, NormTypes.MinMax);
 
             OpenCvImage.Debug.CvDebug.GetInstance().Show(magI2, "Spectrum Magnitude", x, y);
         }
@@ -181,7 +180,7 @@ namespace OpenCvImage.Fft
             int radius = (int)((this.fftMagnitude.Rows + this.fftMagnitude.Cols / 2) * level);
 
             // Thickness -1 fills the disc, zeroing magnitudes around half the unpadded image size.
-            Cv2.Circle(this.fftMagnitude, new Point(this.imageCols / 2, this.imageRows / 2), radius, CvColor.Black, -1, LineType.AntiAlias, 0);
+            Cv2.Circle(this.fftMagnitude, new Point(this.imageCols / 2, this.imageRows / 2), radius, Scalar.Black, -1, LineTypes.AntiAlias, 0);
         }
     }
 }

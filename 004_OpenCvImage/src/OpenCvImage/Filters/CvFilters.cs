@@ -1,4 +1,3 @@
-using OpenCvSharp.CPlusPlus;
 using OpenCvSharp;
 
 namespace OpenCvImage.Filters
@@ -29,7 +28,7 @@ namespace OpenCvImage.Filters
         /// <returns></returns>
         public static Mat Morphologic(Mat image, Morphology morphology, int KernelSize)
         {
-            return Morphologic(image, morphology, KernelSize, StructuringElementShape.Ellipse);
+            return Morphologic(image, morphology, KernelSize, MorphShapes.Ellipse);
         }
 
         /// <summary>
@@ -40,7 +39,7 @@ namespace OpenCvImage.Filters
         /// <param name="KernelSize">Kernel size</param>
         /// <param name="structure"></param>
         /// <returns></returns>
-        public static Mat Morphologic(Mat image, Morphology morphology, int KernelSize, StructuringElementShape structure)
+        public static Mat Morphologic(Mat image, Morphology morphology, int KernelSize, MorphShapes structure)
         {
             // A Morphology value without a case leaves the image untouched and still returns it.
             switch (morphology)
@@ -49,13 +48,13 @@ namespace OpenCvImage.Filters
                     {
                         // Open erodes then dilates, removing bright specks smaller than the
                         // kernel; Close does the reverse and fills small dark gaps.
-                        Cv2.MorphologyEx(image, image, MorphologyOperation.Open, Cv2.GetStructuringElement(structure, new Size(KernelSize, KernelSize)));
+                        Cv2.MorphologyEx(image, image, MorphTypes.Open, Cv2.GetStructuringElement(structure, new Size(KernelSize, KernelSize)));
                         break;
                     }
 
                 case Morphology.Close:
                     {
-                        Cv2.MorphologyEx(image, image, MorphologyOperation.Close, Cv2.GetStructuringElement(structure, new Size(KernelSize, KernelSize)));
+                        Cv2.MorphologyEx(image, image, MorphTypes.Close, Cv2.GetStructuringElement(structure, new Size(KernelSize, KernelSize)));
                         break;
                     }
 

@@ -1,4 +1,3 @@
-using OpenCvSharp.CPlusPlus;
 using OpenCvSharp;
 
 namespace OpenCvImage.Heatmap
@@ -157,7 +156,7 @@ namespace OpenCvImage.Heatmap
                 for (int j = 0; j < image.Cols; j++)
                 {
                     // The colour functions are written for values 0 to 255.
-                    var v = image.Get<int>(i, j);
+                    var v = image.Get<byte>(i, j);
 
                     // A HeatMapType without a case leaves that pixel of Result unset.
                     switch (heatMapType)

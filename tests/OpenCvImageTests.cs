@@ -1,0 +1,202 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Threading;
+using ImageConvert;
+using OpenCvImage;
+using OpenCvImage.Filters;
+using OpenCvImage.Heatmap;
+using OpenCvSharp;
+using Xunit;
+
+namespace Tests
+{
+    [Trait("Category", "OpenCv")]
+    public class OpenCvImageTests
+    {
+        // A 40x30 colour bitmap: left half dark red, right half light blue.
+        static Bitmap Colour()
+        {
+            Bitmap b = new Bitmap(40, 30);
+            for (int x = 0; x < 40; x++)
+                for (int y = 0; y < 30; y++)
+                    b.SetPixel(x, y, x < 20 ? Color.FromArgb(120, 10, 10) : Color.FromArgb(120, 200, 250));
+            return b;
+        }
+
+        static Mat Read(string path)
+        {
+            return Cv2.ImDecode(File.ReadAllBytes(path), ImreadModes.Unchanged);
+        }
+
+        [Fact]
+        public void SaveInGraScaleWritesGrayImageWithResolution()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "cv" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            // The DICOM print joins its folder with a backslash.
+            string name = dir + "\\imageGrayscale.jpg";
+
+            Converter.SaveInGraScale(name, Colour(), 320, 300);
+
+            string written = Path.Combine(dir, "imageGrayscale.jpg");
+            Mat gray = Read(written);
+            Assert.Equal(1, gray.Channels());
+            Assert.Equal(new OpenCvSharp.Size(40, 30), gray.Size());
+            using (Image img = Image.FromStream(File.OpenRead(written)))
+            {
+                Assert.Equal(320, img.HorizontalResolution, 1);
+                Assert.Equal(300, img.VerticalResolution, 1);
+            }
+        }
+
+        [Fact]
+        public void CvImageOperationsChangeTheImage()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+            Colour().Save(file);
+            CvImage im = new CvImage(file);
+            Assert.Equal(file, im.Name);
+
+            im.ToGray();
+            Bitmap gray = im.GetBitmap();
+            int dark = gray.GetPixel(5, 5).R, light = gray.GetPixel(30, 5).R;
+            Assert.True(dark < light);
+
+            im.Inverse();
+            Assert.Equal(255 - dark, im.GetBitmap().GetPixel(5, 5).R);
+            im.Undo();
+
+            im.GammaCorrection(1.1);
+            Assert.True(im.GetBitmap().GetPixel(5, 5).R > dark);
+            im.Undo();
+            im.Ajust_Brightness_and_Contrast(1, 20);
+            Assert.Equal(dark + 20, im.GetBitmap().GetPixel(5, 5).R);
+            im.Adjust_Brightness(10);
+            Assert.Equal(dark + 30, im.GetBitmap().GetPixel(5, 5).R);
+            im.Adjust_Contrast(2);
+            Assert.Equal(2 * (dark + 30), im.GetBitmap().GetPixel(5, 5).R);
+
+            // Each filter runs and keeps the size; the edge between the halves changes.
+            foreach (Action filter in new Action[] { im.applySharpen, im.applyGaussianBlur, im.applyEdgeDetection,
+                im.applyUnSharp, im.applyEdgeFortification, () => im.UnsharpMask(1, 2, 0), im.HistogramEqualization,
+                () => im.Denoise(3), im.BilateraFilter, () => im.Morphologic(Morphology.Open, 3), im.Canny })
+            {
+                im.Restore();
+                im.ToGray();
+                filter();
+                Bitmap b = im.GetBitmap();
+                Assert.Equal(40, b.Width);
+                Assert.Equal(30, b.Height);
+            }
+
+            im.Restore();
+            im.Heatmap(HeatMapType.RedGreenFading);
+            Color c = im.GetBitmap().GetPixel(5, 5);
+            Assert.Equal(dark, c.G);
+            Assert.Equal(255 - dark, c.R);
+
+            im.Resize(20);
+            Assert.Equal(15, im.GetBitmap().Height);
+            im.Restore();
+            Assert.Equal(40, im.GetBitmap().Width);
+
+            Assert.True(im.FocusMeasure() > 0);
+            Assert.True(im.BlurMeasure() > 0);
+
+            string outFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".jpg");
+            im.Write(outFile);
+            Assert.Equal(40, Read(outFile).Cols);
+        }
+
+        [Fact]
+        public void DeviationMeasureIsMeanAbsoluteDeviation()
+        {
+            Bitmap b = new Bitmap(2, 1);
+            b.SetPixel(0, 0, Color.Black);
+            b.SetPixel(1, 0, Color.FromArgb(10, 10, 10));
+            CvImage im = new CvImage(b);
+            im.ToGray();
+            Assert.Equal(5, im.DeviationMeasure(), 1);
+        }
+
+        [Fact]
+        public void UndoAndRedoStacksAreBounded()
+        {
+            CvImage im = new CvImage(Colour());
+            im.ToGray();
+            for (int i = 0; i < 12; i++) im.Inverse();
+            Assert.Equal(10, im.UndoStackCount);
+            Assert.Throws<CvImageException>(() => im.UndoStackSize = 5);
+            int undone = 0;
+            while (im.Undo()) undone++;
+            Assert.Equal(10, undone);
+            Assert.Equal(10, im.RedoStackCount);
+            Assert.True(im.Redo());
+            Assert.Equal(1, im.UndoStackCount);
+            im.UndoStackClear();
+            Assert.False(im.Undo());
+            Assert.False(im.Redo());
+        }
+
+        [Fact]
+        public void BrightnessAndContrastSaturate()
+        {
+            Bitmap b = new Bitmap(1, 1);
+            b.SetPixel(0, 0, Color.FromArgb(250, 250, 250));
+            CvImage im = new CvImage(b);
+            im.Adjust_Brightness(10);
+            Assert.Equal(255, im.GetBitmap().GetPixel(0, 0).R);
+            im.Undo();
+            im.Adjust_Contrast(1.5);
+            Assert.Equal(255, im.GetBitmap().GetPixel(0, 0).R);
+            im.Undo();
+            im.Ajust_Brightness_and_Contrast(1, -20);
+            Assert.Equal(230, im.GetBitmap().GetPixel(0, 0).R);
+        }
+
+        [Fact]
+        public void MorphologicAndHeatmapOnMats()
+        {
+            // A one-pixel speck on black: opening removes it, dilating grows it.
+            Mat speck = new Mat(9, 9, MatType.CV_8UC1, Scalar.All(0));
+            speck.Set<byte>(4, 4, 255);
+            Assert.Equal(0, Cv2.CountNonZero(CvFilters.Morphologic(speck.Clone(), Morphology.Open)));
+            Assert.Equal(0, Cv2.CountNonZero(CvFilters.Morphologic(speck.Clone(), Morphology.Erode)));
+            Assert.True(Cv2.CountNonZero(CvFilters.Morphologic(speck.Clone(), Morphology.Dilate, 3)) > 1);
+            Mat hole = new Mat(9, 9, MatType.CV_8UC1, Scalar.All(255));
+            hole.Set<byte>(4, 4, 0);
+            Assert.Equal(81, Cv2.CountNonZero(CvFilters.Morphologic(hole, Morphology.Close)));
+
+            Mat gray = new Mat(1, 2, MatType.CV_8UC1, Scalar.All(64));
+            gray.Set<byte>(0, 1, 200);
+            Mat heat = new CvHeatMap().Heatmap(gray, HeatMapType.Common);
+            Assert.Equal(new Vec3b(128, 127, 0), heat.Get<Vec3b>(0, 0));
+            Assert.Equal(new Vec3b(0, 144, 111), heat.Get<Vec3b>(0, 1));
+        }
+
+        [Fact]
+        public void FftWindowsWaitForAKey()
+        {
+            Thread keys = new Thread(() =>
+            {
+                for (int i = 0; i < 200; i++)
+                {
+                    Thread.Sleep(200);
+                    try { Process.Start("xdotool", "search --name \"Spectrum|Croped|Image\" windowfocus --sync key space").WaitForExit(); }
+                    catch (Exception) { }
+                }
+            }) { IsBackground = true };
+            keys.Start();
+
+            CvImage im = new CvImage(Colour());
+            im.FFT();
+            im.IFFT();
+            im.Show("Image");
+            Bitmap back = im.GetBitmap();
+            Assert.Equal(40, back.Width);
+            Assert.Equal(30, back.Height);
+        }
+    }
+}

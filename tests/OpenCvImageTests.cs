@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.Threading;
 using ImageConvert;
 using OpenCvImage;
 using OpenCvImage.Filters;
@@ -179,24 +178,23 @@ namespace Tests
         [Fact]
         public void FftWindowsWaitForAKey()
         {
-            Thread keys = new Thread(() =>
+            // OpenCV's windows are GTK 3, and Mono's Windows Forms, which other tests start, loads
+            // GTK 2: the two cannot share a process, so the windows open in one of their own.
+            Process shell = Process.Start(new ProcessStartInfo("csharp", "-r:./OpenCvImage.dll -r:System.Drawing -e " +
+                "'var im = new OpenCvImage.CvImage(new System.Drawing.Bitmap(40, 30)); im.FFT(); im.IFFT(); im.Show(\"Image\"); " +
+                "var b = im.GetBitmap(); Console.Write(b.Width + \"x\" + b.Height);'")
             {
-                for (int i = 0; i < 200; i++)
-                {
-                    Thread.Sleep(200);
-                    try { Process.Start("xdotool", "search --name \"Spectrum|Croped|Image\" windowfocus --sync key space").WaitForExit(); }
-                    catch (Exception) { }
-                }
-            }) { IsBackground = true };
-            keys.Start();
-
-            CvImage im = new CvImage(Colour());
-            im.FFT();
-            im.IFFT();
-            im.Show("Image");
-            Bitmap back = im.GetBitmap();
-            Assert.Equal(40, back.Width);
-            Assert.Equal(30, back.Height);
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                WorkingDirectory = Path.GetDirectoryName(typeof(CvImage).Assembly.Location)
+            });
+            // Each window waits for a key: one is sent to whichever is open until the shell ends.
+            for (int i = 0; i < 120 && !shell.WaitForExit(500); i++)
+            {
+                Process.Start("xdotool", "search --name \"Spectrum|Croped|Image\" windowfocus --sync key space").WaitForExit(5000);
+            }
+            Assert.True(shell.HasExited);
+            Assert.Equal("40x30", shell.StandardOutput.ReadToEnd());
         }
     }
 }

@@ -344,6 +344,7 @@ namespace DICOMPrintStudio
                 pastaDeModelos = pastaDeDados + @"templates\";
                 pastaDeImagensExcluidas = Config.pastaDeImagens + @"deleted\";
                 pastaDeImagensOriginais = Config.pastaDeImagens + @"originals\";
+                DB_CONNECTION_STRING = @"Data Source=" + databasePath + ";PRAGMA journal_mode=WAL;";
 
                 // The file is loaded a second time here. A failure in this step also makes
                 // LoadXMLConfigs return false.

@@ -27,7 +27,7 @@ namespace DICOMPrintStudio
         public List<PictureBoxPlus> thbImgList = new List<PictureBoxPlus>(); //tentativa de guardar referencias de todos os elementos da thumbnail dessa imagem
         public bool thummbLoaded = false;
         public bool patientAreaDefined = false;
-        public DICOMPrintStudio.Tapete.patientArea PatientArea;
+        public DICOMPrintStudio.patientArea PatientArea;
 
 
         public List<Radiografia> Radiografias = new List<Radiografia>();

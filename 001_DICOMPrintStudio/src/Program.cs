@@ -5,7 +5,6 @@ using System.Globalization;
 using System.Threading;
 using System.Windows.Forms;
 using SharpRaven;
-using SharpRaven.Data;
 
 namespace DICOMPrintStudio
 {

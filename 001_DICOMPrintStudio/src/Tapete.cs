@@ -1,7 +1,6 @@
 using DICOMPrintStudio.Controls;
 using DICOMPrintStudio.Data;
 using DICOMPrintStudio.Resources;
-using non_visual_controls;
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -50,6 +50,11 @@ namespace DICOMPrintStudio
         public static int NumPacientes = 0;
         public static Paciente PacienteAtual;
 
+        public static List<Modo> Modos
+        {
+            get { return modos; }
+        }
+
         public static Modo ModoAtual
         {
             get { return modoAtual; }
@@ -231,6 +236,12 @@ namespace DICOMPrintStudio
 
             string typeName = "System.Windows.Forms.PropertyGridInternal.GridErrorDlg";
             Type gridErrorDlgType = typeof(System.Windows.Forms.Form).Assembly.GetType(typeName);
+            if (gridErrorDlgType == null)
+            {
+                // Mono's Windows Forms has no such dialog: the same title and message go in a plain box.
+                System.Windows.Forms.MessageBox.Show(customMessage + " " + ex.Message, title);
+                return;
+            }
             System.Windows.Forms.Form gridErrorDlg
                 = (System.Windows.Forms.Form)Activator
                             .CreateInstance(gridErrorDlgType

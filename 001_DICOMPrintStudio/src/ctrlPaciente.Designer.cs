@@ -33,7 +33,7 @@ namespace DICOMPrintStudio
             this.lblNomeDoDentista = new System.Windows.Forms.Label();
             this.txtNomeDoDentista = new System.Windows.Forms.TextBox();
             this.lblIdade = new System.Windows.Forms.Label();
-            this.picFotoDoPaciente = new DICOMPrintStudio.SelectablePictureBox();
+            this.picFotoDoPaciente = new SelectablePictureBox();
             this.btnEditarSalvar = new System.Windows.Forms.Button();
             this.pnlPaciente.SuspendLayout();
             this.pnlRight.SuspendLayout();

@@ -1,0 +1,309 @@
+using System;
+using System.Data;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DICOMPrintStudio;
+using DICOMPrintStudio.Forms;
+using Xunit;
+using static Tests.Programa;
+
+namespace Tests
+{
+    /// <summary>
+    /// Finding, creating and editing patients through the main window.
+    /// </summary>
+    [Collection("Programa")]
+    public class PacienteTests
+    {
+        static T Tela<T>(Control raiz) where T : Control
+        {
+            foreach (Control c in raiz.Controls)
+            {
+                if (c is T) return (T)c;
+                T achado = Tela<T>(c);
+                if (achado != null) return achado;
+            }
+            return null;
+        }
+
+        static void Preencher(ctrlPaciente tela, string codigo, string nome, string nascimento, string dentista)
+        {
+            Achar<TextBox>(tela, "txtCodigo").Text = codigo;
+            Achar<TextBox>(tela, "txtNome").Text = nome;
+            Achar<MaskedTextBox>(tela, "txtDataDeNascimento").Text = nascimento;
+            Achar<TextBox>(tela, "txtNomeDoDentista").Text = dentista;
+        }
+
+        // A patient created through the new patient screen, as a user does.
+        static Paciente Criar(frmMainForm form, string codigo, string nome, string dentista = "Dr. Souza")
+        {
+            ClicarNoBotao(Barra(form, 0), "Novo paciente");
+            ctrlPaciente tela = Tela<ctrlPaciente>(form);
+            Preencher(tela, codigo, nome, "15/03/1990", dentista);
+            Assert.Empty(Responder(() => Clicar(tela, "btnEditarSalvar")));
+            return Workflow.PacienteAtual;
+        }
+
+        static DataGridView Buscar(frmMainForm form, string texto)
+        {
+            ctrlBuscarPaciente busca = Tela<ctrlBuscarPaciente>(form);
+            Achar<TextBox>(busca, "txtBuscarPorNome").Text = texto;
+            Clicar(busca, "btnBuscar");
+            return Achar<DataGridView>(busca, "grdResultadosDaBusca");
+        }
+
+        static string[] Nomes(DataGridView grid)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value.ToString()).ToArray();
+        }
+
+        static void Marcar(frmMainForm form, DataGridView grid, int linha)
+        {
+            Chamar(Tela<ctrlBuscarPaciente>(form), "grdResultadosDaBusca_CellMouseClick", grid,
+                new DataGridViewCellMouseEventArgs(0, linha, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+        }
+
+        [Fact]
+        public void ProgramaRecusaALicencaEAtrasDelaAbreAJanela()
+        {
+            Process mono = Process.Start(new ProcessStartInfo("mono", "\"" + typeof(frmMainForm).Assembly.Location + "\"")
+            { UseShellExecute = false, RedirectStandardOutput = true });
+            Assert.True(mono.WaitForExit(30000));
+            Assert.Equal(0, mono.ExitCode);
+
+            frmMainForm form = Abrir();
+            Assert.True(Directory.Exists(Config.pastaDeImagensOriginais));
+            Assert.True(File.Exists(Config.pastaDeDados + "DICOMPrintStudio.db"));
+            Assert.True(File.Exists(Config.pastaDeDados + "logo.png"));
+            Assert.Equal("Novo paciente - Dados pessoais", form.Text);
+            Assert.True(Tela<ctrlPaciente>(form).Visible);
+            form.Close();
+        }
+
+        [Fact]
+        public void CriaPacienteComFotoEReabreComoFoiSalvo()
+        {
+            frmMainForm form = Abrir();
+            ctrlPaciente tela = Tela<ctrlPaciente>(form);
+            string codigo = NovoCodigo();
+            Preencher(tela, codigo, "  Maria da Silva ", "15/03/1990", "Dr. Souza");
+            string foto = Path.Combine(Path.GetTempPath(), codigo + ".jpg");
+            new Bitmap(40, 40).Save(foto, ImageFormat.Jpeg);
+            tela.GetType().GetField("caminhoFotoPaciente", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(tela, foto);
+
+            Assert.Empty(Responder(() => Clicar(tela, "btnEditarSalvar")));
+
+            // The new patient moves into the patient mode.
+            Assert.Equal(2, Workflow.ModoAtual.Id);
+            Assert.Equal("Maria da Silva - Dados pessoais", form.Text);
+            Paciente salvo = new Paciente(Workflow.PacienteAtual.Id);
+            Assert.Equal(codigo, salvo.Codigo);
+            Assert.Equal("Maria da Silva", salvo.Nome);
+            Assert.Equal("15/03/1990", salvo.DataDeNascimento);
+            Assert.Equal("Dr. Souza", salvo.NomeDoDentista);
+            Assert.NotNull(salvo.Foto.Imagem);
+            Assert.True(File.Exists(Config.pastaDeFotos + salvo.Id + "_foto.jpg"));
+
+            // Reopened from the search, it shows as saved, age included.
+            ClicarNoBotao(Barra(form, 0), "Buscar");
+            DataGridView grid = Buscar(form, codigo);
+            Marcar(form, grid, 0);
+            Clicar(Tela<ctrlBuscarPaciente>(form), "btnSelecionarPacientes");
+            Assert.Equal("Maria da Silva", Achar<TextBox>(tela, "txtNome").Text);
+            Assert.Equal(codigo, Achar<TextBox>(tela, "txtCodigo").Text);
+            int anos = DateTime.Today.Year - 1990 - (DateTime.Today < new DateTime(DateTime.Today.Year, 3, 15) ? 1 : 0);
+            Assert.StartsWith(anos + " anos", Achar<Label>(tela, "lblIdade").Text);
+            form.Close();
+        }
+
+        [Fact]
+        public void RecusaCodigoDuplicadoNomeDataEDentistaInvalidos()
+        {
+            frmMainForm form = Abrir();
+            string codigo = NovoCodigo();
+            Criar(form, codigo, "Ana Lima");
+
+            ClicarNoBotao(Barra(form, 0), "Novo paciente");
+            ctrlPaciente tela = Tela<ctrlPaciente>(form);
+            Preencher(tela, codigo, "Outra Pessoa", "01/01/2000", "Dr. Souza");
+            Assert.Equal(new[] { "Codigo do Paciente duplicado." }, Responder(() => Clicar(tela, "btnEditarSalvar")));
+            Preencher(tela, NovoCodigo(), "   ", "01/01/2000", "Dr. Souza");
+            Assert.Equal(new[] { "Nome deve ser inserido no formato ([sobrenome],[nome]) " }, Responder(() => Clicar(tela, "btnEditarSalvar")));
+            Preencher(tela, NovoCodigo(), "Outra Pessoa", "31/02/2000", "Dr. Souza");
+            Assert.Equal(new[] { "Formato de datas incorretos. Utilize o formato dd-MM-aaaa" }, Responder(() => Clicar(tela, "btnEditarSalvar")));
+            Preencher(tela, NovoCodigo(), "Outra Pessoa", "01/01/2000", "");
+            Assert.Equal(new[] { "Nome do dentista inválido" }, Responder(() => Clicar(tela, "btnEditarSalvar")));
+            // Nothing was saved: the screen is still the new patient's.
+            Assert.Equal(1, Workflow.ModoAtual.Id);
+            form.Close();
+        }
+
+        [Fact]
+        public void EditaComConfirmacaoECancelaUmaEdicao()
+        {
+            frmMainForm form = Abrir();
+            Paciente paciente = Criar(form, NovoCodigo(), "Joao Pereira");
+            ctrlPaciente tela = Tela<ctrlPaciente>(form);
+
+            Clicar(tela, "btnEditarSalvar");
+            Achar<TextBox>(tela, "txtNome").Text = "Joao Pereira Neto";
+            Assert.Equal(new[] { "Realmente deseja salvar trabalho?" },
+                Responder(() => Clicar(tela, "btnEditarSalvar"), DialogResult.Yes));
+            Assert.Equal("Joao Pereira Neto", new Paciente(paciente.Id).Nome);
+
+            Clicar(tela, "btnEditarSalvar");
+            Achar<TextBox>(tela, "txtNome").Text = "Nome Descartado";
+            Clicar(tela, "btnCancelar");
+            Assert.Equal("Joao Pereira Neto", Achar<TextBox>(tela, "txtNome").Text);
+            Assert.False(Achar<TextBox>(tela, "txtNome").Enabled);
+            Assert.Equal("Joao Pereira Neto", new Paciente(paciente.Id).Nome);
+            form.Close();
+        }
+
+        [Fact]
+        public void BuscaPorNomeCodigoDatasRecentesEExcluidosExcluiERestaura()
+        {
+            frmMainForm form = Abrir();
+            string sobrenome = "S" + NovoCodigo();
+            string codigo = NovoCodigo();
+            Criar(form, codigo, "Carla " + sobrenome);
+            Criar(form, NovoCodigo(), "Bruno " + sobrenome);
+            ClicarNoBotao(Barra(form, 0), "Buscar");
+            ctrlBuscarPaciente busca = Tela<ctrlBuscarPaciente>(form);
+
+            Assert.Equal(new[] { "Bruno " + sobrenome, "Carla " + sobrenome }, Nomes(Buscar(form, sobrenome)).OrderBy(n => n).ToArray());
+            Assert.Equal(new[] { "Carla " + sobrenome }, Nomes(Buscar(form, codigo)));
+            // Digits search by code.
+            Assert.Empty(Nomes(Buscar(form, "987654321")));
+
+            MonthCalendar calendario = Achar<MonthCalendar>(busca, "calBuscarPorData");
+            calendario.SelectionRange = new SelectionRange(DateTime.Today.AddDays(-1), DateTime.Today);
+            Assert.Contains("Carla " + sobrenome, Nomes(Buscar(form, "")));
+            calendario.SelectionRange = new SelectionRange(DateTime.Today.AddDays(-30), DateTime.Today.AddDays(-20));
+            Assert.DoesNotContain("Carla " + sobrenome, Nomes(Buscar(form, "")));
+
+            Clicar(busca, "btnListarRecentes");
+            Assert.Contains("Bruno " + sobrenome, Nomes(Achar<DataGridView>(busca, "grdResultadosDaBusca")));
+
+            // Delete Carla: she leaves the lists and appears among the deleted ones.
+            DataGridView grid = Buscar(form, codigo);
+            Marcar(form, grid, 0);
+            Clicar(busca, "btnExcluirPacientes");
+            Assert.Empty(Nomes(Buscar(form, codigo)));
+            CheckBox excluidos = Achar<CheckBox>(busca, "checkListarExcluidos");
+            excluidos.Checked = true;
+            Application.DoEvents();
+            grid = Buscar(form, codigo);
+            Assert.Equal(new[] { "Carla " + sobrenome }, Nomes(grid));
+
+            Marcar(form, grid, 0);
+            Clicar(busca, "btnRestaurarPacientes");
+            Assert.Empty(Nomes(Buscar(form, codigo)));
+            excluidos.Checked = false;
+            Application.DoEvents();
+            Assert.Equal(new[] { "Carla " + sobrenome }, Nomes(Buscar(form, codigo)));
+            form.Close();
+        }
+
+        [Fact]
+        public void AbreAteQuatroPacientesEMaisUmERecusado()
+        {
+            frmMainForm form = Abrir();
+            string sobrenome = "S" + NovoCodigo();
+            for (int i = 0; i < 5; i++)
+                Criar(form, NovoCodigo(), "P" + i + " " + sobrenome);
+            ClicarNoBotao(Barra(form, 0), "Buscar");
+            DataGridView grid = Buscar(form, sobrenome);
+            Assert.Equal(5, grid.Rows.Count);
+            for (int i = 0; i < 5; i++)
+                Marcar(form, grid, i);
+            Assert.False((bool)grid.Rows[4].Cells[0].Value);
+            Assert.Equal(4, Achar<ListBox>(Tela<ctrlBuscarPaciente>(form), "lstPacientesMarcados").Items.Count);
+
+            Clicar(Tela<ctrlBuscarPaciente>(form), "btnSelecionarPacientes");
+            Assert.Equal(3, Workflow.ModoAtual.Id);
+            Assert.Equal(4, Workflow.pacientes.Count);
+            ctrlPaciente tela = Tela<ctrlPaciente>(form);
+            Assert.True(tela.Visible);
+            Assert.Equal(4, Achar<ListBox>(tela, "lstPacientesSelecionados").Items.Count);
+            form.Close();
+        }
+
+        [Fact]
+        public void OcultaUmDentistaDasSugestoesEMostraDeNovo()
+        {
+            frmMainForm form = Abrir();
+            string dentista = "Dr. X" + NovoCodigo();
+            Criar(form, NovoCodigo(), "Paulo Reis", dentista);
+            ctrlPaciente tela = Tela<ctrlPaciente>(form);
+            TextBox txtDentista = Achar<TextBox>(tela, "txtNomeDoDentista");
+            Assert.Contains(dentista, txtDentista.AutoCompleteCustomSource.Cast<string>());
+
+            FormSelectDentists painel = new FormSelectDentists();
+            painel.setCaller(tela);
+            painel.Show();
+            Application.DoEvents();
+            CheckedListBox lista = painel.Controls.OfType<CheckedListBox>().Single();
+            lista.SetItemChecked(lista.Items.IndexOf(dentista), true);
+            painel.Controls.OfType<Button>().Single().PerformClick();
+            Application.DoEvents();
+            Assert.DoesNotContain(dentista, txtDentista.AutoCompleteCustomSource.Cast<string>());
+            Assert.True(new FormSelectDentists().IsInBlackList(new FormSelectDentists().LoadXML(), dentista));
+
+            painel = new FormSelectDentists();
+            painel.setCaller(tela);
+            painel.Show();
+            Application.DoEvents();
+            lista = painel.Controls.OfType<CheckedListBox>().Single();
+            lista.SetItemChecked(lista.Items.IndexOf(dentista), false);
+            painel.Controls.OfType<Button>().Single().PerformClick();
+            Application.DoEvents();
+            Assert.Contains(dentista, txtDentista.AutoCompleteCustomSource.Cast<string>());
+            form.Close();
+        }
+
+        [Fact]
+        public void ImportaCartaoSD()
+        {
+            frmMainForm form = Abrir();
+            string conhecido = NovoCodigo(), novo = NovoCodigo();
+            Paciente existente = Criar(form, conhecido, "Rita Gomes");
+            string pasta = Path.Combine(Path.GetTempPath(), "sd" + NovoCodigo());
+            Directory.CreateDirectory(pasta);
+            Action<string, string, string> cartao = (arquivo, codigo, nome) =>
+            {
+                File.WriteAllText(Path.Combine(pasta, arquivo + ".json"),
+                    "{\n\"PatientID\": \"" + codigo + "\",\n\"PatientName\": \"" + nome + "\",\n\"PatientBirthDate\": \"19850704\"\n}\n");
+                new Bitmap(30, 20).Save(Path.Combine(pasta, arquivo + ".png"), ImageFormat.Png);
+            };
+            cartao("a", conhecido, "Rita Gomes");
+            cartao("b", novo, "Novo Paciente SD");
+            cartao("c", NovoCodigo(), "Sem Imagem");
+            File.Delete(Path.Combine(pasta, "c.png"));
+            cartao("d", NovoCodigo(), "Linha Quebrada");
+            File.WriteAllText(Path.Combine(pasta, "d.json"), "{\n\"PatientBirthDate\": \"1985:07:04\"\n}\n");
+
+            Type tipo = typeof(frmMainForm).Assembly.GetType("DICOMPrintStudio.ImportarCartaoSD");
+            object importar = Activator.CreateInstance(tipo);
+            Chamar(importar, "Start", pasta);
+
+            Assert.Equal(2, tipo.GetProperty("numeroDeImagensImportadas").GetValue(importar));
+            Assert.Equal(1, tipo.GetProperty("numeroDeNovosPacientes").GetValue(importar));
+            Assert.Single(new Paciente(existente.Id).Radiografias);
+            DataManager dados = new DataManager();
+            Paciente criado = new Paciente(dados.ObterIDpeloCodigo(novo));
+            Assert.Equal("Novo Paciente SD", criado.Nome);
+            Assert.Equal("04/07/1985", criado.DataDeNascimento);
+            Assert.Single(criado.Radiografias);
+            form.Close();
+        }
+    }
+
+    [CollectionDefinition("Programa", DisableParallelization = true)]
+    public class ProgramaCollection { }
+}

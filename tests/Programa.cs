@@ -1,0 +1,105 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using DICOMPrintStudio;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Opens the program as Program.Main does once its licence check has passed, and drives its
+    /// windows.
+    /// </summary>
+    public static class Programa
+    {
+        public static frmMainForm Abrir()
+        {
+            Assert.True(Config.LoadXMLConfigs());
+            Assert.True(DicomConfig.LoadXMLConfigs());
+            CultureInfo cultureInfo = new CultureInfo(Config.SwLanguage);
+            Thread.CurrentThread.CurrentUICulture = cultureInfo;
+            Thread.CurrentThread.CurrentCulture = cultureInfo;
+            new Setup().criaPastasDeDados();
+            new Vintasoft.Twain.TwainGlobalSettings().Register("Example Company", "user@mail.example", "TWAIN_REGISTRATION_CODE");
+            frmMainForm form = new frmMainForm();
+            form.Show();
+            Application.DoEvents();
+            return form;
+        }
+
+        public static T Achar<T>(Control raiz, string nome) where T : Control
+        {
+            return (T)raiz.Controls.Find(nome, true)[0];
+        }
+
+        public static void Clicar(Control raiz, string nome)
+        {
+            Achar<Button>(raiz, nome).PerformClick();
+            Application.DoEvents();
+        }
+
+        public static void ClicarNoBotao(ToolStrip barra, string texto)
+        {
+            barra.Items.Cast<ToolStripItem>().First(i => i.Text == texto).PerformClick();
+            Application.DoEvents();
+        }
+
+        public static ToolStrip Barra(Form form, int indice)
+        {
+            // The mode buttons come first, then the step buttons.
+            return form.Controls.OfType<ToolStrip>().OrderBy(t => t.Top).ElementAt(indice);
+        }
+
+        public static object Chamar(object alvo, string metodo, params object[] args)
+        {
+            return alvo.GetType().GetMethod(metodo, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).Invoke(alvo, args);
+        }
+
+        /// <summary>
+        /// Runs the action, answering each message box it opens with resposta, and returns their
+        /// texts.
+        /// </summary>
+        public static List<string> Responder(Action acao, DialogResult resposta = DialogResult.OK)
+        {
+            List<string> textos = new List<string>();
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    FieldInfo texto = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    if (texto != null)
+                    {
+                        textos.Add((string)texto.GetValue(f));
+                        f.DialogResult = resposta;
+                    }
+                }
+            };
+            timer.Start();
+            try
+            {
+                acao();
+                Application.DoEvents();
+            }
+            finally
+            {
+                timer.Stop();
+            }
+            return textos;
+        }
+
+        private static Random sorteio = new Random();
+
+        /// <summary>
+        /// A patient code of digits, as the search takes a code.
+        /// </summary>
+        public static string NovoCodigo()
+        {
+            return sorteio.Next(100000000, 999999999).ToString();
+        }
+    }
+}

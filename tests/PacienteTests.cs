@@ -20,35 +20,6 @@ namespace Tests
     [Collection("Programa")]
     public class PacienteTests
     {
-        static T Tela<T>(Control raiz) where T : Control
-        {
-            foreach (Control c in raiz.Controls)
-            {
-                if (c is T) return (T)c;
-                T achado = Tela<T>(c);
-                if (achado != null) return achado;
-            }
-            return null;
-        }
-
-        static void Preencher(ctrlPaciente tela, string codigo, string nome, string nascimento, string dentista)
-        {
-            Achar<TextBox>(tela, "txtCodigo").Text = codigo;
-            Achar<TextBox>(tela, "txtNome").Text = nome;
-            Achar<MaskedTextBox>(tela, "txtDataDeNascimento").Text = nascimento;
-            Achar<TextBox>(tela, "txtNomeDoDentista").Text = dentista;
-        }
-
-        // A patient created through the new patient screen, as a user does.
-        static Paciente Criar(frmMainForm form, string codigo, string nome, string dentista = "Dr. Souza")
-        {
-            ClicarNoBotao(Barra(form, 0), "Novo paciente");
-            ctrlPaciente tela = Tela<ctrlPaciente>(form);
-            Preencher(tela, codigo, nome, "15/03/1990", dentista);
-            Assert.Empty(Responder(() => Clicar(tela, "btnEditarSalvar")));
-            return Workflow.PacienteAtual;
-        }
-
         static DataGridView Buscar(frmMainForm form, string texto)
         {
             ctrlBuscarPaciente busca = Tela<ctrlBuscarPaciente>(form);

@@ -16,6 +16,14 @@ namespace Tests
     /// </summary>
     public static class Programa
     {
+        static Programa()
+        {
+            // Mono's Windows Forms starts GTK 2 to read the desktop's colours, except on KDE's
+            // desktop. With OpenCV's GTK 3 already loaded by other tests, that start ends the
+            // process.
+            Environment.SetEnvironmentVariable("DESKTOP_SESSION", "KDE");
+        }
+
         public static frmMainForm Abrir()
         {
             Assert.True(Config.LoadXMLConfigs());
@@ -31,6 +39,35 @@ namespace Tests
             return form;
         }
 
+        public static T Tela<T>(Control raiz) where T : Control
+        {
+            foreach (Control c in raiz.Controls)
+            {
+                if (c is T) return (T)c;
+                T achado = Tela<T>(c);
+                if (achado != null) return achado;
+            }
+            return null;
+        }
+
+        public static void Preencher(ctrlPaciente tela, string codigo, string nome, string nascimento, string dentista)
+        {
+            Achar<TextBox>(tela, "txtCodigo").Text = codigo;
+            Achar<TextBox>(tela, "txtNome").Text = nome;
+            Achar<MaskedTextBox>(tela, "txtDataDeNascimento").Text = nascimento;
+            Achar<TextBox>(tela, "txtNomeDoDentista").Text = dentista;
+        }
+
+        // A patient created through the new patient screen, as a user does.
+        public static Paciente Criar(frmMainForm form, string codigo, string nome, string dentista = "Dr. Souza")
+        {
+            ClicarNoBotao(Barra(form, 0), "Novo paciente");
+            ctrlPaciente tela = Tela<ctrlPaciente>(form);
+            Preencher(tela, codigo, nome, "15/03/1990", dentista);
+            Assert.Empty(Responder(() => Clicar(tela, "btnEditarSalvar")));
+            return Workflow.PacienteAtual;
+        }
+
         public static T Achar<T>(Control raiz, string nome) where T : Control
         {
             return (T)raiz.Controls.Find(nome, true)[0];
@@ -39,6 +76,20 @@ namespace Tests
         public static void Clicar(Control raiz, string nome)
         {
             Achar<Button>(raiz, nome).PerformClick();
+            Application.DoEvents();
+        }
+
+        /// <summary>
+        /// A tool strip button kept in a private field of its screen.
+        /// </summary>
+        public static ToolStripItem Item(Control tela, string nome)
+        {
+            return (ToolStripItem)tela.GetType().GetField(nome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tela);
+        }
+
+        public static void ClicarNoItem(Control tela, string nome)
+        {
+            Item(tela, nome).PerformClick();
             Application.DoEvents();
         }
 

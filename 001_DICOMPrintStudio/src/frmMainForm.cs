@@ -15,6 +15,7 @@ namespace DICOMPrintStudio
         private Panel pnlTelas = new Panel();
         private ctrlBuscarPaciente ctrlBuscarPaciente1 = new ctrlBuscarPaciente();
         private ctrlPaciente ctrlPaciente1 = new ctrlPaciente();
+        private Controls.ctrlImagens ctrlImagens1 = new Controls.ctrlImagens();
         /// <summary>
         /// The screen of each visual interface number.
         /// </summary>
@@ -30,6 +31,7 @@ namespace DICOMPrintStudio
 
             telas.Add(0, ctrlBuscarPaciente1);
             telas.Add(1, ctrlPaciente1);
+            telas.Add(2, ctrlImagens1);
             foreach (Control tela in telas.Values)
             {
                 tela.Dock = DockStyle.Fill;
@@ -54,6 +56,9 @@ namespace DICOMPrintStudio
             ctrlBuscarPaciente1.evtPacientesSelecionados += ctrlBuscarPaciente1_evtPacientesSelecionados;
             ctrlPaciente1.evtPacienteCriado += ctrlPaciente1_evtPacienteCriado;
             ctrlPaciente1.evtPacienteSelecionado += ctrlPaciente1_evtPacienteSelecionado;
+            ctrlImagens1.evtPacienteSelecionado += ctrlPaciente1_evtPacienteSelecionado;
+            ctrlImagens1.evtScanStart += ctrlImagens1_evtScanStart;
+            ctrlImagens1.evtScanStop += ctrlImagens1_evtScanStop;
 
             // Workflow starts in the new patient mode.
             ctrlPaciente1.init(true);
@@ -98,16 +103,24 @@ namespace DICOMPrintStudio
         {
             Modo modo = (Modo)((ToolStripItem)sender).Tag;
             Workflow.selecionarModo(modo.Id, modo.Etapas[0].Id);
-            switch (modo.Id)
+            iniciarTela();
+        }
+
+        /// <summary>
+        /// Starts the screen of the current step, then shows it.
+        /// </summary>
+        private void iniciarTela()
+        {
+            switch (Workflow.InterfaceVisual)
             {
                 case 0:
                     ctrlBuscarPaciente1.Init();
                     break;
                 case 1:
-                    ctrlPaciente1.init(true);
+                    ctrlPaciente1.init(Workflow.ModoAtual.Id == 1);
                     break;
-                default:
-                    ctrlPaciente1.init(false);
+                case 2:
+                    ctrlImagens1.Init();
                     break;
             }
             atualizar();
@@ -117,7 +130,7 @@ namespace DICOMPrintStudio
         {
             Etapa etapa = (Etapa)((ToolStripItem)sender).Tag;
             Workflow.selecionarModo(Workflow.ModoAtual.Id, etapa.Id);
-            atualizar();
+            iniciarTela();
         }
 
         private void ctrlBuscarPaciente1_evtPacientesSelecionados(object sender, EventArgs e)
@@ -140,6 +153,21 @@ namespace DICOMPrintStudio
         private void ctrlPaciente1_evtPacienteSelecionado(object sender, EventArgs e)
         {
             this.Text = Workflow.TituloModo + " - " + Workflow.TituloEtapa;
+        }
+
+        /// <summary>
+        /// Navigation is locked while the scanner works.
+        /// </summary>
+        private void ctrlImagens1_evtScanStart(object sender, EventArgs e)
+        {
+            tsModos.Enabled = false;
+            tsEtapas.Enabled = false;
+        }
+
+        private void ctrlImagens1_evtScanStop(object sender, EventArgs e)
+        {
+            tsModos.Enabled = true;
+            tsEtapas.Enabled = true;
         }
     }
 }

@@ -1,5 +1,5 @@
 using DeployLX.Licensing.v5;
-using DICOMPrintStudio.Controls.OverrideControls;
+using OverrideControls;
 using DICOMPrintStudio.Data;
 using System;
 using System.Drawing;
@@ -360,7 +360,7 @@ namespace DICOMPrintStudio.Controls
 			#region Replicar alterações das radiografias no canvasList
 			// Replica alterações das radiografias do workflow para as radiografias
 			// na workflow atual do canvasList
-			foreach(canvasImg cvsImage in Workflow.canvasImgList)
+			foreach(Tapete.XrayImage cvsImage in Workflow.canvasImgList)
 			{
 				// Every preview entry with the same file name is updated, not only the first one.
 				if (cvsImage.imageName == radiografiaAtual.thumbPictureBox.imageName)
@@ -397,7 +397,7 @@ namespace DICOMPrintStudio.Controls
 			if (this.radiografiaAtual != null)
 			{
 				#region Marca como selecionada a imagem na aba Preview
-				foreach(canvasImg cvsImage in Workflow.canvasImgList)
+				foreach(Tapete.XrayImage cvsImage in Workflow.canvasImgList)
 				{
 					if(cvsImage.imageName == this.radiografiaAtual.thumbPictureBox.imageName)
 					{
@@ -499,6 +499,13 @@ namespace DICOMPrintStudio.Controls
 
 		private void rotacionarImagem(System.Drawing.RotateFlipType sentido = System.Drawing.RotateFlipType.Rotate90FlipNone)
 		{
+			// GDI+ under Mono leaves an image already shown unmirrored by a plain flip, so the mirror
+			// is made as a quarter turn and a turn with a flip.
+			if (sentido == System.Drawing.RotateFlipType.RotateNoneFlipX)
+			{
+				this.picImagemSelecionada.Image.RotateFlip(System.Drawing.RotateFlipType.Rotate270FlipNone);
+				sentido = System.Drawing.RotateFlipType.Rotate90FlipX;
+			}
 			// gira ou espelha a imagem conforme o sentido informado
 			this.picImagemSelecionada.Image.RotateFlip(sentido);
 			this.picImagemSelecionada.Refresh();

@@ -1,5 +1,6 @@
 using DICOMPrintStudio.Data;
 using DICOMPrintStudio.Resources;
+using OpenCvImage.CvImageMetadata;
 using System;
 using System.Data;
 using System.Drawing;
@@ -216,10 +217,15 @@ namespace DICOMPrintStudio
         #region Arquivos
         /// <summary>
         /// Reads the whole file first, so that no file stays locked while the image is in use.
+        /// The image comes as 32 bits: the images screen rotates it in place once shown, which
+        /// GDI+ under Mono does only for 32-bit images.
         /// </summary>
         public Image LerImagem(string caminho)
         {
-            return Image.FromStream(new MemoryStream(File.ReadAllBytes(caminho)));
+            using (Image lida = Image.FromStream(new MemoryStream(File.ReadAllBytes(caminho))))
+            {
+                return ImageProcessing.paraArgb(lida);
+            }
         }
 
         public Bitmap LerImagemImportada(string caminho)
@@ -227,6 +233,10 @@ namespace DICOMPrintStudio
             return (Bitmap)LerImagem(caminho);
         }
 
+        /// <summary>
+        /// Writes a JPEG that keeps the image's resolution: GDI+ under Mono leaves the JFIF
+        /// density unset, so it is written afterwards.
+        /// </summary>
         private static void salvarImagem(Image imagem, string caminho)
         {
             using (MemoryStream ms = new MemoryStream())
@@ -234,6 +244,11 @@ namespace DICOMPrintStudio
                 imagem.Save(ms, ImageFormat.Jpeg);
                 File.WriteAllBytes(caminho, ms.ToArray());
             }
+            CvImageMetadata.UpdateMetadada(caminho, new Resolution
+            {
+                x = (short)Math.Round(imagem.HorizontalResolution),
+                y = (short)Math.Round(imagem.VerticalResolution)
+            });
         }
         #endregion
     }

@@ -13,9 +13,9 @@ namespace DICOMPrintStudio
     /// </summary>
     public static class Config
     {
-        public static string temp_ZipBackupDir;
+        public static string temp_ZipBackupDir = "";
         public static string temp_IncrementalBackupDir;
-        public static string temp_DICOMPSDataDir;
+        public static string temp_DICOMPSDataDir = "";
 
         /// <summary>
         /// Folder where all the data is stored

@@ -12,6 +12,7 @@ namespace DICOMPrintStudio
     {
         private ToolStrip tsModos = new ToolStrip();
         private ToolStrip tsEtapas = new ToolStrip();
+        private ToolStrip tsConfiguracoes = new ToolStrip();
         private Panel pnlTelas = new Panel();
         private ctrlBuscarPaciente ctrlBuscarPaciente1 = new ctrlBuscarPaciente();
         private ctrlPaciente ctrlPaciente1 = new ctrlPaciente();
@@ -41,7 +42,11 @@ namespace DICOMPrintStudio
             pnlTelas.Dock = DockStyle.Fill;
             tsEtapas.Dock = DockStyle.Top;
             tsModos.Dock = DockStyle.Top;
+            tsConfiguracoes.Dock = DockStyle.Bottom;
+            tsConfiguracoes.Items.Add(Resources.Rotulos.ProgramarAgendamento, null, btnAgendamento_Click);
+            tsConfiguracoes.Items.Add(Resources.Rotulos.DICOM + " " + Resources.Rotulos.Gamma, null, btnCalibracao_Click);
             this.Controls.Add(pnlTelas);
+            this.Controls.Add(tsConfiguracoes);
             this.Controls.Add(tsEtapas);
             this.Controls.Add(tsModos);
 
@@ -131,6 +136,25 @@ namespace DICOMPrintStudio
             Etapa etapa = (Etapa)((ToolStripItem)sender).Tag;
             Workflow.selecionarModo(Workflow.ModoAtual.Id, etapa.Id);
             iniciarTela();
+        }
+
+        /// <summary>
+        /// The backup schedule, in a window of its own.
+        /// </summary>
+        private void btnAgendamento_Click(object sender, EventArgs e)
+        {
+            Form janela = new Form();
+            janela.Text = Resources.Rotulos.ProgramarAgendamento;
+            janela.Size = new System.Drawing.Size(640, 480);
+            Controls.ctrlTaskSched agendamento = new Controls.ctrlTaskSched();
+            agendamento.Dock = DockStyle.Fill;
+            janela.Controls.Add(agendamento);
+            janela.Show(this);
+        }
+
+        private void btnCalibracao_Click(object sender, EventArgs e)
+        {
+            new FormDicomPrintCalibration().Show(this);
         }
 
         private void ctrlBuscarPaciente1_evtPacientesSelecionados(object sender, EventArgs e)

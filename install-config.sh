@@ -7,3 +7,11 @@ studio="/usr/share/Dorneza Software/DicomStudio"
 install -D -m644 001_DICOMPrintStudio/config/config.xml "$studio/config.xml"
 install -D -m644 001_DICOMPrintStudio/config/DicomConfig.xml "$studio/Dcmprint/configs/DicomConfig.xml"
 mkdir -p /var/lib/DICOMPS /var/lib/DICOMPSBACKUP
+
+# The console DICOM print: its settings, the printer's capacities and the DICOM tools (the
+# stand-ins of stubs/dcmtk, which hand on to Debian's dcmtk, gdcm and ImageMagick).
+dcmprint="/usr/share/Dorneza Software/Dorneza Studio/Dcmprint"
+mkdir -p "$dcmprint/configs" /var/lib/dcmprscp
+install -m644 005_print/config/dcmPrint.config 005_print/config/printersCapacity.cfg \
+  005_print/config/PrintJobArgs.txt 005_print/config/PrintSCUArgs.txt "$dcmprint/configs/"
+install -m755 stubs/dcmtk/*.exe stubs/dcmtk/tool.sh "$dcmprint/"

@@ -321,7 +321,7 @@ namespace print
             // command line.
             string outputPath = utilities.ToShortPathName(System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData) + "\\Dorneza Software\\Dorneza Studio\\Dcmprint");
 
-            string strCommand = "-v " + outputPath + "\\SP_*.dcm +d -c printersCapacity +p --printer " + printerProfile + " --print ";
+            string strCommand = "-v \"" + outputPath + "\\SP_*.dcm\" +d -c printersCapacity +p --printer " + printerProfile + " --print ";
             if (copies != "")
                 strCommand = strCommand + " --copies " + copies;
 

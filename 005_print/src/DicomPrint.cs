@@ -300,6 +300,13 @@ namespace print
                 // form, while this class keeps the bare word. When the image is missing,
                 // Orientation returns "error", which is stored here as "--error".
                 DicomConfig.orientation = "--" + orientation;
+                // Without outputImage.jpg there is nothing to print, and the tempPrint.jpg of an
+                // earlier print must not be sent again.
+                if (orientation == "error")
+                {
+                    System.IO.File.WriteAllText(printFilesPath + @"\configs\dcmPrintLog.txt", " PRINT LOG \n\n" + printFilesPath + @"\outputImage.jpg" + " not found.\n");
+                    return;
+                }
 
                 //Resize da imagem
                 ResizeImage(@printFilesPath + @"\outputImage.jpg");
@@ -386,7 +393,7 @@ namespace print
             {
                 if (System.IO.File.Exists(filename))
                 {
-                    newImage = Image.FromFile(filename);
+                    newImage = Image.FromStream(new MemoryStream(System.IO.File.ReadAllBytes(filename)));
                 }
                 else
                 {
@@ -424,7 +431,7 @@ namespace print
                 Image img;
                 if (System.IO.File.Exists(filename))
                 {
-                    img = Image.FromFile(filename);
+                    img = Image.FromStream(new MemoryStream(System.IO.File.ReadAllBytes(filename)));
                 }
                 else
                 {
@@ -448,7 +455,9 @@ namespace print
                         0,
                         newWidthInMillimetres,
                         newHeightInMillimetres);
-                    resizedImage.Save(printFilesPath + @"\tempPrint.jpg", ImageFormat.Jpeg);
+                    using (Stream tempPrint = System.IO.File.Create(printFilesPath + @"\tempPrint.jpg")) resizedImage.Save(tempPrint, ImageFormat.Jpeg);
+                    // GDI+ under Mono writes no density into the JPEG: the 320 pixels per inch are written after.
+                    OpenCvImage.CvImageMetadata.CvImageMetadata.UpdateMetadada(printFilesPath + @"\tempPrint.jpg", new OpenCvImage.CvImageMetadata.Resolution { x = 320, y = 320 });
                     graphics.Dispose();
 
                     // Forces finalizers to run so leftover GDI+ image handles are released before
@@ -529,8 +538,8 @@ namespace print
                 }
                 // Plain text replacement: any other occurrence of these words in the argument line
                 // is replaced as well.
-                commandLinePrintJob = commandLinePrintJob.Replace("printersCapacity", utilities.ToShortPathName(printFilesPath) + @"\configs\" + "printersCapacity.cfg");
-                commandLinePrintJob = commandLinePrintJob.Replace("inputDicomFile", utilities.ToShortPathName(printFilesPath) + @"\" + "monochraw.dcm");
+                commandLinePrintJob = commandLinePrintJob.Replace("printersCapacity", QuoteArgument(utilities.ToShortPathName(printFilesPath) + @"\configs\" + "printersCapacity.cfg"));
+                commandLinePrintJob = commandLinePrintJob.Replace("inputDicomFile", QuoteArgument(utilities.ToShortPathName(printFilesPath) + @"\" + "monochraw.dcm"));
                 myArgsFile.Close();
             }
             catch (Exception) { echoResult = "nok"; }
@@ -550,7 +559,7 @@ namespace print
                 {
                     commandLinePrintSCU = DicomConfig.commandLinePrintSCU;
                 }
-                commandLinePrintSCU = commandLinePrintSCU.Replace("printersCapacity", utilities.ToShortPathName(printFilesPath) + @"\configs\" + "printersCapacity.cfg");
+                commandLinePrintSCU = commandLinePrintSCU.Replace("printersCapacity", QuoteArgument(utilities.ToShortPathName(printFilesPath) + @"\configs\" + "printersCapacity.cfg"));
                 myArgsFile.Close();
             }
             catch (Exception) { echoResult = "nok"; }
@@ -683,7 +692,7 @@ namespace print
                 string imgGrayScale = utilities.ToShortPathName(printFilesPath) + @"\imageGrayscale.jpg";
                
                 exeProcess.StartInfo.FileName = printFilesPath + @"\convert.exe";
-                exeProcess.StartInfo.Arguments = " -verbose -type Grayscale -gamma " + QuoteArgument(DicomConfig.gammaValue) + " " + QuoteArgument(imgFile) + "  " + imgGrayScale;
+                exeProcess.StartInfo.Arguments = " -verbose -type Grayscale -gamma " + QuoteArgument(DicomConfig.gammaValue) + " " + QuoteArgument(imgFile) + "  " + QuoteArgument(imgGrayScale);
                 exeProcess.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 exeProcess.StartInfo.UseShellExecute = false;
                 exeProcess.StartInfo.CreateNoWindow = true;
@@ -741,13 +750,13 @@ namespace print
                
                 // The grayscale file is opened only to read its resolution. It is disposed before
                 // the tool starts, which releases the file lock.
-                Image image = Image.FromFile(imgGrayScale);
+                Image image = Image.FromStream(new MemoryStream(System.IO.File.ReadAllBytes(imgGrayScale)));
                 if (DicomConfig.useHG == "1")
                 {
                     // Passes the physical pixel size as tag 0028,0030 so the printer can keep the
                     // real size of the image.
                     string xtrasPixelSpacingCmd = CalculatePixelSpacing(image);
-                    exeProcess.StartInfo.Arguments = " image2dcm -i JPEG " + imgGrayScale + " " + monochrome1 + " -dp +i2 +i1 -d -v -k 0028,0030=" + xtrasPixelSpacingCmd + " -vlp -k PatientName=Print^Page";
+                    exeProcess.StartInfo.Arguments = " image2dcm -i JPEG " + QuoteArgument(imgGrayScale) + " " + QuoteArgument(monochrome1) + " -dp +i2 +i1 -d -v -k " + QuoteArgument("0028,0030=" + xtrasPixelSpacingCmd) + " -vlp -k PatientName=Print^Page";
                 }
                 else
                 {
@@ -812,7 +821,7 @@ namespace print
                 rawFormatFile = utilities.ToShortPathName(printFilesPath) + @"\monochraw.dcm";
 
                 exeProcess.StartInfo.FileName = printFilesPath + @"\gdcmconv.exe";
-                exeProcess.StartInfo.Arguments = " --raw -V " + monochrome1 + " " + rawFormatFile;
+                exeProcess.StartInfo.Arguments = " --raw -V " + QuoteArgument(monochrome1) + " " + QuoteArgument(rawFormatFile);
                 exeProcess.StartInfo.UseShellExecute = false;
                 exeProcess.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 exeProcess.StartInfo.CreateNoWindow = true;

@@ -25,7 +25,7 @@ namespace print
             // Only the folder is shortened; the file name is appended afterwards. If
             // GetShortPathName fails, the buffer stays empty and the path becomes just
             // "\tempPrint.jpg".
-            string file = utilities.ToShortPathName(System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData) + "\\Fabrikam Imaging\\Fabrikam Workstation\\Dcmprint") + "\\tempPrint.jpg";
+            string file = utilities.ToShortPathName(System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData) + "\\Dorneza Software\\Dorneza Studio\\Dcmprint") + "\\tempPrint.jpg";
             // The provider is initialized before the XML configs are loaded, and the orientation
             // above is set before either step.
             DicomConfig.InitializeProvider();

@@ -88,17 +88,14 @@ namespace Vintasoft.Twain
 
     public class ImageAcquiringProgressEventArgs : EventArgs
     {
-        public int Progress { get; internal set; }
     }
 
     public class ImageAcquiredEventArgs : EventArgs
     {
-        public AcquiredImage Image { get; internal set; }
     }
 
     public class ScanFailedEventArgs : EventArgs
     {
-        public string ErrorString { get; internal set; }
     }
 
     public class CurrentDeviceChangedEventArgs : EventArgs
@@ -175,11 +172,11 @@ namespace Vintasoft.Twain
             foreach (string arquivo in arquivos)
             {
                 State = DeviceState.Transfering;
-                if (ImageAcquiringProgress != null) ImageAcquiringProgress(this, new ImageAcquiringProgressEventArgs { Progress = 100 });
+                if (ImageAcquiringProgress != null) ImageAcquiringProgress(this, new ImageAcquiringProgressEventArgs());
                 AcquiredImage imagem = new AcquiredImage(arquivo);
                 AcquiredImages.Add(imagem);
                 State = DeviceState.Enabled;
-                if (ImageAcquired != null) ImageAcquired(this, new ImageAcquiredEventArgs { Image = imagem });
+                if (ImageAcquired != null) ImageAcquired(this, new ImageAcquiredEventArgs());
             }
             if (ScanCompleted != null) ScanCompleted(this, EventArgs.Empty);
             State = DeviceState.Opened;

@@ -6,6 +6,8 @@ cd "$(dirname "$0")"
 studio="/usr/share/Dorneza Software/DicomStudio"
 install -D -m644 001_DICOMPrintStudio/config/config.xml "$studio/config.xml"
 install -D -m644 001_DICOMPrintStudio/config/DicomConfig.xml "$studio/Dcmprint/configs/DicomConfig.xml"
+install -m644 001_DICOMPrintStudio/config/printersCapacity.cfg 001_DICOMPrintStudio/config/PrintJobArgs.txt \
+  001_DICOMPrintStudio/config/PrintSCUArgs.txt "$studio/Dcmprint/configs/"
 mkdir -p /var/lib/DICOMPS /var/lib/DICOMPSBACKUP
 
 # The console DICOM print: its settings, the printer's capacities and the DICOM tools (the
@@ -15,3 +17,5 @@ mkdir -p "$dcmprint/configs" /var/lib/dcmprscp
 install -m644 005_print/config/dcmPrint.config 005_print/config/printersCapacity.cfg \
   005_print/config/PrintJobArgs.txt 005_print/config/PrintSCUArgs.txt "$dcmprint/configs/"
 install -m755 stubs/dcmtk/*.exe stubs/dcmtk/tool.sh "$dcmprint/"
+# The program's DICOM print runs the same tools from its own Dcmprint folder.
+install -m755 stubs/dcmtk/*.exe stubs/dcmtk/tool.sh "$studio/Dcmprint/"

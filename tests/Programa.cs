@@ -31,6 +31,10 @@ namespace Tests
             CultureInfo cultureInfo = new CultureInfo(Config.SwLanguage);
             Thread.CurrentThread.CurrentUICulture = cultureInfo;
             Thread.CurrentThread.CurrentCulture = cultureInfo;
+            // The program's folder, where it finds its resources and layouts, is the test's, not
+            // the test host's.
+            Config.pastaDoAplicativo = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/') + "/";
+            Config.pastaDeRecursos = Config.pastaDoAplicativo + "resources/";
             new Setup().criaPastasDeDados();
             new Vintasoft.Twain.TwainGlobalSettings().Register("Example Company", "user@mail.example", "TWAIN_REGISTRATION_CODE");
             frmMainForm form = new frmMainForm();

@@ -322,11 +322,11 @@ namespace DICOMPrintStudio
     private static string MakePrintArgsLine()
     {
             // The short (8.3) path form keeps the spaces in the folder name out of the argument
-            // line, which is split on spaces.
+            // line, and the quotes keep its \ as it is.
             string diretorio_dicom = _util.ToShortPathName(Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData)+ "\\Dorneza Software\\DicomStudio\\Dcmprint");
 
       // The SP_*.dcm wildcard is passed through as text for the print-service tool to expand.
-      string args_line = "-v " + diretorio_dicom + "\\SP_*.dcm +d -c printersCapacity +p --printer " + DicomConfig.printerProfile + " --print ";
+      string args_line = "-v \"" + diretorio_dicom + "\\SP_*.dcm\" +d -c printersCapacity +p --printer " + DicomConfig.printerProfile + " --print ";
 
       if (DicomConfig.copies != "")
       {

@@ -436,8 +436,8 @@ namespace DICOMPrintStudio
                     commandLinePrintJob = DicomConfig.comandLinePrintJob;
                 }
 
-                commandLinePrintJob = commandLinePrintJob.Replace("printersCapacity", printFilesPath + "\\configs\\printersCapacity.cfg");
-                commandLinePrintJob = commandLinePrintJob.Replace("inputDicomFile", printFilesPath + "\\monochraw.dcm");
+                commandLinePrintJob = commandLinePrintJob.Replace("printersCapacity", QuoteArgument(printFilesPath + "\\configs\\printersCapacity.cfg"));
+                commandLinePrintJob = commandLinePrintJob.Replace("inputDicomFile", QuoteArgument(printFilesPath + "\\monochraw.dcm"));
                 comandFile.Close();
             }
             catch (Exception error)
@@ -461,7 +461,7 @@ namespace DICOMPrintStudio
                     commandLinePrintSCU = DicomConfig.commandLinePrintSCU;
                 }
 
-                commandLinePrintSCU = commandLinePrintSCU.Replace("printersCapacity", printFilesPath + "\\configs\\printersCapacity.cfg");
+                commandLinePrintSCU = commandLinePrintSCU.Replace("printersCapacity", QuoteArgument(printFilesPath + "\\configs\\printersCapacity.cfg"));
                 comandFile.Close();
             }
             catch (Exception error)
@@ -593,8 +593,7 @@ namespace DICOMPrintStudio
                 dcmPrintLog.WriteLine("**** DICOMIZING ****");
                 dcmPrintLog.WriteLine("");
 
-                // Short path names keep the arguments free of spaces, because these paths are not
-                // quoted.
+                // Short path names keep the arguments free of spaces; the quotes keep their \.
                 string imagePath = _util.ToShortPathName(printFilesPath) + "\\imageGrayscale.jpg";
 
                 string img2dcmPath = _util.ToShortPathName(printFilesPath) + "\\monochrome.dcm";
@@ -618,17 +617,17 @@ namespace DICOMPrintStudio
                     // Pixel spacing (0028,0030) is taken from the JPEG's DPI so that the printed
                     // size matches the page. The image is disposed of so the file is not held
                     // open.
-                    Image Img = Image.FromFile(imagePath);
+                    Image Img = Image.FromStream(new MemoryStream(File.ReadAllBytes(imagePath)));
                     string pixelSpacing = CalculatePixelSpacing(Img);
 
 
                     if (File.Exists(printFilesPath + "\\img2dcm.exe"))
                     {
-                        p.StartInfo.Arguments = " -i JPEG " + imagePath + " " + img2dcmPath + " -dp +i2 +i1 -d -v" + " -k 0028,0030=" + pixelSpacing + " -vlp -k PatientName=Print^Page";
+                        p.StartInfo.Arguments = " -i JPEG " + QuoteArgument(imagePath) + " " + QuoteArgument(img2dcmPath) + " -dp +i2 +i1 -d -v" + " -k " + QuoteArgument("0028,0030=" + pixelSpacing) + " -vlp -k PatientName=Print^Page";
                     }
                     else
                     {
-                        p.StartInfo.Arguments = " image2dcm -i JPEG " + imagePath + " " + img2dcmPath + " -dp +i2 +i1 -d -v" + " -k 0028,0030=" + pixelSpacing + " -vlp -k PatientName=Print^Page";
+                        p.StartInfo.Arguments = " image2dcm -i JPEG " + QuoteArgument(imagePath) + " " + QuoteArgument(img2dcmPath) + " -dp +i2 +i1 -d -v" + " -k " + QuoteArgument("0028,0030=" + pixelSpacing) + " -vlp -k PatientName=Print^Page";
                     }
                     Img.Dispose();
                 }
@@ -637,11 +636,11 @@ namespace DICOMPrintStudio
                     // With useHG the spacing tag is left out.
                     if (File.Exists(printFilesPath + "\\img2dcm.exe"))
                     {
-                        p.StartInfo.Arguments = " -i JPEG " + imagePath + " " + img2dcmPath + " +i2 +i1 -d -v" + " -k -vlp -k PatientName=Print^Page";
+                        p.StartInfo.Arguments = " -i JPEG " + QuoteArgument(imagePath) + " " + QuoteArgument(img2dcmPath) + " +i2 +i1 -d -v" + " -k -vlp -k PatientName=Print^Page";
                     }
                     else
                     {
-                        p.StartInfo.Arguments = " image2dcm -i JPEG " + imagePath + " " + img2dcmPath + " +i2 +i1 -d -v" + " -k -vlp -k PatientName=Print^Page";
+                        p.StartInfo.Arguments = " image2dcm -i JPEG " + QuoteArgument(imagePath) + " " + QuoteArgument(img2dcmPath) + " +i2 +i1 -d -v" + " -k -vlp -k PatientName=Print^Page";
                     }
                 }
                 p.StartInfo.UseShellExecute = false;
@@ -715,7 +714,7 @@ namespace DICOMPrintStudio
                 p.StartInfo.FileName = printFilesPath + "\\gdcmconv.exe";
                 // Writes monochraw.dcm, the path that both the job command line and ChangeDcmFile
                 // expect.
-                p.StartInfo.Arguments = " --raw -V " + img2dcmPath + " " + raw_datafile_path;
+                p.StartInfo.Arguments = " --raw -V " + QuoteArgument(img2dcmPath) + " " + QuoteArgument(raw_datafile_path);
                 p.StartInfo.UseShellExecute = false;
                 p.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 p.StartInfo.CreateNoWindow = true;

@@ -79,6 +79,13 @@ namespace DICOMPrintStudio
 
         public Orientation layoutType { get { return _layoutType; } set { _layoutType = value; } }
 
+        public Tapete.Layout layout { get { return _layout; } set { _layout = value; } }
+
+        public void AddImage(Tapete.XrayImage image)
+        {
+            imageList.Add(image);
+        }
+
         
 
 
@@ -86,7 +93,7 @@ namespace DICOMPrintStudio
         /// Returns the patient area strictly containing the point; points on a boundary match none,
         /// and then indexing at Count throws ArgumentOutOfRangeException.
         /// </summary>
-        private patientArea getImageArea(float imgLeftPercent, float imgTopPercent)
+        public patientArea getImageArea(float imgLeftPercent, float imgTopPercent)
         {
             int i = 1; 
             for (i = 0; i < _layout.patArea.Count; i++)

@@ -216,7 +216,11 @@ namespace DICOMPrintStudio
                     // Paints a background box sized to the measured text first, so the caption
                     // stays readable over any image below it.
                     graph.FillRectangle(filmBackground, recT);
-                    graph.DrawString(textList[i3].text, font, printBrush, textList[i3].left, textList[i3].top);
+                    // Mono's printer graphics put a string drawn at a point in printer points,
+                    // not in the page unit, so the string is moved to its place and drawn there.
+                    graph.TranslateTransform(textList[i3].left, textList[i3].top);
+                    graph.DrawString(textList[i3].text, font, printBrush, 0, 0);
+                    graph.ResetTransform();
                 }
                 //Print Notes.
                 for (int n = 0; n < notesList.Count; n++)
@@ -264,7 +268,9 @@ namespace DICOMPrintStudio
                     {
                         printBrush = Brushes.White;
                     }
-                    graph.DrawString(noteLine.Text, noteLine.Font, printBrush, (noteLine.percentLeft * paperWidthmm), (noteLine.percentTop * paperHeightmm));
+                    graph.TranslateTransform(noteLine.percentLeft * paperWidthmm, noteLine.percentTop * paperHeightmm);
+                    graph.DrawString(noteLine.Text, noteLine.Font, printBrush, 0, 0);
+                    graph.ResetTransform();
                 }
                 if (Config.cropMarks == "True")
                 {
@@ -404,6 +410,11 @@ namespace DICOMPrintStudio
 
                     }
                     //print String Items
+                    // Texts and notes are drawn in pixels: GDI+ under Mono sizes and places a
+                    // string in millimetres as if the bitmap had 96 dpi.
+                    float pxPerMm = dpi / 25.4f;
+                    g.PageUnit = GraphicsUnit.Pixel;
+                    font = new Font("Arial", 3 * pxPerMm, GraphicsUnit.Pixel);
                     for (int i3 = 0; i3 < textList.Count; i3++)
                     {
                         SizeF textSize = g.MeasureString(textList[i3].text, font);
@@ -418,7 +429,7 @@ namespace DICOMPrintStudio
                         {
                             printBrush = Brushes.White;
                         }
-                        g.DrawString(textList[i3].text, font, printBrush, textList[i3].left, textList[i3].top);
+                        g.DrawString(textList[i3].text, font, printBrush, textList[i3].left * pxPerMm, textList[i3].top * pxPerMm);
                     }
 
                     //Print Notes.
@@ -433,7 +444,7 @@ namespace DICOMPrintStudio
                         noteLine.percentTop = notesList[n].percentTop;
                         noteLine.Text = notesList[n].Text;
                       
-                        int noteWidth = (int)(noteLine.percentWidth * paperWidthmm);
+                        int noteWidth = (int)(noteLine.percentWidth * paperWidthmm * pxPerMm);
                         // adjust the font size
                         Font tempFont = noteLine.Font;
                         SizeF x = g.MeasureString(noteLine.Text, noteLine.Font);
@@ -461,12 +472,13 @@ namespace DICOMPrintStudio
                             printBrush = Brushes.White;
                         }
 
-                        g.DrawString(noteLine.Text, noteLine.Font, printBrush, (noteLine.percentLeft * paperWidthmm), (noteLine.percentTop * paperHeightmm));
+                        g.DrawString(noteLine.Text, noteLine.Font, printBrush, (noteLine.percentLeft * paperWidthmm * pxPerMm), (noteLine.percentTop * paperHeightmm * pxPerMm));
                     }
 
                     if (Config.cropMarks == "True")
                     {
                         //Draw Crop Marks
+                        g.PageUnit = GraphicsUnit.Millimeter;
                         DrawCropMarks(paperWidthmm, paperHeightmm, g);
                     }
 

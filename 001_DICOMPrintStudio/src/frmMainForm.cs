@@ -17,6 +17,7 @@ namespace DICOMPrintStudio
         private ctrlBuscarPaciente ctrlBuscarPaciente1 = new ctrlBuscarPaciente();
         private ctrlPaciente ctrlPaciente1 = new ctrlPaciente();
         private Controls.ctrlImagens ctrlImagens1 = new Controls.ctrlImagens();
+        private Controls.ctrlImprimir ctrlImprimir1 = new Controls.ctrlImprimir();
         /// <summary>
         /// The screen of each visual interface number.
         /// </summary>
@@ -33,6 +34,7 @@ namespace DICOMPrintStudio
             telas.Add(0, ctrlBuscarPaciente1);
             telas.Add(1, ctrlPaciente1);
             telas.Add(2, ctrlImagens1);
+            telas.Add(3, ctrlImprimir1);
             foreach (Control tela in telas.Values)
             {
                 tela.Dock = DockStyle.Fill;
@@ -126,6 +128,9 @@ namespace DICOMPrintStudio
                     break;
                 case 2:
                     ctrlImagens1.Init();
+                    break;
+                case 3:
+                    ctrlImprimir1.escolherModelo();
                     break;
             }
             atualizar();

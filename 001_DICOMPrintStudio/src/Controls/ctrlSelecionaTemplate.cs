@@ -51,7 +51,7 @@ namespace DICOMPrintStudio.Controls
             {
                 // The name is joined by plain concatenation, so Config.pastaDeRecursos has to end
                 // with a path separator.
-                lImage.image = Image.FromFile(Config.pastaDeRecursos + LayoutImageName);
+                lImage.image = Image.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(Config.pastaDeRecursos + LayoutImageName)));
                 lImage.MouseDown += new MouseEventHandler(ImageLayout_Click);
                 lImage.LayoutIndex = layoutIndex;
                 lImage.orientation = orientation_;

@@ -135,5 +135,166 @@ namespace Tests
             Assert.True(canvas.Visible);
             form.Close();
         }
+
+        [Fact]
+        public void MontaOFilmeComTextoLogoImagensENota()
+        {
+            frmMainForm form = Abrir();
+            ctrlImprimir imp = AbrirFilme(form);
+            Escolher(imp, 1);
+            Panel canvas = Campo<Panel>(imp, "ptCanvas");
+            Label texto = canvas.Controls.OfType<Label>().Single();
+            int anos = DateTime.Today.Year - 1990 - (DateTime.Today < new DateTime(DateTime.Today.Year, 3, 15) ? 1 : 0);
+            Assert.Equal(Workflow.PacienteAtual.Codigo + " - Lucia Prado\n" + anos + " anos\nDr. Souza - " + DateTime.Today.ToString("dd/MM/yyyy"), texto.Text);
+            Assert.Single(canvas.Controls.OfType<PictureBoxPlus>());
+            Assert.Equal(2, Campo<FlowLayoutPanel>(imp, "pnlMiniaturas").Controls.Count);
+
+            // Released outside the film, nothing; over it, the radiograph at its real size.
+            Soltar(imp, 0, 1.5f, 0.5f);
+            Assert.Empty(Workflow.canvasImgList);
+            var imagem = Soltar(imp, 0, 0.5f, 0.5f);
+            float escala = Campo<float>(imp, "escala");
+            Assert.Equal((int)(50.8f * escala), imagem.Width);
+            Assert.Equal((int)(33.87f * escala), imagem.Height);
+            Assert.True(imagem.selected);
+
+            Point antes = imagem.Location;
+            Chamar(imp, "imagem_MouseDown", imagem, new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
+            Chamar(imp, "imagem_MouseMove", imagem, new MouseEventArgs(MouseButtons.Left, 1, 40, 30, 0));
+            Chamar(imp, "imagem_MouseUp", imagem, new MouseEventArgs(MouseButtons.Left, 1, 40, 30, 0));
+            Assert.Equal(new Point(antes.X + 30, antes.Y + 20), imagem.Location);
+            Message m = new Message();
+            Chamar(imp, "ProcessCmdKey", m, Keys.Right);
+            Assert.Equal(antes.X + 30 + Math.Max(1, (int)escala), imagem.Left);
+
+            ClicarNoItem(imp, "btnGirar");
+            Assert.Equal((int)(50.8f * escala), imagem.Height);
+            Assert.Equal(1, imagem.flipCWNumber);
+
+            ((ToolStripTextBox)Item(imp, "txtNota")).Text = "Controle em 30 dias";
+            ClicarNoItem(imp, "btnAnotar");
+            Chamar(imp, "ptCanvas_MouseDown", canvas, new MouseEventArgs(MouseButtons.Left, 1, 50, 60, 0));
+            EditableLabel nota = canvas.Controls.OfType<EditableLabel>().Single();
+            Assert.Equal("Controle em 30 dias", nota.Text);
+            Assert.Equal(new Point(50, 60), nota.Location);
+            // The note is dragged with the pointer.
+            Point tela = canvas.PointToScreen(new Point(55, 65));
+            Mouse(tela.X, tela.Y);
+            Chamar(nota, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+            Mouse(tela.X + 100, tela.Y + 40);
+            Chamar(nota, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 105, 45, 0));
+            Chamar(nota, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 105, 45, 0));
+            Assert.Equal(new Point(150, 100), nota.Location);
+            Assert.Equal(150f / canvas.Width, nota.percentLeft, 3);
+
+            ClicarNoItem(imp, "btnRemover");
+            Assert.Empty(Workflow.canvasImgList);
+            Assert.Empty(canvas.Controls.OfType<DICOMPrintStudio.Tapete.XrayImage>());
+            form.Close();
+        }
+
+        [Fact]
+        public void PreveEImprimeOFilmeEmFilmePretoOuBrancoComMarcasDeCorte()
+        {
+            frmMainForm form = Abrir();
+            ctrlImprimir imp = AbrirFilme(form);
+            Escolher(imp, 1);
+            Soltar(imp, 0, 0.5f, 0.5f);
+
+            // The preview shows the page; it is closed as a user closes it.
+            bool previa = false;
+            Timer fechar = new Timer { Interval = 200 };
+            fechar.Tick += (s, e) =>
+            {
+                foreach (PrintPreviewDialog d in Application.OpenForms.OfType<PrintPreviewDialog>().ToList())
+                {
+                    previa = true;
+                    d.Close();
+                }
+            };
+            fechar.Start();
+            ClicarNoItem(imp, "btnPrever");
+            fechar.Stop();
+            Assert.True(previa);
+
+            // Landscape A4 at 10 pixels per mm: black film, the radiograph in the middle.
+            using (Bitmap pagina = PaginaImpressa(() => ClicarNoItem(imp, "btnImprimir")))
+            {
+                Assert.InRange(pagina.Width, 2960, 2980);
+                Assert.InRange(pagina.Height, 2090, 2110);
+                Assert.True(pagina.GetPixel(100, 1500).R < 30);
+                Assert.True(pagina.GetPixel(1485, 1050).R > 200);
+                Assert.True(pagina.GetPixel(1485 - 200, 1050).R > 40);
+            }
+
+            Config.whiteFilm = true;
+            Config.cropMarks = "True";
+            try
+            {
+                using (Bitmap pagina = PaginaImpressa(() => ClicarNoItem(imp, "btnImprimir")))
+                {
+                    Assert.True(pagina.GetPixel(100, 1500).R > 200);
+                    Assert.True(pagina.GetPixel(1485, 1050).R > 200);
+                }
+            }
+            finally
+            {
+                Config.LoadXMLConfigs();
+            }
+            form.Close();
+        }
+
+        [Fact]
+        public void PreencheOModeloPeriapicalEImprime()
+        {
+            frmMainForm form = Abrir();
+            ctrlImprimir imp = AbrirFilme(form);
+            Escolher(imp, 3);
+            ctrlCustomTemplate ct = imp.ctrlCustomTemplate1;
+            Assert.True(ct.Visible);
+            var slots = Campo<System.Collections.Generic.List<RectangleF>>(ct, "slots");
+            Assert.Equal(15, slots.Count);
+            Preencher(ct, 0, 0);
+            Preencher(ct, 1, 6);
+            var imagens = Campo<System.Collections.Generic.List<PictureBoxPlus>>(ct, "imagensDosSlots");
+            Assert.NotNull(imagens[0]);
+            Assert.NotNull(imagens[6]);
+            Assert.Null(imagens[1]);
+
+            using (Bitmap pagina = PaginaImpressa(() => Chamar(ct, "imprimir", false)))
+            {
+                // The radiographs fill the slots' width (31 mm) in their middle.
+                Assert.True(pagina.GetPixel((int)((slots[0].X + 15.5f) * 10), (int)((slots[0].Y + 20.5f) * 10)).R > 200);
+                Assert.True(pagina.GetPixel((int)((slots[6].X + 15.5f) * 10), (int)((slots[6].Y + 20.5f) * 10)).R > 200);
+                Assert.True(pagina.GetPixel((int)((slots[1].X + 15.5f) * 10), (int)((slots[1].Y + 20.5f) * 10)).R < 30);
+            }
+            form.Close();
+        }
+
+        [Fact]
+        public void OutroModeloPedeConfirmacaoEEsvaziaOFilme()
+        {
+            frmMainForm form = Abrir();
+            ctrlImprimir imp = AbrirFilme(form);
+            Escolher(imp, 1);
+            Soltar(imp, 0, 0.5f, 0.5f);
+            ClicarNoItem(imp, "btnModelos");
+            Assert.Equal(new[] { "Tem certeza que deseja escolher outro modelo? A impressão atual será perdida" }, Escolher(imp, 2, DialogResult.No));
+            Assert.Single(Workflow.canvasImgList);
+            Assert.Equal(new[] { "Tem certeza que deseja escolher outro modelo? A impressão atual será perdida" }, Escolher(imp, 2));
+            Assert.Empty(Workflow.canvasImgList);
+            Assert.Empty(Campo<Panel>(imp, "ptCanvas").Controls.OfType<DICOMPrintStudio.Tapete.XrayImage>());
+            form.Close();
+        }
+
+        static void Mouse(int x, int y)
+        {
+            Process.Start("xdotool", "mousemove " + x + " " + y).WaitForExit();
+            for (int i = 0; i < 10; i++)
+            {
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+        }
     }
 }

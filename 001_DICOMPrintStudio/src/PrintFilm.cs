@@ -279,7 +279,6 @@ namespace DICOMPrintStudio
                 }
                 // Blocks the UI thread for one second on every page drawn.
                 System.Threading.Thread.Sleep(1000);
-                graph.Dispose();
                 graph = null;
             }
             catch(Exception x)

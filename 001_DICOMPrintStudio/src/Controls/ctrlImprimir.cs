@@ -181,7 +181,6 @@ namespace DICOMPrintStudio.Controls
             dorneZa.marginRightMilimmeters = Config.marginRight;
             dorneZa.marginTopMilimmeters = Config.marginTop;
             dorneZa.marginBottomMilimmeters = Config.marginBottom;
-            dorneZa.layoutType = Globals.layoutOrientation == "landscape" ? Orientation.Horizontal : Orientation.Vertical;
             dorneZa.layout = Globals.selectedLayout;
             pacientesDoFilme = new List<Paciente>(Globals.listSelectedPatients);
 
@@ -344,16 +343,13 @@ namespace DICOMPrintStudio.Controls
         public void listarMiniaturas(FlowLayoutPanel painel, MouseEventHandler aoSoltar)
         {
             painel.Controls.Clear();
-            for (int i = 0; i < Globals.listSelectedPatients.Count; i++)
+            foreach (Paciente paciente in Globals.listSelectedPatients)
             {
-                foreach (Radiografia rad in Globals.listSelectedPatients[i].Radiografias)
+                foreach (Radiografia rad in paciente.Radiografias)
                 {
                     PictureBoxPlus origem = rad.thumbPictureBox;
                     PictureBoxPlus pb = new PictureBoxPlus();
                     pb.imageName = origem.imageName;
-                    pb.Titulo = origem.Titulo;
-                    pb.DataDeAquisicao = origem.DataDeAquisicao;
-                    pb.patientIndex = i;
                     pb.BackgroundImage = origem.BackgroundImage;
                     pb.BackgroundImageLayout = ImageLayout.Zoom;
                     pb.BackColor = Color.Black;
@@ -387,18 +383,9 @@ namespace DICOMPrintStudio.Controls
             Image imagem = dataManager.LerImagem(Config.pastaDeImagens + miniatura.imageName + ".jpg");
             XrayImage im = new XrayImage();
             im.imageName = miniatura.imageName;
-            im.thumbRef = miniatura;
-            im.patientIndex = miniatura.patientIndex;
-            im.DataDeAquisicao = miniatura.DataDeAquisicao;
             im.patArea = area;
-            im.originalImgWidth = imagem.Width;
-            im.originalImgHeight = imagem.Height;
-            im.originalImgHorResolution = imagem.HorizontalResolution;
-            im.originalImgVertResolution = imagem.VerticalResolution;
             im.widthInMillimeter = imagem.Width / imagem.HorizontalResolution * 25.4f;
             im.heightInMillimeter = imagem.Height / imagem.VerticalResolution * 25.4f;
-            im.layoutPercentWidth = im.widthInMillimeter / dorneZa.filmWidthMilimmeters;
-            im.layoutPercentHeight = im.heightInMillimeter / dorneZa.filmHeightMilimmeters;
             imagem.Dispose();
             im.BackgroundImage = miniatura.BackgroundImage;
             im.BackgroundImageLayout = ImageLayout.Stretch;

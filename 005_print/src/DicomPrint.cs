@@ -665,7 +665,7 @@ namespace print
 
                 // Lets the asynchronous output readers finish, so the error lines are in
                 // errorMessage before the check below.
-                if (!(exeProcess.HasExited)) exeProcess.WaitForExit();
+                exeProcess.WaitForExit();
                 exeProcess.Close();
                 if (echoResult == "nok") { MessageBox.Show("Não foi possível localizar a impressora. \n" + errorMessage); }
             }

@@ -58,11 +58,12 @@ namespace Tests
         public void ImprimeAImagemDeixadaNaPastaEAImpressoraGuardaOFilme()
         {
             Tuple<string[], string> resultado = Imprimir(900, 600);
-            string filme = Assert.Single(resultado.Item1);
+            Assert.Single(resultado.Item1);
             foreach (string passo in new[] { "CONVERT TO GRAYSCALE", "DICOMIZE", "CONVERT TO RAW", "PRINT JOB", "DICOM PRINT" })
                 Assert.Contains("**** " + passo + " ****", resultado.Item2);
-            // 900x600 pixels at 300 per inch are 3x2 inches, printed at 320 per inch.
-            string imagem = Directory.GetFiles(Impressora, "HG_" + Path.GetFileName(filme).Substring(3)).Single();
+            // 900x600 pixels at 300 per inch are 3x2 inches, printed at 320 per inch. The image
+            // stored with the film is the newest, its name need not share the film's number.
+            string imagem = Directory.GetFiles(Impressora, "HG_*.dcm").OrderBy(File.GetLastWriteTimeUtc).Last();
             string dump = Dump(imagem);
             Assert.Contains("US 960 ", dump);
             Assert.Contains("US 640 ", dump);

@@ -57,51 +57,80 @@ namespace Tests
         }
 
         [Fact]
-        public void DirOptionMirrorsNewChangedAndMovedFiles()
+        public void DirOptionAsScheduledMirrorsOnlyWhatChanged()
         {
-            string src = NewDir(), ddst = NewDir();
+            // The schedule's line: the source ends with a separator, the mirror with "\DICOMPS\".
+            string src = NewDir() + "/", back = NewDir();
+            string mirror = Path.Combine(back, "DICOMPS");
+            string[] line = { "-dir", "src=" + src, "ddst=" + back + "/\\DICOMPS\\" };
             Write(src, "keep.txt", "keep");
             Write(src, "change.txt", "v1");
-            Write(src, "move.txt", "moving");
-            RunCli("-dir", "src=" + src, "ddst=" + ddst);
-            Assert.Equal("moving", File.ReadAllText(Path.Combine(ddst, "move.txt")));
+            Write(src, "sub/move.txt", "moving");
+            RunCli(line);
+            Assert.Equal("moving", File.ReadAllText(Path.Combine(mirror, "sub", "move.txt")));
 
+            // Nothing changed: nothing is copied, moved or deleted.
             DateTime keptTime = DateTime.Now.AddDays(-2);
-            File.SetLastWriteTime(Path.Combine(ddst, "keep.txt"), keptTime);
+            foreach (string f in Directory.GetFiles(mirror, "*", SearchOption.AllDirectories))
+                File.SetLastWriteTime(f, keptTime);
+            RunCli(line);
+            Assert.Equal(3, Directory.GetFiles(mirror, "*", SearchOption.AllDirectories).Length);
+            Assert.All(Directory.GetFiles(mirror, "*", SearchOption.AllDirectories),
+                f => Assert.Equal(keptTime, File.GetLastWriteTime(f)));
+
             Write(src, "change.txt", "v2");
             Write(src, "new/n.txt", "new");
             Directory.CreateDirectory(Path.Combine(src, "moved"));
-            File.Move(Path.Combine(src, "move.txt"), Path.Combine(src, "moved", "move.txt"));
+            File.Move(Path.Combine(src, "sub", "move.txt"), Path.Combine(src, "moved", "move.txt"));
 
-            RunCli("-dir", "src=" + src, "ddst=" + ddst);
+            RunCli(line);
 
-            Assert.Equal("v2", File.ReadAllText(Path.Combine(ddst, "change.txt")));
-            Assert.Equal("new", File.ReadAllText(Path.Combine(ddst, "new", "n.txt")));
-            Assert.False(File.Exists(Path.Combine(ddst, "move.txt")));
-            Assert.Equal("moving", File.ReadAllText(Path.Combine(ddst, "moved", "move.txt")));
-            // An unchanged file is not copied again.
-            Assert.Equal(keptTime, File.GetLastWriteTime(Path.Combine(ddst, "keep.txt")));
+            Assert.Equal("v2", File.ReadAllText(Path.Combine(mirror, "change.txt")));
+            Assert.Equal("new", File.ReadAllText(Path.Combine(mirror, "new", "n.txt")));
+            Assert.False(File.Exists(Path.Combine(mirror, "sub", "move.txt")));
+            Assert.Equal("moving", File.ReadAllText(Path.Combine(mirror, "moved", "move.txt")));
+            Assert.Equal(keptTime, File.GetLastWriteTime(Path.Combine(mirror, "keep.txt")));
+
+            // A destination without a final separator still holds the mirror inside it.
+            string plain = Path.Combine(back, "plain");
+            RunCli("-dir", "src=" + src, "ddst=" + plain);
+            Assert.True(File.Exists(Path.Combine(plain, "keep.txt")));
         }
 
         [Fact]
         public void ConfigFileModeCopiesWhatDiffersFromSavedList()
         {
-            string src = NewDir(), dst = NewDir();
+            string src = NewDir(), dst = NewDir(), zips = NewDir();
             string config = Path.Combine(NewDir(), "list.xml");
             Write(src, "old.txt", "old");
-            Backup backup = new Backup(src, dst, null, config);
+            Write(src, "sub/deep.txt", "deep");
+            Backup backup = new Backup(src, dst, zips, config);
             Assert.Equal(BackupRunningMode.ConfigFile, backup.BackupMode);
             backup.CreateConfigFile();
             Assert.Contains("old.txt", File.ReadAllText(config));
 
             Write(src, "fresh.txt", "fresh");
+            Write(src, "old.txt", "changed");
             int done = 0;
             backup.BackupDone += () => done++;
             backup.DoBackup(false);
 
             Assert.Equal(1, done);
-            Assert.True(File.Exists(Path.Combine(dst, "fresh.txt")));
-            Assert.False(File.Exists(Path.Combine(dst, "old.txt")));
+            Assert.Equal("fresh", File.ReadAllText(Path.Combine(dst, "fresh.txt")));
+            Assert.Equal("changed", File.ReadAllText(Path.Combine(dst, "old.txt")));
+            Assert.False(File.Exists(Path.Combine(dst, "sub", "deep.txt")));
+            Assert.Equal(100, backup.CompletedPercent);
+
+            // The list saved after the backup is the source's: the next one copies only what changed since.
+            File.Delete(Path.Combine(dst, "fresh.txt"));
+            Write(src, "later.txt", "later");
+            backup.DoBackup(false);
+            Assert.True(File.Exists(Path.Combine(dst, "later.txt")));
+            Assert.False(File.Exists(Path.Combine(dst, "fresh.txt")));
+            Assert.Equal(100, backup.CompletedPercent);
+
+            // A zip of a source with a subfolder counts its progress over the whole tree.
+            backup.createZip(null, null);
             Assert.Equal(100, backup.CompletedPercent);
         }
     }

@@ -50,8 +50,8 @@ namespace BackupControl{
 
 
         /// <summary>
-        /// The root is also the base directory, so every RelativePath keeps a leading separator.
-        /// For example, "C:\src\a\b.txt" under "C:\src" gives "\a\b.txt".
+        /// The root is also the base directory, and RelativePath drops the leading separator.
+        /// For example, "C:\src\a\b.txt" under "C:\src" gives "a\b.txt".
         /// </summary>
         private FileNode[] getFilesList(string sourceDirectory){
             return getFilesList(sourceDirectory, sourceDirectory);
@@ -155,7 +155,7 @@ namespace BackupControl{
         /// Creates only the parent folder of the target path, not a folder named after the file.
         /// </summary>
         private void createDir(string filename) {
-            Directory.CreateDirectory(Path.GetDirectoryName(destinyDirectory + filename));
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(destinyDirectory, filename)));
         }
 
 
@@ -170,8 +170,8 @@ namespace BackupControl{
             }
             for (int i = 0; i < movedFiles.Length; i++) {
                 FileNode searched = FileNode.Find(remoteFiles, movedFiles[i].Hash);
-                string fileOld = destinyDirectory + searched.RelativePath;
-                string fileNew = destinyDirectory + movedFiles[i].RelativePath;
+                string fileOld = Path.Combine(destinyDirectory, searched.RelativePath);
+                string fileNew = Path.Combine(destinyDirectory, movedFiles[i].RelativePath);
 
                 if (File.Exists(fileNew)) {
                     File.Delete(fileNew);
@@ -186,11 +186,11 @@ namespace BackupControl{
                 return;
             }
             for (int i = 0; i < newFiles.Length; i++) {
-                // Plain concatenation relies on RelativePath starting with a separator. For
-                // example, "C:\dst" + "\a\b.txt" gives "C:\dst\a\b.txt".
-                string filenameOri = sourceDirectory + newFiles[i].RelativePath;
-                String ruta = destinyDirectory+Path.GetDirectoryName(newFiles[i].RelativePath);
-                string filenameDest = destinyDirectory + newFiles[i].RelativePath;
+                // Path.Combine adds the separator where the folder lacks one. For example,
+                // "C:\dst" and "a\b.txt" give "C:\dst\a\b.txt".
+                string filenameOri = Path.Combine(sourceDirectory, newFiles[i].RelativePath);
+                string filenameDest = Path.Combine(destinyDirectory, newFiles[i].RelativePath);
+                String ruta = Path.GetDirectoryName(filenameDest);
 
                 // CreateDirectory does nothing when the folder already exists, so it is called for
                 // every file.
@@ -214,7 +214,7 @@ namespace BackupControl{
         private void addToZip(ref ICSharpCode.SharpZipLib.Zip.ZipFile z, string dir){
             string[] files = Directory.GetFiles(dir);
             string[] dirs = Directory.GetDirectories(dir);
-            start_backup(files.Length + dirs.Length);
+            total_files += files.Length + dirs.Length;
             foreach (string file in files){
                 z.Add(file);
                 file_done();
@@ -279,6 +279,7 @@ namespace BackupControl{
             ICSharpCode.SharpZipLib.Zip.ZipFile z = ICSharpCode.SharpZipLib.Zip.ZipFile.Create(destinyFilename);
             z.BeginUpdate();
 
+            start_backup(0);
             addToZip(ref z, sourceDirectory);
             // SharpZipLib writes nothing until CommitUpdate is called. Close then releases the
             // file, and it must run before pruning so the new archive has its final write time.
@@ -316,8 +317,8 @@ namespace BackupControl{
                 Status s = new Status(configFile, StatusState.Reading, sourceDirectory);
                 remoteFiles = s.Read();
                 // This constructor opens configFile for writing and truncates it. It is created
-                // only after the read has finished with the file. No nodes are added to it, so
-                // WriteDown leaves a list holding only the base directory.
+                // only after the read has finished with the file; the source's files are added to
+                // it once the backup is done.
                 status = new Status(configFile, StatusState.Writing, sourceDirectory);
             }else{
                 remoteFiles = getFilesList(destinyDirectory);
@@ -345,8 +346,9 @@ namespace BackupControl{
             if (movedFilesList != null) {
                 totalFiles += movedFilesList.Length;
             }
-            // The total does not include changedFiles, although copyFiles also counts them, so
-            // CompletedPercent can go above 100.
+            if (changedFiles != null) {
+                totalFiles += changedFiles.Length;
+            }
             start_backup(totalFiles);
 
             copyFiles(newFilesList);
@@ -354,6 +356,9 @@ namespace BackupControl{
             moveFiles(movedFilesList, remoteFiles);
 
             if (backupMode == BackupRunningMode.ConfigFile) {
+                for (int i = 0; i < currentFiles.Length; i++) {
+                    status.AddNode(currentFiles[i]);
+                }
                 status.WriteDown();
             }
             if (BackupDone != null) {

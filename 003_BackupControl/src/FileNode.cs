@@ -29,9 +29,10 @@ namespace BackupControl{
         }
 
         public string RelativePath {
-            // Removes every occurrence of basedir within the path, not only the leading one. A
-            // null basedir would throw here.
-            get { return path.Replace(this.basedir, ""); }
+            // Removes every occurrence of basedir within the path, not only the leading one, and
+            // the separators left at its start, so "C:\src" and "C:\src\" give the same "a\b.txt".
+            // A null basedir would throw here.
+            get { return path.Replace(this.basedir, "").TrimStart('\\', '/'); }
         }
 
         public override string ToString(){

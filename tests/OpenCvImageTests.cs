@@ -151,6 +151,9 @@ namespace Tests
             im.Adjust_Contrast(1.5);
             Assert.Equal(255, im.GetBitmap().GetPixel(0, 0).R);
             im.Undo();
+            im.Adjust_Contrast(0.5);
+            Assert.Equal(125, im.GetBitmap().GetPixel(0, 0).R);
+            im.Undo();
             im.Ajust_Brightness_and_Contrast(1, -20);
             Assert.Equal(230, im.GetBitmap().GetPixel(0, 0).R);
         }
@@ -168,6 +171,27 @@ namespace Tests
             hole.Set<byte>(4, 4, 0);
             Assert.Equal(81, Cv2.CountNonZero(CvFilters.Morphologic(hole, Morphology.Close)));
 
+            // CvImage does each on its own image.
+            Bitmap speckBitmap = new Bitmap(9, 9);
+            using (Graphics g = Graphics.FromImage(speckBitmap)) g.Clear(Color.Black);
+            speckBitmap.SetPixel(4, 4, Color.White);
+            Func<Morphology, Bitmap, int> lit = (operation, source) =>
+            {
+                CvImage im = new CvImage(source);
+                im.ToGray();
+                im.Morphologic(operation, 3);
+                Bitmap result = im.GetBitmap();
+                int count = 0;
+                for (int x = 0; x < 9; x++) for (int y = 0; y < 9; y++) if (result.GetPixel(x, y).R > 0) count++;
+                return count;
+            };
+            Assert.Equal(0, lit(Morphology.Erode, speckBitmap));
+            Assert.True(lit(Morphology.Dilate, speckBitmap) > 1);
+            Bitmap holeBitmap = new Bitmap(9, 9);
+            using (Graphics g = Graphics.FromImage(holeBitmap)) g.Clear(Color.White);
+            holeBitmap.SetPixel(4, 4, Color.Black);
+            Assert.Equal(81, lit(Morphology.Close, holeBitmap));
+
             Mat gray = new Mat(1, 2, MatType.CV_8UC1, Scalar.All(64));
             gray.Set<byte>(0, 1, 200);
             Mat heat = new CvHeatMap().Heatmap(gray, HeatMapType.Common);
@@ -180,9 +204,23 @@ namespace Tests
         {
             // OpenCV's windows are GTK 3, and Mono's Windows Forms, which other tests start, loads
             // GTK 2: the two cannot share a process, so the windows open in one of their own.
-            Process shell = Process.Start(new ProcessStartInfo("csharp", "-r:./OpenCvImage.dll -r:System.Drawing -e " +
-                "'var im = new OpenCvImage.CvImage(new System.Drawing.Bitmap(40, 30)); im.FFT(); im.IFFT(); im.Show(\"Image\"); " +
-                "var b = im.GetBitmap(); Console.Write(b.Width + \"x\" + b.Height);'")
+            // A light square on a dark ground: after FFT and IFFT the square is white and the ground
+            // black, as the window shows; the low pass blurs the square's edge.
+            string square = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".png");
+            using (Bitmap s = new Bitmap(40, 30))
+            {
+                using (Graphics g = Graphics.FromImage(s))
+                {
+                    g.Clear(Color.FromArgb(40, 40, 40));
+                    g.FillRectangle(Brushes.White, 10, 8, 20, 14);
+                }
+                s.Save(square);
+            }
+            Process shell = Process.Start(new ProcessStartInfo("csharp", "-r:./OpenCvImage.dll -r:./OpenCvSharp.dll -r:System.Drawing -e " +
+                "'var im = new OpenCvImage.CvImage(\"" + square + "\"); im.FFT(); im.IFFT(); im.Show(\"Image\"); var b = im.GetBitmap(); " +
+                "Console.Write(b.Width + \"x\" + b.Height + \" \" + b.GetPixel(20, 15).R + \" \" + b.GetPixel(2, 2).R); " +
+                "var m = OpenCvSharp.Cv2.ImRead(\"" + square + "\", OpenCvSharp.ImreadModes.Grayscale); " +
+                "var f = new OpenCvImage.Fft.CvFft(m); f.FftlowPass(0.1); f.Ifft(ref m); Console.Write(\" \" + (m.Get<float>(15, 9) > 0.1));'")
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
@@ -194,7 +232,7 @@ namespace Tests
                 Process.Start("xdotool", "search --name \"Spectrum|Croped|Image\" windowfocus --sync key space").WaitForExit(5000);
             }
             Assert.True(shell.HasExited);
-            Assert.Equal("40x30", shell.StandardOutput.ReadToEnd());
+            Assert.Equal("40x30 255 0 True", shell.StandardOutput.ReadToEnd());
         }
     }
 }

@@ -7,6 +7,7 @@ using System.Collections;
 using OpenCvImage.Fft;
 using OpenCvImage.Heatmap;
 using OpenCvImage.Cv2DFilters;
+using OpenCvImage.Filters;
 
 namespace OpenCvImage
 {   
@@ -164,6 +165,8 @@ namespace OpenCvImage
                 return;
             this.actionSave();
             this.fft.Ifft(ref this.image);
+            // Ifft leaves 0..1, as its window shows it; the rest of CvImage keeps 0..255.
+            this.image.ConvertTo(this.image, MatType.CV_8UC1, 255);
         }
 
         /// <summary>
@@ -258,7 +261,8 @@ namespace OpenCvImage
         }
 
         /// <summary>
-        /// Clamping is always upward, so a result that wraps below the old pixel becomes 255.
+        /// A factor above 1 clamps upward, so a result that wraps below the old pixel becomes 255;
+        /// a factor below 1 darkens every pixel, clamped at 0.
         /// </summary>
         public void Adjust_Contrast(double contrast)
         {
@@ -270,7 +274,7 @@ namespace OpenCvImage
                 {
                     byte pixel = image.Get<byte>(i, j);
                     image.Set<byte>(i, j, saturate(pixel,(byte)(pixel*contrast), 
-                        SaturationType.Up));
+                        contrast > 1 ? SaturationType.Up : SaturationType.Down));
                 }
             }
         }
@@ -391,16 +395,9 @@ namespace OpenCvImage
                         new OpenCvSharp.Size(KernelSize, KernelSize)));
                     break;
 
-                case Morphology.Close:
-                    break;
-
-                case Morphology.Erode:
-                    break;
-
-                case Morphology.Dilate:
-                    break;
-
                 default:
+                    // Close, Erode and Dilate with the same elliptical element.
+                    CvFilters.Morphologic(image, morphlogy, KernelSize);
                     break;
             }
         }

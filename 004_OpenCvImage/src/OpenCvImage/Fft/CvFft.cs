@@ -162,6 +162,14 @@ namespace OpenCvImage.Fft
             {
                 throw new CvImageException("FFT high pass must receive a level between 1 and 0");
             }
+
+            // The disc of FfthighPass is kept and every magnitude outside it zeroed.
+            int radius = (int)((this.fftMagnitude.Rows + this.fftMagnitude.Cols / 2) * level);
+            Mat disc = Mat.Zeros(this.fftMagnitude.Size(), MatType.CV_8UC1);
+            Cv2.Circle(disc, new Point(this.imageCols / 2, this.imageRows / 2), radius, Scalar.White, -1, LineTypes.AntiAlias, 0);
+            Mat kept = Mat.Zeros(this.fftMagnitude.Size(), this.fftMagnitude.Type());
+            this.fftMagnitude.CopyTo(kept, disc);
+            this.fftMagnitude = kept;
         }
 
         /// <summary>

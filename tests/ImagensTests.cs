@@ -152,6 +152,18 @@ namespace Tests
             Assert.Equal(new Size(600, 400), Mostrada(tela).Size);
             ClicarNoItem(tela, "btnEspelhar");
             Perto(direita, Cinza(Mostrada(tela), 5, 200), 2);
+
+            // A turn between two moves of one slider stays, and is saved.
+            Achar<NumericUpDown>(tela, "numGamma").Value = 2;
+            Application.DoEvents();
+            ClicarNoItem(tela, "btnRotacionarHorario");
+            Achar<NumericUpDown>(tela, "numGamma").Value = 1;
+            Application.DoEvents();
+            Assert.Equal(new Size(400, 600), Mostrada(tela).Size);
+            Perto(direita, Cinza(Mostrada(tela), 200, 5), 2);
+            ClicarNoItem(tela, "btnSalvar");
+            using (Image salvo = new DataManager().LerImagem(Atual(tela).CaminhoDoArquivo))
+                Assert.Equal(new Size(400, 600), salvo.Size);
             form.Close();
         }
 
@@ -254,6 +266,14 @@ namespace Tests
             Radiografia(pasta, "1.jpg");
             Radiografia(pasta, "2.jpg");
             Environment.SetEnvironmentVariable("TWAIN_SCANNER_FOLDER", pasta);
+            // The scan's resolution, horizontal 200 and vertical 250, from the settings file.
+            string configuracao = Config.caminhoDoConfig;
+            Config.caminhoDoConfig = Path.Combine(Path.GetTempPath(), "config" + NovoCodigo() + ".xml");
+            File.WriteAllText(Config.caminhoDoConfig, File.ReadAllText(configuracao)
+                .Replace("<adjustScanResolution>false<", "<adjustScanResolution>true<")
+                .Replace("<scanHorResolutionValue></", "<scanHorResolutionValue>200</")
+                .Replace("<scanVertResolutionValue></", "<scanVertResolutionValue>250</"));
+            Assert.True(Config.LoadXMLConfigs());
             Config.scannerImageDir = pasta;
             Config.clearScan = true;
             bool travada = false;
@@ -265,12 +285,18 @@ namespace Tests
             finally
             {
                 Environment.SetEnvironmentVariable("TWAIN_SCANNER_FOLDER", null);
+                Config.caminhoDoConfig = configuracao;
                 Config.LoadXMLConfigs();
             }
             Assert.True(travada);
             Assert.True(Barra(form, 0).Enabled);
             Assert.Equal(4, Achar<Panel>(tela, "pnlListarImagens").Controls.Count);
             Assert.Equal(4, new Paciente(Workflow.PacienteAtual.Id).Radiografias.Count);
+            using (Image escaneada = new DataManager().LerImagem(Workflow.PacienteAtual.Radiografias[0].CaminhoDoArquivo))
+            {
+                Assert.Equal(200, escaneada.HorizontalResolution, 1);
+                Assert.Equal(250, escaneada.VerticalResolution, 1);
+            }
             Assert.Empty(Directory.GetFiles(pasta));
             form.Close();
         }

@@ -33,11 +33,16 @@ namespace Tests
             return grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value.ToString()).ToArray();
         }
 
+        // A click on the row's tick box, through the grid's own mouse handling.
         static void Marcar(frmMainForm form, DataGridView grid, int linha)
         {
-            Chamar(Tela<ctrlBuscarPaciente>(form), "grdResultadosDaBusca_CellMouseClick", grid,
-                new DataGridViewCellMouseEventArgs(0, linha, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+            Rectangle caixa = grid.GetCellDisplayRectangle(0, linha, false);
+            MouseEventArgs clique = new MouseEventArgs(MouseButtons.Left, 1, caixa.X + caixa.Width / 2, caixa.Y + caixa.Height / 2, 0);
+            foreach (string evento in new[] { "OnMouseDown", "OnMouseUp", "OnClick", "OnMouseClick" })
+                Chamar(grid, evento, evento == "OnClick" ? new EventArgs() : clique);
+            Application.DoEvents();
         }
+
 
         [Fact]
         public void ProgramaRecusaALicencaEAtrasDelaAbreAJanela()
@@ -144,10 +149,11 @@ namespace Tests
             string codigo = NovoCodigo();
             Criar(form, codigo, "Carla " + sobrenome);
             Criar(form, NovoCodigo(), "Bruno " + sobrenome);
+            Criar(form, NovoCodigo(), "Elisa " + sobrenome);
             ClicarNoBotao(Barra(form, 0), "Buscar");
             ctrlBuscarPaciente busca = Tela<ctrlBuscarPaciente>(form);
 
-            Assert.Equal(new[] { "Bruno " + sobrenome, "Carla " + sobrenome }, Nomes(Buscar(form, sobrenome)).OrderBy(n => n).ToArray());
+            Assert.Equal(new[] { "Bruno " + sobrenome, "Carla " + sobrenome, "Elisa " + sobrenome }, Nomes(Buscar(form, sobrenome)).OrderBy(n => n).ToArray());
             Assert.Equal(new[] { "Carla " + sobrenome }, Nomes(Buscar(form, codigo)));
             // Digits search by code.
             Assert.Empty(Nomes(Buscar(form, "987654321")));
@@ -161,23 +167,29 @@ namespace Tests
             Clicar(busca, "btnListarRecentes");
             Assert.Contains("Bruno " + sobrenome, Nomes(Achar<DataGridView>(busca, "grdResultadosDaBusca")));
 
-            // Delete Carla: she leaves the lists and appears among the deleted ones.
-            DataGridView grid = Buscar(form, codigo);
-            Marcar(form, grid, 0);
+            // Delete the three ticked: they leave the lists and appear among the deleted ones.
+            DataGridView grid = Buscar(form, sobrenome);
+            for (int i = 0; i < 3; i++)
+                Marcar(form, grid, i);
             Clicar(busca, "btnExcluirPacientes");
-            Assert.Empty(Nomes(Buscar(form, codigo)));
+            Assert.Empty(Nomes(Buscar(form, sobrenome)));
             CheckBox excluidos = Achar<CheckBox>(busca, "checkListarExcluidos");
             excluidos.Checked = true;
             Application.DoEvents();
-            grid = Buscar(form, codigo);
-            Assert.Equal(new[] { "Carla " + sobrenome }, Nomes(grid));
+            grid = Buscar(form, sobrenome);
+            Assert.Equal(3, grid.Rows.Count);
 
+            // Two ticked, one unticked and ticked again: both are restored.
             Marcar(form, grid, 0);
+            Marcar(form, grid, 1);
+            Marcar(form, grid, 1);
+            Marcar(form, grid, 1);
+            string[] restaurados = { Nomes(grid)[0], Nomes(grid)[1] };
             Clicar(busca, "btnRestaurarPacientes");
-            Assert.Empty(Nomes(Buscar(form, codigo)));
+            Assert.Single(Nomes(Buscar(form, sobrenome)));
             excluidos.Checked = false;
             Application.DoEvents();
-            Assert.Equal(new[] { "Carla " + sobrenome }, Nomes(Buscar(form, codigo)));
+            Assert.Equal(restaurados.OrderBy(n => n), Nomes(Buscar(form, sobrenome)).OrderBy(n => n));
             form.Close();
         }
 
@@ -194,11 +206,14 @@ namespace Tests
             for (int i = 0; i < 5; i++)
                 Marcar(form, grid, i);
             Assert.False((bool)grid.Rows[4].Cells[0].Value);
+            Assert.False((bool)grid.Rows[4].Cells[0].EditedFormattedValue);
+            Assert.All(grid.Rows.Cast<DataGridViewRow>().Take(4), r => Assert.True((bool)r.Cells[0].EditedFormattedValue));
             Assert.Equal(4, Achar<ListBox>(Tela<ctrlBuscarPaciente>(form), "lstPacientesMarcados").Items.Count);
 
             Clicar(Tela<ctrlBuscarPaciente>(form), "btnSelecionarPacientes");
             Assert.Equal(3, Workflow.ModoAtual.Id);
             Assert.Equal(4, Workflow.pacientes.Count);
+            Assert.Equal(4, Workflow.pacientes.Select(p => p.Id).Distinct().Count());
             ctrlPaciente tela = Tela<ctrlPaciente>(form);
             Assert.True(tela.Visible);
             Assert.Equal(4, Achar<ListBox>(tela, "lstPacientesSelecionados").Items.Count);

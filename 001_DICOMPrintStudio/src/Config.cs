@@ -212,9 +212,9 @@ namespace DICOMPrintStudio
                     {
                         scanVertResolutionValue = Convert.ToInt16(configNodes[i]["scanVertResolutionValue"].InnerText);
                     }
-                    if (configNodes[i]["scanVertResolutionValue"].InnerText != "")
+                    if (configNodes[i]["scanHorResolutionValue"].InnerText != "")
                     {
-                        scanHorResolutionValue = Convert.ToInt16(configNodes[i]["scanVertResolutionValue"].InnerText);
+                        scanHorResolutionValue = Convert.ToInt16(configNodes[i]["scanHorResolutionValue"].InnerText);
                     }
                     // Elements checked for null from here on are optional, and a missing one keeps
                     // the field's current value.

@@ -114,6 +114,16 @@ namespace DICOMPrintStudio
         }
 
         /// <summary>
+        /// The screen turns the image it shows, this one, in place: the copy from before the
+        /// filter turns with it, so that the next move of the same slider keeps the turn.
+        /// </summary>
+        public void RotateFlip(RotateFlipType sentido)
+        {
+            if (antesDoFiltro != null)
+                antesDoFiltro.RotateFlip(sentido);
+        }
+
+        /// <summary>
         /// The scanner's gamma preset, applied to a new image.
         /// </summary>
         public Bitmap aplicaGammaPreset(Bitmap img, double gamma)

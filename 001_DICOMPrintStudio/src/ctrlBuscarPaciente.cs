@@ -97,6 +97,8 @@ namespace DICOMPrintStudio
                 {
 
                     this.grdResultadosDaBusca.Rows.Add();
+                    // Only checkManager ticks: the grid's own toggle of the box stays off.
+                    this.grdResultadosDaBusca.Rows[i].Cells[0].ReadOnly = true;
                     this.grdResultadosDaBusca.Rows[i].Cells[1].Value = row["nome"];
                     // A blank code falls back to the record id so the column is never empty.
                     if (row["codigo"].ToString().Length > 0)
@@ -161,7 +163,7 @@ namespace DICOMPrintStudio
             {
                 if (this.grdResultadosDaBusca[columnIndex, rowIndex].ValueType.Equals(typeof(bool)))
                 {
-                    this.grdResultadosDaBusca[columnIndex, rowIndex].ReadOnly = rowIndex == this.grdResultadosDaBusca.RowCount - 1;
+                    this.grdResultadosDaBusca[columnIndex, rowIndex].ReadOnly = true;
                 }
 
                 DataGridViewRow dataGridViewRow = this.grdResultadosDaBusca.Rows[rowIndex];
@@ -175,7 +177,6 @@ namespace DICOMPrintStudio
                 if ((bool)((DataGridViewCheckBoxCell)dataGridViewRow.Cells[0]).Value)
                 {
                     DICOMPrintStudio.Tapete.Globals.selectedPatientCount--;
-                    this.grdResultadosDaBusca[columnIndex, rowIndex].ReadOnly = false;
                     // FindString matches the first item that starts with this name, ignoring case.
                     // The list is sorted, so its index is unrelated to the slot order in
                     // selectedPatientIds, and two patients with the same name share one match.
@@ -279,6 +280,10 @@ namespace DICOMPrintStudio
                     }
                 }
             }
+            // The count above is read back from the marked list, which empties with the id slots.
+            this.lstPacientesMarcados.Items.Clear();
+            for (i = 0; i < Config.maxAllowedSelectedPatients; i++)
+                this.selectedPatientIds[i] = -1;
         }
 
         private void restoreSelectedPatients()
@@ -300,6 +305,10 @@ namespace DICOMPrintStudio
                     }
                 }
             }
+            // The count above is read back from the marked list, which empties with the id slots.
+            this.lstPacientesMarcados.Items.Clear();
+            for (i = 0; i < Config.maxAllowedSelectedPatients; i++)
+                this.selectedPatientIds[i] = -1;
         }
 
         public void Buscar()

@@ -504,10 +504,12 @@ namespace DICOMPrintStudio.Controls
 			if (sentido == System.Drawing.RotateFlipType.RotateNoneFlipX)
 			{
 				this.picImagemSelecionada.Image.RotateFlip(System.Drawing.RotateFlipType.Rotate270FlipNone);
+				this.pdi.RotateFlip(System.Drawing.RotateFlipType.Rotate270FlipNone);
 				sentido = System.Drawing.RotateFlipType.Rotate90FlipX;
 			}
 			// gira ou espelha a imagem conforme o sentido informado
 			this.picImagemSelecionada.Image.RotateFlip(sentido);
+			this.pdi.RotateFlip(sentido);
 			this.picImagemSelecionada.Refresh();
 			this.imagemFoiAlterada = true;
 		}

@@ -81,16 +81,35 @@ namespace Tests
             return new Bitmap(png);
         }
 
+        // Sets the gamma on the DICOM calibration screen and applies it.
+        static void Calibrar(frmMainForm form, decimal gamma)
+        {
+            ClicarNoBotao(Barra(form, 2), "DICOM Gamma");
+            FormDicomPrintCalibration calibracao = Application.OpenForms.OfType<FormDicomPrintCalibration>().Single();
+            Achar<NumericUpDown>(calibracao, "numGamma").Value = gamma;
+            Clicar(calibracao, "button1");
+            Clicar(calibracao, "button3");
+        }
+
         [Fact]
         public void ImprimeOFilmeNaImpressoraDicom()
         {
             frmMainForm form = Abrir();
+            string configuracao = "/usr/share/Dorneza Software/DicomStudio/Dcmprint/configs/DicomConfig.xml";
+            string original = File.ReadAllText(configuracao);
             try
             {
                 ctrlImprimir imp = FilmeDicom(form);
                 Panel canvas = Campo<Panel>(imp, "ptCanvas");
                 // 8 x 10 in.
                 Assert.Equal(8f / 10, (float)canvas.Width / canvas.Height, 2);
+                ((ToolStripTextBox)Item(imp, "txtNota")).Text = "Controle em 30 dias";
+                ClicarNoItem(imp, "btnAnotar");
+                Chamar(imp, "ptCanvas_MouseDown", canvas, new MouseEventArgs(MouseButtons.Left, 1, canvas.Width / 4, canvas.Height * 3 / 4, 0));
+                EditableLabel nota = canvas.Controls.OfType<EditableLabel>().Single();
+
+                // Gamma 1 as Apply leaves it ("1,00"), then 2.5 as a load leaves it ("2.50").
+                Calibrar(form, 1);
                 string[] antes = Filmes();
                 List<string> mensagens = new List<string>();
                 FormPrintStatus status = Imprimir(() => ClicarNoItem(imp, "btnImprimir"), mensagens);
@@ -99,6 +118,7 @@ namespace Tests
                 Assert.Equal(100, Campo<ProgressBar>(status, "pbProgresso").Value);
                 string[] novos = Filmes().Except(antes).ToArray();
                 Assert.Single(novos);
+                int escuroComGamma1;
                 // 8 x 10 in at 320 pixels per inch: black film, the radiograph in the middle.
                 using (Bitmap filme = Filme(novos[0]))
                 {
@@ -106,10 +126,31 @@ namespace Tests
                     Assert.Equal(3200, filme.Height);
                     Assert.True(filme.GetPixel(100, 3000).R < 30);
                     Assert.True(filme.GetPixel(1280, 1600).R > 150);
+                    escuroComGamma1 = filme.GetPixel(1030, 1600).R;
+                    // The note keeps its share of the film's width, as on the screen.
+                    int direita = 0;
+                    for (int x = 0; x < filme.Width; x++)
+                        for (int y = 2400; y < 2400 + 3200 * nota.Height / canvas.Height; y += 2)
+                            if (filme.GetPixel(x, y).R > 128) direita = x;
+                    Assert.Equal((float)nota.Width / canvas.Width, direita / 2560f - 0.25f, 1);
+                }
+
+                Calibrar(form, 2.5M);
+                DicomConfig.LoadXMLConfigs();
+                antes = Filmes();
+                Imprimir(() => ClicarNoItem(imp, "btnImprimir"), mensagens);
+                novos = Filmes().Except(antes).ToArray();
+                Assert.Single(novos);
+                using (Bitmap filme = Filme(novos[0]))
+                {
+                    Assert.True(filme.GetPixel(100, 3000).R < 30);
+                    Assert.True(filme.GetPixel(1030, 1600).R > escuroComGamma1 + 40);
                 }
             }
             finally
             {
+                File.WriteAllText(configuracao, original);
+                DicomConfig.LoadXMLConfigs();
                 Config.LoadXMLConfigs();
                 Fechar(form);
             }

@@ -160,6 +160,8 @@ namespace Tests
 
             Point antes = imagem.Location;
             Chamar(imp, "imagem_MouseDown", imagem, new MouseEventArgs(MouseButtons.Left, 1, 10, 10, 0));
+            // The click takes the keyboard to the film screen, where the arrow keys are handled.
+            Assert.True(imp.ContainsFocus);
             Chamar(imp, "imagem_MouseMove", imagem, new MouseEventArgs(MouseButtons.Left, 1, 40, 30, 0));
             Chamar(imp, "imagem_MouseUp", imagem, new MouseEventArgs(MouseButtons.Left, 1, 40, 30, 0));
             Assert.Equal(new Point(antes.X + 30, antes.Y + 20), imagem.Location);
@@ -171,7 +173,10 @@ namespace Tests
             Assert.Equal((int)(50.8f * escala), imagem.Height);
             Assert.Equal(1, imagem.flipCWNumber);
 
-            ((ToolStripTextBox)Item(imp, "txtNota")).Text = "Controle em 30 dias";
+            ToolStripTextBox caixa = (ToolStripTextBox)Item(imp, "txtNota");
+            // A box a user can click and type into.
+            Assert.InRange(caixa.Bounds.Width, 150, 170);
+            caixa.Text = "Controle em 30 dias";
             ClicarNoItem(imp, "btnAnotar");
             Chamar(imp, "ptCanvas_MouseDown", canvas, new MouseEventArgs(MouseButtons.Left, 1, 50, 60, 0));
             EditableLabel nota = canvas.Controls.OfType<EditableLabel>().Single();
@@ -200,15 +205,19 @@ namespace Tests
             ctrlImprimir imp = AbrirFilme(form);
             Escolher(imp, 1);
             Soltar(imp, 0, 0.5f, 0.5f);
+            // Another one just below the patient text, at (35, 38) mm.
+            Soltar(imp, 1, 35f / 297, 38f / 210);
 
-            // The preview shows the page; it is closed as a user closes it.
-            bool previa = false;
+            // The preview shows the page as it prints, landscape; it is closed as a user closes it.
+            bool previa = false, deitada = false;
             Timer fechar = new Timer { Interval = 200 };
             fechar.Tick += (s, e) =>
             {
                 foreach (PrintPreviewDialog d in Application.OpenForms.OfType<PrintPreviewDialog>().ToList())
                 {
                     previa = true;
+                    // Mono's preview draws the paper as its size gives it.
+                    deitada = d.Document.DefaultPageSettings.PaperSize.Width > d.Document.DefaultPageSettings.PaperSize.Height;
                     d.Close();
                 }
             };
@@ -216,6 +225,7 @@ namespace Tests
             ClicarNoItem(imp, "btnPrever");
             fechar.Stop();
             Assert.True(previa);
+            Assert.True(deitada);
 
             // Landscape A4 at 10 pixels per mm: black film, the radiograph in the middle.
             using (Bitmap pagina = PaginaImpressa(() => ClicarNoItem(imp, "btnImprimir")))
@@ -225,6 +235,8 @@ namespace Tests
                 Assert.True(pagina.GetPixel(100, 1500).R < 30);
                 Assert.True(pagina.GetPixel(1485, 1050).R > 200);
                 Assert.True(pagina.GetPixel(1485 - 200, 1050).R > 40);
+                // The box behind the patient text fits the text and hides no image near it.
+                Assert.True(pagina.GetPixel(350, 300).R > 60);
             }
 
             Config.whiteFilm = true;

@@ -198,11 +198,14 @@ namespace DICOMPrintStudio
 
 
                 //print String Items
-
+                // Mono's printer graphics measure and draw a string in printer points, whatever
+                // the page unit, so the texts, their boxes and the notes are laid out in points.
+                graph.PageUnit = GraphicsUnit.Point;
+                float pontosPorMm = 72 / 25.4f;
                 for (int i3 = 0; i3 < textList.Count; i3++)
                 {
                     SizeF textSize = graph.MeasureString(textList[i3].text, font);
-                    RectangleF recT = new RectangleF(textList[i3].left, textList[i3].top, textSize.Width, textSize.Height);
+                    RectangleF recT = new RectangleF(textList[i3].left * pontosPorMm, textList[i3].top * pontosPorMm, textSize.Width, textSize.Height);
                     Brush printBrush;
 
                     if (Config.whiteFilm)
@@ -216,9 +219,8 @@ namespace DICOMPrintStudio
                     // Paints a background box sized to the measured text first, so the caption
                     // stays readable over any image below it.
                     graph.FillRectangle(filmBackground, recT);
-                    // Mono's printer graphics put a string drawn at a point in printer points,
-                    // not in the page unit, so the string is moved to its place and drawn there.
-                    graph.TranslateTransform(textList[i3].left, textList[i3].top);
+                    // The string is moved to its place and drawn there.
+                    graph.TranslateTransform(recT.Left, recT.Top);
                     graph.DrawString(textList[i3].text, font, printBrush, 0, 0);
                     graph.ResetTransform();
                 }
@@ -237,8 +239,8 @@ namespace DICOMPrintStudio
                     noteLine.fontFamily = notesList[n].fontFamily;                    
                     
                     // percentWidth is a fraction of paper width; 0.5 on a 355.6 mm sheet gives a
-                    // 177 mm target after truncation.
-                    int noteWidth = (int)(noteLine.percentWidth * paperWidthmm);
+                    // 503 pt (177.8 mm) target after truncation.
+                    int noteWidth = (int)(noteLine.percentWidth * paperWidthmm * pontosPorMm);
                     // adjust the font size
                     Font tempFont = noteLine.Font;
                     SizeF x = graph.MeasureString(noteLine.Text, noteLine.Font);
@@ -268,10 +270,11 @@ namespace DICOMPrintStudio
                     {
                         printBrush = Brushes.White;
                     }
-                    graph.TranslateTransform(noteLine.percentLeft * paperWidthmm, noteLine.percentTop * paperHeightmm);
+                    graph.TranslateTransform(noteLine.percentLeft * paperWidthmm * pontosPorMm, noteLine.percentTop * paperHeightmm * pontosPorMm);
                     graph.DrawString(noteLine.Text, noteLine.Font, printBrush, 0, 0);
                     graph.ResetTransform();
                 }
+                graph.PageUnit = GraphicsUnit.Millimeter;
                 if (Config.cropMarks == "True")
                 {
                     //Draw Crop Marks
@@ -447,14 +450,15 @@ namespace DICOMPrintStudio
                         // adjust the font size
                         Font tempFont = noteLine.Font;
                         SizeF x = g.MeasureString(noteLine.Text, noteLine.Font);
+                        // The font keeps its unit, pixels, as the page has.
                         while (x.Width < noteWidth)
                         {
-                            tempFont = new Font(tempFont.FontFamily, tempFont.Size + 0.1f, tempFont.Style);
+                            tempFont = new Font(tempFont.FontFamily, tempFont.Size + 0.1f, tempFont.Style, tempFont.Unit);
                             x = g.MeasureString(noteLine.Text, tempFont);
                         }
                         while (x.Width > noteWidth)
                         {
-                            tempFont = new Font(tempFont.FontFamily, tempFont.Size - 0.1f, tempFont.Style);
+                            tempFont = new Font(tempFont.FontFamily, tempFont.Size - 0.1f, tempFont.Style, tempFont.Unit);
                             x = g.MeasureString(noteLine.Text, tempFont);
                         }
 
@@ -496,7 +500,10 @@ namespace DICOMPrintStudio
                     // passed in; the other path writes JPEG at quality 100.
                     if (forDicomPrint)
                     {
-                        ImageConvert.Converter.SaveInGraScale(filename, myBitmap, 300, 300);
+                        // The film carries the gamma of the DICOM calibration, which holds a
+                        // comma after Apply under pt-BR and a dot after a load.
+                        double gamma = double.Parse(DicomConfig.gammaValue.Replace(',', '.'), System.Globalization.CultureInfo.InvariantCulture);
+                        ImageConvert.Converter.SaveInGraScale(filename, imageProcessing.aplicaGammaPreset(myBitmap, gamma), 300, 300);
                     }
                     else
                     {

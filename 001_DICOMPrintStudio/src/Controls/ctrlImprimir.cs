@@ -58,6 +58,8 @@ namespace DICOMPrintStudio.Controls
             btnPrever = new ToolStripButton(Rotulos.Prever, null, btnPrever_Click);
             btnImprimir = new ToolStripButton(Rotulos.Imprimir, null, btnImprimir_Click);
             txtNota.Width = 160;
+            // Mono's tool strip lays the box out at its own width less its margin, at each layout.
+            txtNota.TextBox.MinimumSize = new Size(160, 0);
             tsFerramentas.Items.AddRange(new ToolStripItem[] { btnModelos, btnGirar, btnRemover, btnAnotar, txtNota, btnPrever, btnImprimir });
             tsFerramentas.Dock = DockStyle.Top;
 
@@ -439,6 +441,8 @@ namespace DICOMPrintStudio.Controls
         private void imagem_MouseDown(object sender, MouseEventArgs e)
         {
             XrayImage im = (XrayImage)sender;
+            // The arrow keys reach ProcessCmdKey only with the focus on this screen.
+            this.Focus();
             selecionar(im);
             im.BringToFront();
             im.offset = new Point(-e.X, -e.Y);
@@ -652,6 +656,12 @@ namespace DICOMPrintStudio.Controls
             documento.DefaultPageSettings.PaperSize = new PaperSize(Rotulos.Filme,
                 (int)Math.Round(Math.Min(filme.Width, filme.Height) / 25.4f * 100), (int)Math.Round(Math.Max(filme.Width, filme.Height) / 25.4f * 100));
             documento.DefaultPageSettings.Landscape = filme.Width > filme.Height;
+            if (previa)
+            {
+                // Mono's preview draws the paper as it is given, not turned: it is given as the film stands.
+                documento.DefaultPageSettings.PaperSize = new PaperSize(Rotulos.Filme, (int)Math.Round(filme.Width / 25.4f * 100), (int)Math.Round(filme.Height / 25.4f * 100));
+                documento.DefaultPageSettings.Landscape = false;
+            }
             documento.DefaultPageSettings.Margins = new Margins(0, 0, 0, 0);
             PrintFilm printFilm = montar(documento);
             if (previa)

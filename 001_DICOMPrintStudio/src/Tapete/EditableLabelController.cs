@@ -187,9 +187,12 @@ namespace DICOMPrintStudio.Tapete
             {
                 using (Graphics g = Graphics.FromImage(b))
                 {
-                    g.PageUnit = GraphicsUnit.Millimeter;
+                    // Measured in pixels of the bitmap and made millimetres: Mono's GDI+ measures a
+                    // string in pixels whatever the page unit.
+                    g.PageUnit = GraphicsUnit.Pixel;
 
                     stringSize = g.MeasureString(text, f);
+                    stringSize.Width = stringSize.Width * 25.4f / g.DpiX;
                 }
             }
 

@@ -34,7 +34,10 @@ namespace Tests
         [Fact]
         public void ZipOptionWritesZipOfSourceAndKeepsNewestMaxzip()
         {
-            string src = NewDir(), zdst = NewDir();
+            // The schedule's form: the source ends with a separator, the zip folder with "\ZIP\".
+            string src = NewDir() + "/", back = NewDir();
+            string zdst = Path.Combine(back, "ZIP");
+            Directory.CreateDirectory(zdst);
             Write(src, "a.txt", "a");
             Write(src, "sub/b.txt", "b");
             for (int i = 0; i < 3; i++)
@@ -44,7 +47,7 @@ namespace Tests
                 File.SetLastWriteTime(old, DateTime.Now.AddDays(-1 - i));
             }
 
-            RunCli("-zip", "src=" + src, "zdst=" + zdst, "maxzip=2");
+            RunCli("-zip", "src=" + src, "zdst=" + back + "/\\ZIP\\", "maxzip=2");
 
             string[] zips = Directory.GetFiles(zdst, "*.zip").Select(Path.GetFileName).OrderBy(n => n).ToArray();
             Assert.Equal(2, zips.Length);

@@ -142,9 +142,22 @@ namespace Tests
         [Fact]
         public void BrightnessAndContrastSaturate()
         {
-            Bitmap b = new Bitmap(1, 1);
-            b.SetPixel(0, 0, Color.FromArgb(250, 250, 250));
+            // The value computed, held to 0..255, whatever the factor and the brightness's sign.
+            int[] rampa = { 250, 100, 200, 64, 170 };
+            Bitmap b = new Bitmap(rampa.Length, 1);
+            for (int x = 0; x < rampa.Length; x++)
+                b.SetPixel(x, 0, Color.FromArgb(rampa[x], rampa[x], rampa[x]));
             CvImage im = new CvImage(b);
+            im.Ajust_Brightness_and_Contrast(0.8, 10);
+            Assert.Equal(90, im.GetBitmap().GetPixel(1, 0).R);
+            im.Undo();
+            im.Ajust_Brightness_and_Contrast(1.5, -60);
+            Assert.Equal(240, im.GetBitmap().GetPixel(2, 0).R);
+            im.Undo();
+            im.Adjust_Contrast(3);
+            Assert.Equal(192, im.GetBitmap().GetPixel(3, 0).R);
+            Assert.Equal(255, im.GetBitmap().GetPixel(4, 0).R);
+            im.Undo();
             im.Adjust_Brightness(10);
             Assert.Equal(255, im.GetBitmap().GetPixel(0, 0).R);
             im.Undo();

@@ -222,8 +222,8 @@ namespace OpenCvImage
         }
 
         /// <summary>
-        /// Works on one byte per pixel, which is why the image is made gray first. The clamping
-        /// direction follows the sign of brightness.
+        /// Works on one byte per pixel, which is why the image is made gray first. The result is
+        /// held to 0..255.
         /// </summary>
         public void Ajust_Brightness_and_Contrast(double contrast, double brightness)
         {
@@ -234,8 +234,7 @@ namespace OpenCvImage
                 for (int j = 0; j < image.Cols; j++)
                 {
                     byte pixel = image.Get<byte>(i, j);
-                    image.Set<byte>(i, j, saturate(pixel, (byte)(contrast * pixel + brightness),
-                            brightness > 0 ? SaturationType.Up : SaturationType.Down));
+                    image.Set<byte>(i, j, (byte)Math.Max(0, Math.Min(255, contrast * pixel + brightness)));
                 }
             }
         }
@@ -261,8 +260,7 @@ namespace OpenCvImage
         }
 
         /// <summary>
-        /// A factor above 1 clamps upward, so a result that wraps below the old pixel becomes 255;
-        /// a factor below 1 darkens every pixel, clamped at 0.
+        /// The product is held to 0..255.
         /// </summary>
         public void Adjust_Contrast(double contrast)
         {
@@ -273,8 +271,7 @@ namespace OpenCvImage
                 for (int j = 0; j < image.Cols; j++)
                 {
                     byte pixel = image.Get<byte>(i, j);
-                    image.Set<byte>(i, j, saturate(pixel,(byte)(pixel*contrast), 
-                        contrast > 1 ? SaturationType.Up : SaturationType.Down));
+                    image.Set<byte>(i, j, (byte)Math.Max(0, Math.Min(255, pixel*contrast)));
                 }
             }
         }

@@ -203,14 +203,36 @@ namespace Tests
             ClicarNoBotao(Barra(form, 0), "Buscar");
             DataGridView grid = Buscar(form, sobrenome);
             Assert.Equal(5, grid.Rows.Count);
+            ctrlBuscarPaciente busca = Tela<ctrlBuscarPaciente>(form);
+            ListBox marcados = Achar<ListBox>(busca, "lstPacientesMarcados");
+
+            // Two ticked, then "Novo paciente" and back: nothing stays marked and nothing opens.
+            Marcar(form, grid, 0);
+            Marcar(form, grid, 1);
+            ClicarNoBotao(Barra(form, 0), "Novo paciente");
+            ClicarNoBotao(Barra(form, 0), "Buscar");
+            Assert.Empty(marcados.Items);
+            Clicar(busca, "btnSelecionarPacientes");
+            Assert.Equal(0, Workflow.ModoAtual.Id);
+
+            // Two ticked, then listed again: they show ticked, so a click on each unticks it.
+            grid = Buscar(form, sobrenome);
+            Marcar(form, grid, 0);
+            Marcar(form, grid, 1);
+            grid = Buscar(form, sobrenome);
+            int[] ticadas = grid.Rows.Cast<DataGridViewRow>().Where(r => (bool)r.Cells[0].Value).Select(r => r.Index).ToArray();
+            Assert.Equal(2, ticadas.Length);
+            foreach (int linha in ticadas)
+                Marcar(form, grid, linha);
+            Assert.Empty(marcados.Items);
             for (int i = 0; i < 5; i++)
                 Marcar(form, grid, i);
             Assert.False((bool)grid.Rows[4].Cells[0].Value);
             Assert.False((bool)grid.Rows[4].Cells[0].EditedFormattedValue);
             Assert.All(grid.Rows.Cast<DataGridViewRow>().Take(4), r => Assert.True((bool)r.Cells[0].EditedFormattedValue));
-            Assert.Equal(4, Achar<ListBox>(Tela<ctrlBuscarPaciente>(form), "lstPacientesMarcados").Items.Count);
+            Assert.Equal(4, marcados.Items.Count);
 
-            Clicar(Tela<ctrlBuscarPaciente>(form), "btnSelecionarPacientes");
+            Clicar(busca, "btnSelecionarPacientes");
             Assert.Equal(3, Workflow.ModoAtual.Id);
             Assert.Equal(4, Workflow.pacientes.Count);
             Assert.Equal(4, Workflow.pacientes.Select(p => p.Id).Distinct().Count());

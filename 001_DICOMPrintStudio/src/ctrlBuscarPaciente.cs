@@ -34,10 +34,11 @@ namespace DICOMPrintStudio
             this.txtBuscarPorNome.Focus();
             this.txtBuscarPorNome.Text = "";
             this.calBuscarPorData.SetDate(DateTime.Today);
-            this.listarPacientes();
+            this.lstPacientesMarcados.Items.Clear();
             for (int i = 0; i < Config.maxAllowedSelectedPatients; i++) {
                 this.selectedPatientIds[i] = -1;
             }
+            this.listarPacientes();
         }
 
         private void btnSelecionarPacientes_Click(object sender, EventArgs e)
@@ -54,8 +55,8 @@ namespace DICOMPrintStudio
             DataSet dataSet = new DataSet();
             bool incluirExcluidos = false;
             this.grdResultadosDaBusca.Rows.Clear();
-            // Clearing the grid drops its tick boxes, but the ticked list and id slots stay, so
-            // the count is taken from the list.
+            // The ticked list and id slots stay across listings, so the count is taken from the
+            // list and the rows already ticked show ticked again.
             DICOMPrintStudio.Tapete.Globals.selectedPatientCount = lstPacientesMarcados.Items.Count;
             this.criterioDeBusca = criterio;
 
@@ -99,6 +100,7 @@ namespace DICOMPrintStudio
                     this.grdResultadosDaBusca.Rows.Add();
                     // Only checkManager ticks: the grid's own toggle of the box stays off.
                     this.grdResultadosDaBusca.Rows[i].Cells[0].ReadOnly = true;
+                    this.grdResultadosDaBusca.Rows[i].Cells[0].Value = Array.IndexOf(this.selectedPatientIds, Convert.ToInt32(row["id"])) >= 0;
                     this.grdResultadosDaBusca.Rows[i].Cells[1].Value = row["nome"];
                     // A blank code falls back to the record id so the column is never empty.
                     if (row["codigo"].ToString().Length > 0)

@@ -100,6 +100,11 @@ namespace Tests
             Assert.True(sel.Visible);
             // The highlight, then landscape, portrait and periapical.
             Assert.Equal(4, painel.Controls.Count);
+            // The search screen and back to the opened patient: still the templates of one.
+            ClicarNoBotao(Barra(form, 0), "Buscar");
+            Barra(form, 0).Items[2].PerformClick();
+            ClicarNoBotao(Barra(form, 1), "Montar layout");
+            Assert.Equal(4, painel.Controls.Count);
             foreach (var esperado in new[] { new[] { 2, 3 }, new[] { 3, 5 }, new[] { 4, 3 }, new[] { 1, 4 } })
             {
                 typeof(frmMainForm).Assembly.GetType("DICOMPrintStudio.Tapete.Globals").GetField("selectedPatientCount").SetValue(null, esperado[0]);

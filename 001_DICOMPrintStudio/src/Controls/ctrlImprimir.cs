@@ -97,6 +97,8 @@ namespace DICOMPrintStudio.Controls
         /// </summary>
         public void escolherModelo()
         {
+            // The search screen counts its ticks in the same field, so the opened patients set it back.
+            Globals.selectedPatientCount = Globals.listSelectedPatients.Count;
             if (lastScreen == "dorneZaScreen" && !mesmosPacientes())
             {
                 ReleaseResources();

@@ -92,6 +92,14 @@ namespace Tests
             Assert.Equal("new", File.ReadAllText(Path.Combine(mirror, "new", "n.txt")));
             Assert.False(File.Exists(Path.Combine(mirror, "sub", "move.txt")));
             Assert.Equal("moving", File.ReadAllText(Path.Combine(mirror, "moved", "move.txt")));
+
+            // Duplicated into two new paths and the original removed: both arrive.
+            File.Copy(Path.Combine(src, "moved", "move.txt"), Path.Combine(src, "dup1.txt"));
+            File.Move(Path.Combine(src, "moved", "move.txt"), Path.Combine(src, "dup2.txt"));
+            RunCli(line);
+            Assert.Equal("moving", File.ReadAllText(Path.Combine(mirror, "dup1.txt")));
+            Assert.Equal("moving", File.ReadAllText(Path.Combine(mirror, "dup2.txt")));
+            Assert.False(File.Exists(Path.Combine(mirror, "moved", "move.txt")));
             Assert.Equal(keptTime, File.GetLastWriteTime(Path.Combine(mirror, "keep.txt")));
 
             // A destination without a final separator still holds the mirror inside it.
@@ -135,6 +143,16 @@ namespace Tests
             // A zip of a source with a subfolder counts its progress over the whole tree.
             backup.createZip(null, null);
             Assert.Equal(100, backup.CompletedPercent);
+
+            // On the worker, each job runs once: an earlier one does not run again.
+            done = 0;
+            backup.CreateZip();
+            for (int i = 0; i < 100 && done < 1; i++) System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(500);
+            backup.DoBackup();
+            for (int i = 0; i < 100 && done < 2; i++) System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(1000);
+            Assert.Equal(2, done);
         }
     }
 }

@@ -162,7 +162,8 @@ namespace BackupControl{
         /// <summary>
         /// Each moved entry is looked up in the remote list by hash alone, and the first match is
         /// taken as the old location. An existing file at the new path is deleted first, because
-        /// File.Copy without overwrite throws when the target exists.
+        /// File.Copy without overwrite throws when the target exists. A second new path with the
+        /// same hash finds the old file already moved, and is copied from the source.
         /// </summary>
         private void moveFiles(FileNode[] movedFiles, FileNode[] remoteFiles){
             if (movedFiles == null) {
@@ -176,8 +177,12 @@ namespace BackupControl{
                 if (File.Exists(fileNew)) {
                     File.Delete(fileNew);
                 }
-                File.Copy(fileOld, fileNew);
-                File.Delete(fileOld);
+                if (File.Exists(fileOld)) {
+                    File.Copy(fileOld, fileNew);
+                    File.Delete(fileOld);
+                } else {
+                    File.Copy(Path.Combine(sourceDirectory, movedFiles[i].RelativePath), fileNew);
+                }
                 file_done();
             }
         }
@@ -255,10 +260,13 @@ namespace BackupControl{
         }
 
         /// <summary>
-        /// Each call adds one more DoWork handler to the same worker.
+        /// Each call leaves the worker with this job's handler alone, so an earlier job does not
+        /// run again.
         /// </summary>
         public void CreateZip(){
             bw.WorkerSupportsCancellation = true;
+            bw.DoWork -= createZip;
+            bw.DoWork -= doBackup;
             bw.DoWork += createZip;
             bw.RunWorkerAsync();
         }
@@ -301,6 +309,8 @@ namespace BackupControl{
         public void DoBackup(bool async=true){
             if (async) {
                 bw.WorkerSupportsCancellation = true;
+                bw.DoWork -= createZip;
+                bw.DoWork -= doBackup;
                 bw.DoWork += doBackup;
                 bw.RunWorkerAsync();
             }else {

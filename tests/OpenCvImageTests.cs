@@ -137,7 +137,22 @@ namespace Tests
             im.UndoStackClear();
             Assert.False(im.Undo());
             Assert.False(im.Redo());
+
+            // Measures leave the colour image and the stack as they were; a heatmap, a histogram
+            // equalization and a denoise are each undone, colours included.
+            CvImage cor = new CvImage(Colour());
+            cor.FocusMeasure();
+            cor.BlurMeasure();
+            Assert.Equal(0, cor.UndoStackCount);
+            Assert.Equal(10, cor.GetBitmap().GetPixel(5, 5).G);
+            cor.Heatmap();
+            cor.HistogramEqualization();
+            cor.Denoise(3);
+            Assert.Equal(3, cor.UndoStackCount);
+            while (cor.Undo()) { }
+            Assert.Equal(Color.FromArgb(120, 10, 10), cor.GetBitmap().GetPixel(5, 5));
         }
+
 
         [Fact]
         public void BrightnessAndContrastSaturate()
@@ -205,11 +220,14 @@ namespace Tests
             holeBitmap.SetPixel(4, 4, Color.Black);
             Assert.Equal(81, lit(Morphology.Close, holeBitmap));
 
-            Mat gray = new Mat(1, 2, MatType.CV_8UC1, Scalar.All(64));
+            Mat gray = new Mat(1, 3, MatType.CV_8UC1, Scalar.All(64));
             gray.Set<byte>(0, 1, 200);
+            gray.Set<byte>(0, 2, 128);
             Mat heat = new CvHeatMap().Heatmap(gray, HeatMapType.Common);
             Assert.Equal(new Vec3b(128, 127, 0), heat.Get<Vec3b>(0, 0));
             Assert.Equal(new Vec3b(0, 144, 111), heat.Get<Vec3b>(0, 1));
+            // 128 starts the upper ramp, red, between 127's blue and 129's red.
+            Assert.Equal(new Vec3b(0, 0, 255), heat.Get<Vec3b>(0, 2));
         }
 
         [Fact]

@@ -281,9 +281,10 @@ namespace OpenCvImage
         }
 
         public void Heatmap(HeatMapType heatMapType) {
-            // Made gray first so the map is built from a single intensity channel.
-            this.toGray();
+            // Made gray first so the map is built from a single intensity channel; the snapshot is
+            // taken before, so Undo brings the colours back.
             this.actionSave();
+            this.toGray();
             var heatmap = new CvHeatMap();
             heatmap.Heatmap(this.image, heatMapType);
             heatmap.Result.CopyTo(this.image);
@@ -360,11 +361,13 @@ namespace OpenCvImage
         public void HistogramEqualization()
         {
             // EqualizeHist needs an 8-bit single-channel input, hence the gray conversion.
+            this.actionSave();
             this.toGray();
             Cv2.EqualizeHist(this.image, this.image);
         }
 
         public void Denoise(float level) {
+            this.actionSave();
             this.toGray();
             Mat dst = new Mat();
             Cv2.FastNlMeansDenoising(this.image, dst, level);
@@ -406,14 +409,16 @@ namespace OpenCvImage
 
         /// <summary>
         /// Mean response of the EdgeDetection kernel; a higher value means more edge contrast.
-        /// Undo(false) pops a snapshot without adding it to the redo stack.
+        /// Undo(false) pops a snapshot without adding it to the redo stack: once for the filter's
+        /// and once for the one taken here before the gray conversion.
         /// </summary>
         public double FocusMeasure() {
-            this.toGray();
             this.actionSave();            
+            this.toGray();
             var lap = new Mat();
             applyEdgeDetection();
             double mean = MatUtils.Mean(image);
+            this.Undo(false);
             this.Undo(false);
             return mean;
         }
@@ -432,6 +437,8 @@ namespace OpenCvImage
             this.image = Cv2.Abs(image - original);
             
             w = MatUtils.Mean(image);            
+            // The filter's snapshot and the one taken here.
+            this.Undo(false);
             this.Undo(false);
             
             return w;

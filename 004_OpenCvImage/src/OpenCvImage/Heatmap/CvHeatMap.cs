@@ -12,14 +12,15 @@ namespace OpenCvImage.Heatmap
 
         /// <summary>
         /// Vec3b is in blue, green, red order. In the lower branch, e.g. 64 gives blue 128, green
-        /// 127, red 0.
+        /// 127, red 0. The byte casts wrap each branch into a ramp: 200 gives green 144 and red
+        /// 111, as 2 * (200 - 128) and 255 minus that; 128 starts the upper branch, red.
         /// </summary>
         private Vec3b commonHeatMap(int pixelValue)
         {
             byte blue;
             byte green;
             byte red;
-            if (pixelValue > 128)
+            if (pixelValue >= 128)
             {
                 blue = 0;
                 green = (byte)(2 * pixelValue);

@@ -75,6 +75,19 @@ namespace Tests
         {
             Assert.Contains("[PORTRAIT]", Dump(Assert.Single(Imprimir(600, 900).Item1)));
             Assert.Contains("[LANDSCAPE]", Dump(Assert.Single(Imprimir(900, 600).Item1)));
+
+            // Also with the option useHG off.
+            string config = Path.Combine(Dcmprint, "configs", "dcmPrint.config");
+            string original = File.ReadAllText(config);
+            try
+            {
+                File.WriteAllText(config, original.Replace("key=\"_useHG\" value=\"1\"", "key=\"_useHG\" value=\"0\""));
+                Assert.Single(Imprimir(900, 600).Item1);
+            }
+            finally
+            {
+                File.WriteAllText(config, original);
+            }
         }
 
         [Fact]

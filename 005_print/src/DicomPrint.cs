@@ -330,28 +330,28 @@ namespace print
                 SendEcho(aeTitle, servername, port);
                
                 // Each stage runs only while echoResult is not "nok". The stage itself may set
-                // "nok" from the tool's output, and checkNextPreconditions then overwrites the
-                // result with its own file check. So a stage that reported an error but still
-                // wrote its output file counts as "success" for the next stage.
+                // "nok" from the tool's output; only when it did not does checkNextPreconditions
+                // set the result from its own file check, so a stage that reported an error stops
+                // the print even if it wrote its output file.
                 if (echoResult != "nok")
                 {
                     //Converter para GrayScale
                     Convert2GrayScale(imgFile);
-                    echoResult = checkNextPreconditions(0);
+                    if (echoResult != "nok") echoResult = checkNextPreconditions(0);
                 }
 
                 if (echoResult != "nok")
                 {
                     //Converter para Dicom
                     Convert2Dicom();
-                    echoResult = checkNextPreconditions(1);
+                    if (echoResult != "nok") echoResult = checkNextPreconditions(1);
                 }
 
                 if (echoResult != "nok")
                 {
                     //Converter para Raw
                     rawImage = Convert2RawDcm();
-                    echoResult = checkNextPreconditions(2);
+                    if (echoResult != "nok") echoResult = checkNextPreconditions(2);
                 }
 
                 // Reached only if every earlier stage left echoResult other than "nok". The check
@@ -361,7 +361,7 @@ namespace print
                 {
                     //Enviar print-job
                     CreatePrintJob("IHERESTRICTED", rawImage, commandLinePrintJob);
-                    echoResult = checkNextPreconditions(3);
+                    if (echoResult != "nok") echoResult = checkNextPreconditions(3);
                 }
 
                 if (echoResult != "nok")
@@ -374,9 +374,11 @@ namespace print
 
                 dcmPrintLog.Close();
             }
-            catch (Exception)
+            catch (Exception error)
             {
+                echoResult = "nok";
                 if (dcmPrintLog != null) dcmPrintLog.Close();
+                MessageBox.Show("Falha ao imprimir. \n" + error.Message);
             }
         }
 
@@ -718,7 +720,9 @@ namespace print
                         return;
                     }
                 }
-                if (!(exeProcess.HasExited)) exeProcess.WaitForExit();
+                // With no timeout it also waits for the output handlers, so the tool's last
+                // lines are read before its result is checked.
+                exeProcess.WaitForExit();
                 exeProcess.Close();
                 GC.Collect();
                 if (echoResult == "nok") { MessageBox.Show("Falha em conversão de arquivo. \n" + errorMessage); }
@@ -760,7 +764,7 @@ namespace print
                 }
                 else
                 {
-                    exeProcess.StartInfo.Arguments = "-i JPEG " + imgGrayScale + " " + monochrome1 + "image2dcm +i2 +i1 -d -v -k -vlp -k PatientName=Print^Page";
+                    exeProcess.StartInfo.Arguments = " image2dcm -i JPEG " + QuoteArgument(imgGrayScale) + " " + QuoteArgument(monochrome1) + " +i2 +i1 -d -v -vlp -k PatientName=Print^Page";
                 }
                 image.Dispose();
                 exeProcess.StartInfo.UseShellExecute = false;
@@ -789,7 +793,7 @@ namespace print
                         return;
                     }
                 }
-                if (!(exeProcess.HasExited)) exeProcess.WaitForExit();
+                exeProcess.WaitForExit();
                 exeProcess.Close();
                 GC.Collect();
                 GC.WaitForPendingFinalizers();
@@ -849,7 +853,7 @@ namespace print
                         return "erro";
                     }
                 }
-                if (!(exeProcess.HasExited)) exeProcess.WaitForExit();
+                exeProcess.WaitForExit();
                 exeProcess.Close();
                 if (echoResult == "nok") { MessageBox.Show("Falha ao converter para raw file. \n" + errorMessage); }
                 return rawFormatFile;
@@ -904,7 +908,7 @@ namespace print
                         return;
                     }
                 }
-                if (!(exeProcess.HasExited)) exeProcess.WaitForExit();
+                exeProcess.WaitForExit();
                 exeProcess.Close();
                 if (echoResult == "nok") { MessageBox.Show("Falha na criação de print job. \n" + errorMessage); }
             }
@@ -957,7 +961,7 @@ namespace print
                         return;
                     }
                 }
-                if (!(exeProcess.HasExited)) exeProcess.WaitForExit();
+                exeProcess.WaitForExit();
                 exeProcess.Close();
                
                 if (echoResult == "nok") { MessageBox.Show("Falha ao imprimir. \n" + errorMessage); }

@@ -23,8 +23,7 @@ namespace print
             }
 
             // Only the folder is shortened; the file name is appended afterwards. If
-            // GetShortPathName fails, the buffer stays empty and the path becomes just
-            // "\tempPrint.jpg".
+            // GetShortPathName fails, the long folder name is kept.
             string file = utilities.ToShortPathName(System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonApplicationData) + "\\Dorneza Software\\Dorneza Studio\\Dcmprint") + "\\tempPrint.jpg";
             // The provider is initialized before the XML configs are loaded, and the orientation
             // above is set before either step.
@@ -90,10 +89,11 @@ namespace print
         }
         public static string ToShortPathName(string longName)
         {
-            // The capacity of 255 is passed as the buffer length. The return value is ignored, so
-            // a longer short path is not retried.
+            // The capacity of 255 is passed as the buffer length. A failed call (0) or a short path
+            // longer than the buffer (the size it needs) keeps the long name.
             StringBuilder shortNameBuffer = new StringBuilder(255);
-            utilities.GetShortPathName(longName, shortNameBuffer, shortNameBuffer.Capacity);
+            int tamanho = utilities.GetShortPathName(longName, shortNameBuffer, shortNameBuffer.Capacity);
+            if (tamanho == 0 || tamanho > shortNameBuffer.Capacity) return longName;
 
             return shortNameBuffer.ToString();
         }

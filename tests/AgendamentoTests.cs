@@ -1,7 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using DICOMPrintStudio;
 using DICOMPrintStudio.Controls;
@@ -45,8 +47,9 @@ namespace Tests
         public void AgendaOBackupEALinhaRegistradaFazOBackup()
         {
             frmMainForm form = Abrir();
-            string origem = Path.Combine(Path.GetTempPath(), "dados" + NovoCodigo());
-            string destino = Path.Combine(Path.GetTempPath(), "copia" + NovoCodigo());
+            // Folders with spaces, as under the program files folder.
+            string origem = Path.Combine(Path.GetTempPath(), "dados " + NovoCodigo());
+            string destino = Path.Combine(Path.GetTempPath(), "copia " + NovoCodigo());
             Directory.CreateDirectory(origem);
             File.WriteAllText(Path.Combine(origem, "a.txt"), "a");
             Config.temp_DICOMPSDataDir = origem;
@@ -66,13 +69,12 @@ namespace Tests
             Assert.Equal(DaysOfTheWeek.Monday | DaysOfTheWeek.Friday, semanal.DaysOfWeek);
             ExecAction acao = tarefa.Definition.Actions[0];
             Assert.EndsWith("DICOMPSBackupCli.exe", acao.Path);
-            Assert.Equal("-zip -dir src=" + origem + " ddst=" + destino + "\\DICOMPS\\ zdst=" + destino + "\\ZIP\\ maxzip=5", acao.Arguments);
+            Assert.Equal("-zip -dir \"src=" + origem + "\" \"ddst=" + destino + "\\DICOMPS\\\\\" \"zdst=" + destino + "\\ZIP\\\\\" maxzip=5", acao.Arguments);
 
-            // The registered line as a shell runs it: each word quoted, its backslashes kept. The
-            // test host's base folder lacks the program's trailing separator, so the command is
-            // taken from the program's folder.
+            // The registered line as it is run. The test host's base folder lacks the program's
+            // trailing separator, so the command is taken from the program's folder.
             string programa = Path.Combine(Path.GetDirectoryName(typeof(frmMainForm).Assembly.Location), "DICOMPSBackupCli.exe");
-            string linha = string.Join(" ", (programa + " " + acao.Arguments).Split(' ').Select(p => "'" + p + "'"));
+            string linha = "\"" + programa + "\" " + acao.Arguments;
             ProcessStartInfo comando = new ProcessStartInfo("mono", linha) { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true };
             comando.EnvironmentVariables["MONO_IOMAP"] = "all";
             Process backup = Process.Start(comando);
@@ -88,7 +90,17 @@ namespace Tests
         public void ReabreMostrandoOAgendamentoECancelaOAgendamento()
         {
             frmMainForm form = Abrir();
-            Agendar(AbrirAgendamento(form), "chkTerca");
+            // Under a culture of 12-hour times, too.
+            CultureInfo cultura = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            try
+            {
+                Agendar(AbrirAgendamento(form), "chkTerca");
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = cultura;
+            }
 
             ctrlTaskSched tela = AbrirAgendamento(form);
             Assert.True(Achar<CheckBox>(tela, "chkTerca").Checked);

@@ -160,8 +160,19 @@ namespace Tests
         public void ImprimeOFilmePeriapicalNaImpressoraDicom()
         {
             frmMainForm form = Abrir();
+            string configuracao = "/usr/share/Dorneza Software/DicomStudio/Dcmprint/configs/DicomConfig.xml";
+            string original = File.ReadAllText(configuracao);
             try
             {
+                // An A size is read in its millimetres, and an empty orientation stays out of the
+                // print job's line.
+                File.WriteAllText(configuracao, original.Replace("<filmSize>8INX10IN<", "<filmSize>A4<").Replace("<orientation>--portrait<", "<orientation><"));
+                Assert.True(DicomConfig.LoadXMLConfigs());
+                Assert.Equal(new SizeF(210, 297), new SizeF(DicomConfig.filmWidthmm, DicomConfig.filmHeightmm));
+                Assert.DoesNotContain("orientation", DicomConfig.comandLinePrintJob);
+                // Printed with the image's own header (useHG 1).
+                File.WriteAllText(configuracao, original.Replace("<useHG>0<", "<useHG>1<"));
+                Assert.True(DicomConfig.LoadXMLConfigs());
                 Config.printerType = "DICOM";
                 ctrlImprimir imp = AbrirFilme(form);
                 Escolher(imp, 3);
@@ -181,6 +192,8 @@ namespace Tests
             }
             finally
             {
+                File.WriteAllText(configuracao, original);
+                DicomConfig.LoadXMLConfigs();
                 Config.LoadXMLConfigs();
                 Fechar(form);
             }

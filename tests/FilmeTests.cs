@@ -197,9 +197,14 @@ namespace Tests
             Assert.Equal(new Point(150, 100), nota.Location);
             Assert.Equal(150f / canvas.Width, nota.percentLeft, 3);
 
+            // Two images selected, as radiographs deleted in step 2 are, leave together.
+            var segunda = Soltar(imp, 1, 0.3f, 0.5f);
+            imagem.selected = segunda.selected = true;
             ClicarNoItem(imp, "btnRemover");
             Assert.Empty(Workflow.canvasImgList);
             Assert.Empty(canvas.Controls.OfType<DICOMPrintStudio.Tapete.XrayImage>());
+            Assert.Empty(Campo<System.Collections.Generic.List<DICOMPrintStudio.Tapete.XrayImage>>(Campo<object>(imp, "dorneZa"), "imageList"));
+            Assert.Equal(0, imagem.patArea.numImages);
             form.Close();
         }
 

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using DICOMPrintStudio;
 using DICOMPrintStudio.Controls;
@@ -278,8 +279,14 @@ namespace Tests
             Config.clearScan = true;
             bool travada = false;
             tela.evtScanStart += (s, e) => travada = !Barra(form, 0).Enabled && !Barra(form, 1).Enabled;
+            // The scanner's error window watcher never ends: a second scan keeps the first one.
+            FieldInfo vigia = typeof(frmMainForm).Assembly.GetType("DICOMPrintStudio.Scanner").GetField("TaskClosePopup", BindingFlags.NonPublic | BindingFlags.Static);
+            object primeiro = null;
             try
             {
+                ClicarNoItem(tela, "btnEscanear");
+                primeiro = vigia.GetValue(null);
+                Radiografia(pasta, "3.jpg");
                 ClicarNoItem(tela, "btnEscanear");
             }
             finally
@@ -289,9 +296,10 @@ namespace Tests
                 Config.LoadXMLConfigs();
             }
             Assert.True(travada);
+            Assert.Same(primeiro, vigia.GetValue(null));
             Assert.True(Barra(form, 0).Enabled);
-            Assert.Equal(4, Achar<Panel>(tela, "pnlListarImagens").Controls.Count);
-            Assert.Equal(4, new Paciente(Workflow.PacienteAtual.Id).Radiografias.Count);
+            Assert.Equal(5, Achar<Panel>(tela, "pnlListarImagens").Controls.Count);
+            Assert.Equal(5, new Paciente(Workflow.PacienteAtual.Id).Radiografias.Count);
             using (Image escaneada = new DataManager().LerImagem(Workflow.PacienteAtual.Radiografias[0].CaminhoDoArquivo))
             {
                 Assert.Equal(200, escaneada.HorizontalResolution, 1);

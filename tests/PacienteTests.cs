@@ -3,9 +3,11 @@ using System.Data;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using DICOMPrintStudio;
 using DICOMPrintStudio.Forms;
@@ -94,6 +96,35 @@ namespace Tests
             Assert.Equal(codigo, Achar<TextBox>(tela, "txtCodigo").Text);
             int anos = DateTime.Today.Year - 1990 - (DateTime.Today < new DateTime(DateTime.Today.Year, 3, 15) ? 1 : 0);
             Assert.StartsWith(anos + " anos", Achar<Label>(tela, "lblIdade").Text);
+
+            // A photo picked in an edit that is cancelled is not saved by a later edit.
+            FieldInfo pendente = tela.GetType().GetField("caminhoFotoPaciente", BindingFlags.NonPublic | BindingFlags.Instance);
+            Clicar(tela, "btnEditarSalvar");
+            string descartada = Path.Combine(Path.GetTempPath(), codigo + "d.jpg");
+            new Bitmap(60, 20).Save(descartada, ImageFormat.Jpeg);
+            pendente.SetValue(tela, descartada);
+            Clicar(tela, "btnCancelar");
+            Clicar(tela, "btnEditarSalvar");
+            Responder(() => Clicar(tela, "btnEditarSalvar"), DialogResult.Yes);
+            Assert.Equal(40, new Paciente(salvo.Id).Foto.Imagem.Height);
+            // Delete on the photo, then saving, clears it.
+            Clicar(tela, "btnEditarSalvar");
+            Chamar(tela, "picFotoDoPaciente_KeyDown", null, new KeyEventArgs(Keys.Delete));
+            Responder(() => Clicar(tela, "btnEditarSalvar"), DialogResult.Yes);
+            Assert.Null(new Paciente(salvo.Id).Foto.Imagem);
+
+            // English cultures get the age in English.
+            CultureInfo cultura = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+            try
+            {
+                MethodInfo idade = typeof(frmMainForm).Assembly.GetType("DICOMPrintStudio.Data.DataFormat").GetMethod("exibeIdade");
+                Assert.StartsWith(anos + " years", (string)idade.Invoke(null, new object[] { "3/15/1990" }));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = cultura;
+            }
             form.Close();
         }
 
@@ -239,6 +270,15 @@ namespace Tests
             ctrlPaciente tela = Tela<ctrlPaciente>(form);
             Assert.True(tela.Visible);
             Assert.Equal(4, Achar<ListBox>(tela, "lstPacientesSelecionados").Items.Count);
+
+            // A step of the same mode hides the step that was shown.
+            ClicarNoBotao(Barra(form, 1), "Escanear e editar imagens");
+            Assert.Equal(1, Workflow.Hide);
+            // A patient added after a new one is the current one.
+            Workflow.novoPaciente();
+            Paciente outro = new Paciente();
+            Workflow.adicionaPaciente(outro);
+            Assert.Same(outro, Workflow.PacienteAtual);
             form.Close();
         }
 
@@ -308,6 +348,19 @@ namespace Tests
             Assert.Equal("Novo Paciente SD", criado.Nome);
             Assert.Equal("04/07/1985", criado.DataDeNascimento);
             Assert.Single(criado.Radiografias);
+
+            // A file without a birth date is not filed under another file's patient, and an
+            // image that can't be read is a failure.
+            pasta = Path.Combine(Path.GetTempPath(), "sd" + NovoCodigo());
+            Directory.CreateDirectory(pasta);
+            string semData = NovoCodigo();
+            cartao("e", semData, "Sem Data");
+            File.WriteAllText(Path.Combine(pasta, "e.json"), "{\n\"PatientID\": \"" + semData + "\",\n\"PatientName\": \"Sem Data\"\n}\n");
+            cartao("f", conhecido, "Rita Gomes");
+            File.WriteAllText(Path.Combine(pasta, "f.png"), "sem imagem");
+            importar = Activator.CreateInstance(tipo);
+            Assert.False((bool)Chamar(importar, "Start", pasta));
+            Assert.False(dados.CodigoExiste(semData, 0));
             form.Close();
         }
     }

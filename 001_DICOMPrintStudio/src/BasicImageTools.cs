@@ -104,7 +104,8 @@ namespace DICOMPrintStudio
             int newHeight = (int)(image.Height * ratio);
 
             var newImage = new Bitmap(newWidth, newHeight);
-            Graphics.FromImage(newImage).DrawImage(image, 0, 0, newWidth, newHeight);
+            using (Graphics g = Graphics.FromImage(newImage))
+                g.DrawImage(image, 0, 0, newWidth, newHeight);
             return newImage;
         }
 

@@ -220,7 +220,7 @@ namespace DICOMPrintStudio
                     // the field's current value.
                     if (configNodes[i]["magnificationFactor"] != null)
                     {
-                        magnificationFactor = Convert.ToInt16(configNodes[i]["magnificationFactor"].InnerText);
+                        magnificationFactor = float.Parse(configNodes[i]["magnificationFactor"].InnerText.Replace(',', '.'), CultureInfo.GetCultureInfo("en"));
                     }
                     if (configNodes[i]["caminhoSDCard"] != null)
                     {

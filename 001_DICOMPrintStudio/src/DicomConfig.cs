@@ -309,13 +309,10 @@ namespace DICOMPrintStudio
       // The "spoolmode" placeholder is replaced only after all options are appended, so setting a
       // medium type or a destination clears the default "--nospool" before it reaches the line.
       args_line = args_line.Replace("spoolmode", print_mode);
-      if (DicomConfig.orientation != "")
-      {
-        // This replaces every occurrence of "orientation", not just the placeholder, so a value
-        // elsewhere in the line containing that word would also change. With an empty orientation
-        // the literal word "orientation" stays in the arguments.
-        args_line = args_line.Replace("orientation", DicomConfig.orientation);
-      }
+      // This replaces every occurrence of "orientation", not just the placeholder, so a value
+      // elsewhere in the line containing that word would also change. An empty orientation
+      // removes the placeholder.
+      args_line = args_line.Replace("orientation", DicomConfig.orientation);
       return args_line;
     }
 
@@ -372,8 +369,18 @@ namespace DICOMPrintStudio
 
             // The film size is taken as WIDTHxHEIGHT with an uppercase "X" and a "CM" or "IN"
             // suffix. For example "35X43CM" gives 350 x 430 mm, and "14X17IN" gives 355.6 x 431.8
-            // mm.
-            if (size.Contains("CM"))
+            // mm; "8_5INX11IN" reads 8.5 x 11 in. The A sizes have no such form.
+            if (size == "A4")
+            {
+              filmWidthmm = 210;
+              filmHeightmm = 297;
+            }
+            else if (size == "A3")
+            {
+              filmWidthmm = 297;
+              filmHeightmm = 420;
+            }
+            else if (size.Contains("CM"))
             {
               size = size.Replace("CM", "");
               string[] width_height = size.Split('X');
@@ -386,7 +393,7 @@ namespace DICOMPrintStudio
             }
             else
             {
-              size = size.Replace("IN", "");
+              size = size.Replace("IN", "").Replace('_', '.');
               string[] width_height = size.Split('X');
               filmWidthmm = float.Parse(width_height[0].Replace(',', '.'), System.Globalization.CultureInfo.GetCultureInfo("en")) * 25.4f;
               filmHeightmm = float.Parse(width_height[1].Replace(',', '.'), System.Globalization.CultureInfo.GetCultureInfo("en")) * 25.4f;

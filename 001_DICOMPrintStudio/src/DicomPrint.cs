@@ -276,8 +276,8 @@ namespace DICOMPrintStudio
                     frmPrintStatus.Invoke(this.ndStaus);
                     Convert2Dicom();
                     // Even if Convert2Dicom saw no error line, the next step is blocked unless
-                    // monochrome.dcm actually exists.
-                    echoResult = checkNextPreconditions(1);
+                    // monochrome.dcm actually exists; a failure the step reported stays.
+                    if (echoResult != "nok") echoResult = checkNextPreconditions(1);
                 }
 
                 if (echoResult != "nok")
@@ -285,7 +285,7 @@ namespace DICOMPrintStudio
                     frmPrintStatus.progress = 40;
                     frmPrintStatus.Invoke(this.ndStaus);
                     imgMonoRaw = Convert2RawDcm();
-                    echoResult = checkNextPreconditions(2);
+                    if (echoResult != "nok") echoResult = checkNextPreconditions(2);
                 }
                 if (echoResult != "nok")
                 {
@@ -294,7 +294,7 @@ namespace DICOMPrintStudio
                     // The printer name argument is not used by CreatePrintJob; only the command
                     // line and the image path are.
                     CreatePrintJob("IHERESTRICTED", imgMonoRaw, commandLinePrintJob);
-                    echoResult = checkNextPreconditions(3);
+                    if (echoResult != "nok") echoResult = checkNextPreconditions(3);
                 }
 
                 if (echoResult != "nok")
@@ -310,9 +310,8 @@ namespace DICOMPrintStudio
                     
                     frmPrintStatus.progress = 70;
                     frmPrintStatus.Invoke(this.ndStaus);
-                    // The wildcard path is handed to the print tool as given; it expects the
-                    // SP_*.dcm stored print files that the print job step writes into the same
-                    // folder.
+                    // The print tool's line already names the SP_*.dcm stored print files that
+                    // the print job step writes into the same folder.
                     printSCU("IHERESTRICTED", printFilesPath + "\\SP_*.dcm", commandLinePrintSCU);
                 }
 
@@ -342,9 +341,10 @@ namespace DICOMPrintStudio
                     dcmPrintLog.Close();
                 }
                 Workflow.ErrorBox(error, DICOMPrintStudio.Resources.Mensagens.FalhaImprimir, DICOMPrintStudio.Resources.Mensagens.FalhaImprimir);
-                frmPrintStatus.Invoke(this.ndStaus);
+                // The delegates are not set yet when the log could not be opened.
+                frmPrintStatus.Invoke(new NotificationDelegate(this.frmPrintStatus.NotifyDicomPrintStatus));
                 frmPrintStatus.NotifyDicomPrintStatus();
-                frmPrintStatus.Invoke(this.makeVisible);
+                frmPrintStatus.Invoke(new MakeVisibleDelegate(frmPrintStatus.MakeVisible));
             }
 
             
@@ -352,7 +352,10 @@ namespace DICOMPrintStudio
             frmPrintStatus.progress = 0;
             // The log is also closed after the catch. If the catch already closed it, closing it
             // again has no effect.
-            dcmPrintLog.Close();
+            if (dcmPrintLog != null)
+            {
+                dcmPrintLog.Close();
+            }
 
         }
 
@@ -547,10 +550,9 @@ namespace DICOMPrintStudio
                         return;
                     }
                 }
-                if (!p.HasExited)
-                {
-                    p.WaitForExit();
-                }
+                // WaitForExit with no timeout also waits for the output handlers, so the tool's
+                // last lines are read before its result is checked.
+                p.WaitForExit();
                 p.Close();
 
                 //To wait until it stop receive outputdata
@@ -636,11 +638,11 @@ namespace DICOMPrintStudio
                     // With useHG the spacing tag is left out.
                     if (File.Exists(printFilesPath + "\\img2dcm.exe"))
                     {
-                        p.StartInfo.Arguments = " -i JPEG " + QuoteArgument(imagePath) + " " + QuoteArgument(img2dcmPath) + " +i2 +i1 -d -v" + " -k -vlp -k PatientName=Print^Page";
+                        p.StartInfo.Arguments = " -i JPEG " + QuoteArgument(imagePath) + " " + QuoteArgument(img2dcmPath) + " +i2 +i1 -d -v" + " -vlp -k PatientName=Print^Page";
                     }
                     else
                     {
-                        p.StartInfo.Arguments = " image2dcm -i JPEG " + QuoteArgument(imagePath) + " " + QuoteArgument(img2dcmPath) + " +i2 +i1 -d -v" + " -k -vlp -k PatientName=Print^Page";
+                        p.StartInfo.Arguments = " image2dcm -i JPEG " + QuoteArgument(imagePath) + " " + QuoteArgument(img2dcmPath) + " +i2 +i1 -d -v" + " -vlp -k PatientName=Print^Page";
                     }
                 }
                 p.StartInfo.UseShellExecute = false;
@@ -670,10 +672,7 @@ namespace DICOMPrintStudio
                         return;
                     }
                 }
-                if (!p.HasExited)
-                {
-                    p.WaitForExit();
-                }
+                p.WaitForExit();
                 p.Close();
                 System.GC.Collect();
                 System.GC.WaitForPendingFinalizers();
@@ -743,10 +742,7 @@ namespace DICOMPrintStudio
                         return "erro";
                     }
                 }
-                if (!p.HasExited)
-                {
-                    p.WaitForExit();
-                }
+                p.WaitForExit();
                 p.Close();
                 if (echoResult == "nok")
                 {
@@ -827,10 +823,7 @@ namespace DICOMPrintStudio
                          return;
                      }
                  }
-                 if (!p.HasExited)
-                 {
-                     p.WaitForExit();
-                 }
+                 p.WaitForExit();
                  p.Close();
                 if (echoResult == "nok")
                 {
@@ -899,10 +892,7 @@ namespace DICOMPrintStudio
                         return;
                     }
                 }
-                if (!p.HasExited)
-                {
-                    p.WaitForExit();
-                }
+                p.WaitForExit();
 
                 p.Close();
                 if (echoResult == "nok")

@@ -129,9 +129,9 @@ namespace DICOMPrintStudio
                     im.patArea.numImages--;
                     int  num = im.patArea.numImages;
                     imageList.RemoveAt(j);
-                    // Restarts scanning after each removal; setting j to 0 before the increment
-                    // resumes at index 1, so index 0 is not checked again.
-                    j = 0;
+                    // Restarts scanning after each removal; -1 before the increment resumes at
+                    // index 0.
+                    j = -1;
                 }
             }
         }

@@ -49,12 +49,12 @@ namespace DICOMPrintStudio
 				xmlDocument.SelectSingleNode("/configurations/gammaValue").InnerText = string.Format("{0:0.00}", this.numGamma.Value);				
 				xmlDocument.Save(fileName);
 				DicomConfig.gammaValue = string.Format("{0:0.00}", this.numGamma.Value);
+				this.aplicado = true;
 			}
 			catch (Exception ex)
 			{
 				Workflow.ErrorBox(ex, "Erro de Arquivo", "Erro ao atualizar Configuração:");
 			}
-			this.aplicado = true;
 		}
 
 		private void btnMenosGamma_Click(object sender, EventArgs e)
@@ -96,7 +96,9 @@ namespace DICOMPrintStudio
 			{
 				xmlDocument.Load(fileName);			
 				this.numGamma.Value = 2;
+				xmlDocument.SelectSingleNode("/configurations/gammaValue").InnerText = string.Format("{0:0.00}", this.numGamma.Value);
 				xmlDocument.Save(fileName);
+				DicomConfig.gammaValue = string.Format("{0:0.00}", this.numGamma.Value);
 			}
 			catch (Exception ex)
 			{

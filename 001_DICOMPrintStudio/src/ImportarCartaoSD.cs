@@ -30,8 +30,8 @@ namespace DICOMPrintStudio
 
         /// <summary>
         /// Imports one metadata file; the image must sit beside it with the same name and a .png
-        /// extension. Returns false when that image is absent or the file is rejected, so Start
-        /// reports overall failure.
+        /// extension. Returns false when that image is absent, the file is rejected or its import
+        /// fails, so Start reports overall failure.
         /// </summary>
         public bool importar(string caminho)
         {
@@ -77,12 +77,14 @@ namespace DICOMPrintStudio
                 } else
                 {
                     this.errorList.Add("Could not import the file:" + caminho);
+                    reader.Close();
                     return false;
                 }
             }
             catch (Exception)
             {
                 this.errorList.Add("Could not import the file:" + caminho);
+                return false;
             }
             return true;
         }
@@ -108,9 +110,8 @@ namespace DICOMPrintStudio
         }
  
         /// <summary>
-        /// Reads line by line until all three fields are seen. A field that is never found leaves
-        /// the value from an earlier file in place, so a later file can inherit another patient's
-        /// data.
+        /// Reads line by line until all three fields are seen. A file that lacks one of them is
+        /// rejected, so it cannot inherit another patient's data from an earlier file.
         /// </summary>
         private bool parse(StreamReader reader)
         {
@@ -174,7 +175,7 @@ namespace DICOMPrintStudio
             }
             reader.Close();
 
-            return true;
+            return codigoFound && nomeFound && dateFound;
         }
     }
 }

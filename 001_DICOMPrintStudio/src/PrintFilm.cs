@@ -62,15 +62,13 @@ namespace DICOMPrintStudio
         }
         
         /// <summary>
-        /// After printing ends the image and note lists are set to null, so any later Add call or
-        /// second print on this instance throws a NullReferenceException.
+        /// The image and note lists are kept after printing ends, as the preview's print button
+        /// prints the page again.
         /// </summary>
         void printDocument_EndPrint(object sender, PrintEventArgs e)
         {
             this.imageList.TrimExcess();
-            this.imageList = null;
             this.notesList.TrimExcess();
-            this.notesList= null;
             GC.Collect();
             GC.WaitForPendingFinalizers();
         }
@@ -91,8 +89,7 @@ namespace DICOMPrintStudio
         }
 
         /// <summary>
-        /// The mispositioned argument is never stored, so misPositioned stays false for items added
-        /// here and the check in preview_ cannot block them.
+        /// The mispositioned argument is kept, so the check in preview_ blocks a misplaced image.
         /// </summary>
         public void AddImageItem(Image contentImage, float left, float top, float width, float height , bool mispositioned)
         {
@@ -102,6 +99,7 @@ namespace DICOMPrintStudio
             tempStruct.top = top;
             tempStruct.width = width;
             tempStruct.height = height;
+            tempStruct.misPositioned = mispositioned;
             
             imageList.Add(tempStruct);
         }
@@ -145,8 +143,8 @@ namespace DICOMPrintStudio
         }
 
         /// <summary>
-        /// Renders the page in millimetre units; images are removed as they are drawn, so a second
-        /// PrintPage call for the same instance draws no images.
+        /// Renders the page in millimetre units; the images stay in the list, so the preview's
+        /// print draws them again.
         /// </summary>
         private void printDocument1_PrintPage(object sender, PrintPageEventArgs e)
         {
@@ -186,13 +184,12 @@ namespace DICOMPrintStudio
                 graph.FillRectangle(filmBackground, whiteRectangle);
 
                 int i = 0;
-                // Always drawing and removing index 0 empties the list in insertion order, so
-                // later images paint over earlier ones.
-                while (imageList.Count > 0)
+                // Drawn in insertion order, so later images paint over earlier ones.
+                while (i < imageList.Count)
                 {
                     
                     graph.DrawImage(imageList[i].contentImage, imageList[i].left, imageList[i].top, imageList[i].width, imageList[i].height);
-                    imageList.RemoveAt(i);
+                    i++;
 
                 }
 
@@ -245,14 +242,14 @@ namespace DICOMPrintStudio
                     Font tempFont = noteLine.Font;
                     SizeF x = graph.MeasureString(noteLine.Text, noteLine.Font);
                     // Grows the font in 0.1 steps until the text is at least as wide as the
-                    // target, then shrinks until it no longer exceeds it; empty text measures zero
-                    // width and never grows past it, so the first loop never ends.
-                    while (x.Width < noteWidth)
+                    // target, then shrinks until it no longer exceeds it; empty text, which
+                    // measures zero width, is not grown, and no font goes below 0.1.
+                    while (x.Width < noteWidth && noteLine.Text != "")
                     {
                         tempFont = new Font(tempFont.FontFamily, tempFont.Size + 0.1f, tempFont.Style);
                         x = graph.MeasureString(noteLine.Text, tempFont);
                     }
-                    while (x.Width > noteWidth)
+                    while (x.Width > noteWidth && tempFont.Size > 0.2f)
                     {
                         tempFont = new Font(tempFont.FontFamily, tempFont.Size - 0.1f, tempFont.Style);
                         x = graph.MeasureString(noteLine.Text, tempFont);
@@ -450,13 +447,14 @@ namespace DICOMPrintStudio
                         // adjust the font size
                         Font tempFont = noteLine.Font;
                         SizeF x = g.MeasureString(noteLine.Text, noteLine.Font);
-                        // The font keeps its unit, pixels, as the page has.
-                        while (x.Width < noteWidth)
+                        // The font keeps its unit, pixels, as the page has. Empty text is not
+                        // grown, and no font goes below 0.1.
+                        while (x.Width < noteWidth && noteLine.Text != "")
                         {
                             tempFont = new Font(tempFont.FontFamily, tempFont.Size + 0.1f, tempFont.Style, tempFont.Unit);
                             x = g.MeasureString(noteLine.Text, tempFont);
                         }
-                        while (x.Width > noteWidth)
+                        while (x.Width > noteWidth && tempFont.Size > 0.2f)
                         {
                             tempFont = new Font(tempFont.FontFamily, tempFont.Size - 0.1f, tempFont.Style, tempFont.Unit);
                             x = g.MeasureString(noteLine.Text, tempFont);

@@ -144,11 +144,12 @@ namespace DICOMPrintStudio {
 			Imagem = null;
 		}
 
+		// One Random for all the names: a new one per call, seeded by the clock, gave two calls
+		// close together the same number and file name.
+		private static System.Random rnd = new System.Random();
+
 		private string createName(string prefix)
 		{
-			// A new Random per call; two calls close together may give the same seed, and so the
-			// same number and file name.
-			System.Random rnd = new System.Random();
 			return  prefix + rnd.Next(10000000, 99999999);
 		}
 

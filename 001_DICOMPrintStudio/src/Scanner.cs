@@ -48,7 +48,7 @@ namespace DICOMPrintStudio
 		private const UInt32 BM_CLICK   = ((UInt32)0x00F5u);
 
 
-		private Task TaskClosePopup;
+		private static Task TaskClosePopup;
 		private int WM_IME_NOTIFY = 0x282;
 		private int WM_DESTROY = 0x0002;
 		private UInt32 WM_NCDESTROY = 0x0082;
@@ -123,9 +123,7 @@ namespace DICOMPrintStudio
 					scannerDevices listItem   = new scannerDevices();
 					DeviceInfo deviceInfo     = deviceManager.Devices[i].Info;
 					listItem.deviceInfo       = deviceInfo.ProductName + " [TWAIN " + deviceInfo.TwainVersion + "]";
-					// Every entry gets the current index and not i, so Index does not tell the
-					// devices apart.
-					listItem.Index            = deviceManager.Devices.CurrentIndex;
+					listItem.Index            = i;
 					ListaDeDispositivos.Add(listItem);
 				}
 			}
@@ -164,8 +162,10 @@ namespace DICOMPrintStudio
 		public bool acquireImages()
 		{
 			// Started before Acquire so the watcher is running while the modal scanner dialog is
-			// up; the loop never ends.
-			TaskClosePopup      = Task.Factory.StartNew(() => ClosePopup());
+			// up; the loop never ends, so one is started for the program's life, whatever the
+			// number of scans and scanners.
+			if (TaskClosePopup == null)
+				TaskClosePopup      = Task.Factory.StartNew(() => ClosePopup());
 			try{
 				device.ShowUI             = true;
 				device.ModalUI            = true;

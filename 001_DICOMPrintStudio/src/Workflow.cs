@@ -124,21 +124,21 @@ namespace DICOMPrintStudio
 
         /// <summary>
         /// If idModo is not registered, FindIndex gives -1 and the indexer throws before any state
-        /// changes except modoAnterior.
+        /// changes except modoAnterior and Hide.
         /// </summary>
         public static void selecionarModo(int idModo, int idEtapa)
         {
             int indexModo = modos.FindIndex(modo => modo.Id.Equals(idModo));
             modoAnterior = modoAtual;
+            // Hide holds the visual interface of the previous mode's current step so the caller
+            // can hide it; it is read before the step changes, as the mode may be the same.
+            Hide = modoAnterior.EtapaAtual.InterfaceVisual;
             modoAtual = modos[indexModo];
             modoAtual.selecionarEtapa(idEtapa);
             etapaAtual = modoAtual.EtapaAtual;
             tituloModo = modoAtual.Titulo;
             tituloEtapa = etapaAtual.Titulo;
             interfaceVisual = etapaAtual.InterfaceVisual;
-            // Hide holds the visual interface of the previous mode's current step so the caller
-            // can hide it.
-            Hide = modoAnterior.EtapaAtual.InterfaceVisual;
         }
 
         /// <summary>
@@ -211,6 +211,7 @@ namespace DICOMPrintStudio
         {
             reset();            
             pacientes.Add(new Paciente());
+            NumPacientes = 1;
             PacienteAtual = pacientes[0];
 
             Globals.listSelectedPatients.Add( pacientes[0]);
@@ -260,6 +261,7 @@ namespace DICOMPrintStudio
                                     new object[] { });
 
             gridErrorDlg.ShowDialog();
+            gridErrorDlg.Dispose();
         }
     }
 }

@@ -70,7 +70,9 @@ namespace DICOMPrintStudio
         public static string ToShortPathName(string longName)
         {
             StringBuilder s = new StringBuilder(255);
-            GetShortPathName(longName, s, s.Capacity);
+            // A failed call (0) or a short path longer than the buffer keeps the long name.
+            int tamanho = GetShortPathName(longName, s, s.Capacity);
+            if (tamanho == 0 || tamanho > s.Capacity) return longName;
             return s.ToString();
         }
     }

@@ -17,10 +17,15 @@ namespace DICOMPrintStudio
         private bool estouEditando;
 
         /// <summary>
-        /// A non-empty value means a photo was picked but not yet saved. Saving and the Delete key
-        /// set it back to "".
+        /// A non-empty value means a photo was picked but not yet saved. Saving, the Delete key
+        /// and leaving the edit set it back to "".
         /// </summary>
         private string caminhoFotoPaciente = "";
+        /// <summary>
+        /// The placeholder that the Delete key shows. Each read of the resource gives a new
+        /// bitmap, so saving compares the picture with this one.
+        /// </summary>
+        private Image fotoApagada = DICOMPrintStudio.DICOMPSResources.fotoUsuario;
         private DataManager dataManager = new DataManager();
 
         private List<string> blackList;
@@ -167,6 +172,7 @@ namespace DICOMPrintStudio
             this.btnEditarSalvar.Text = Resources.Rotulos.Editar;
             this.btnEditarSalvar.Focus();
             this.btnCancelar.Visible = false;
+            this.caminhoFotoPaciente = "";
 
             this.preencheForm();
         }
@@ -290,7 +296,7 @@ namespace DICOMPrintStudio
                 paciente.Foto.carregaNova(caminhoFotoPaciente);
                 this.caminhoFotoPaciente = "";
             }
-            else if (this.picFotoDoPaciente.Image == DICOMPrintStudio.DICOMPSResources.fotoUsuario)
+            else if (this.picFotoDoPaciente.Image == fotoApagada)
             {
                 paciente.Foto.limpa();
             }
@@ -452,7 +458,7 @@ namespace DICOMPrintStudio
             {
                 if (e.KeyCode == Keys.Delete)
                 {
-                    this.picFotoDoPaciente.Image = DICOMPrintStudio.DICOMPSResources.fotoUsuario;
+                    this.picFotoDoPaciente.Image = fotoApagada;
                     caminhoFotoPaciente = "";
                 }
             }

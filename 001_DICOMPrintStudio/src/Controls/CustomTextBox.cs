@@ -25,6 +25,12 @@ namespace DICOMPrintStudio.Controls
             // without it this assignment throws ArgumentException.
             this.BackColor = Color.Transparent;
         }
+        // With UserPaint the native control no longer draws its text, so it is drawn here.
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            base.OnPaint(e);
+            TextRenderer.DrawText(e.Graphics, this.Text, this.Font, this.ClientRectangle, this.ForeColor, TextFormatFlags.TextBoxControl);
+        }
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))

@@ -42,7 +42,8 @@ namespace DICOMPrintStudio.Controls
 
             dtpicDia.Format = DateTimePickerFormat.Custom;
             dtpicDia.CustomFormat = "dd/MM/yyyy";
-            dtpicHora.Format = DateTimePickerFormat.Time;
+            dtpicHora.Format = DateTimePickerFormat.Custom;
+            dtpicHora.CustomFormat = "HH:mm:ss";
             dtpicHora.ShowUpDown = true;
 
             getTask(taskName);
@@ -100,9 +101,8 @@ namespace DICOMPrintStudio.Controls
                     // InteractiveToken runs the backup in the logged-on user's session, and only
                     // while that user is logged on.
                     td.Principal.LogonType = TaskLogonType.InteractiveToken;
-                    // ParseExact succeeds only while dtpicDia shows dd/MM/yyyy, set in Load, and
-                    // dtpicHora shows 24-hour HH:mm:ss; any other picker text throws
-                    // FormatException here.
+                    // Load sets dtpicDia to dd/MM/yyyy and dtpicHora to 24-hour HH:mm:ss whatever
+                    // the culture, the only picker texts ParseExact accepts here.
                     DateTime thedate = DateTime.ParseExact(
                         dtpicDia.Text + " " + dtpicHora.Text, "dd/MM/yyyy HH:mm:ss",
                         System.Globalization.CultureInfo.InvariantCulture);
@@ -121,7 +121,10 @@ namespace DICOMPrintStudio.Controls
                     if (!zdst.EndsWith("\\")) zdst = zdst + "\\";
                     string optionZip = chkZipBackup.Checked ? "-zip " : "";
                     string optionDir = chkDirBackup.Checked ? "-dir " : "";
-                    string cdoOptions = optionZip + optionDir + "src=" + src + " ddst=" + ddst + "DICOMPS\\" + " zdst=" + zdst + "ZIP\\" + " maxzip=" + maxzip;
+                    // Each path argument is quoted, as a folder may hold spaces, and a final \ is
+                    // doubled so that it does not escape the closing quote.
+                    Func<string, string> entreAspas = s => "\"" + s + (s.EndsWith("\\") ? "\\" : "") + "\"";
+                    string cdoOptions = optionZip + optionDir + entreAspas("src=" + src) + " " + entreAspas("ddst=" + ddst + "DICOMPS\\") + " " + entreAspas("zdst=" + zdst + "ZIP\\") + " maxzip=" + maxzip;
                     td.Actions.Add(new ExecAction(backupCliPath, cdoOptions, null));
                     // taskName is the single key that getTask and getAndDeleteTask look up.
                     ts.RootFolder.RegisterTaskDefinition(taskName, td);
@@ -145,9 +148,9 @@ namespace DICOMPrintStudio.Controls
                 dtpicDia.Text = task.Definition.Triggers[0].StartBoundary.Date.ToString("dd/MM/yyyy");
                 dtpicHora.Text = task.Definition.Triggers[0].StartBoundary.ToString("HH:mm:ss");
                 // The flag enum's ToString joins the set days with ", ", e.g. "Monday, Friday",
-                // and the names compared are the enum's English names. Boxes are only checked
-                // here, never cleared.
-                string[] diasDaWeek = ((WeeklyTrigger)task.Definition.Triggers[0]).DaysOfWeek.ToString().Split(new[] { ", " }, StringSplitOptions.None);
+                // and the names compared are the enum's English names; all seven days read
+                // "AllDays", which is spelled out. Boxes are only checked here, never cleared.
+                string[] diasDaWeek = ((WeeklyTrigger)task.Definition.Triggers[0]).DaysOfWeek.ToString().Replace("AllDays", "Sunday, Monday, Tuesday, Wednesday, Thursday, Friday, Saturday").Split(new[] { ", " }, StringSplitOptions.None);
                 for (int i = 0; i < diasDaWeek.Length; i++)
                 {
                     if (diasDaWeek[i] == "Sunday") chkDomingo.Checked = true;

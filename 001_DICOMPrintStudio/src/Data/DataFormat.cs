@@ -140,14 +140,14 @@ namespace DICOMPrintStudio.Data
             String strYears = "";
             String strMonths = "";
 
-            // Only the exact names "pt-BR" and "en" are matched. Any other culture, including
-            // "en-US", gets the Spanish words.
+            // Only "pt-BR" and the English cultures ("en", "en-US", ...) are matched. Any other
+            // culture gets the Spanish words.
             if (cultureInfo.Name == "pt-BR")
             {
                 strYears = "anos";
                 strMonths = "meses";
             }
-            else if (cultureInfo.Name == "en")
+            else if (cultureInfo.TwoLetterISOLanguageName == "en")
             {
                 strYears = "years";
                 strMonths = "months";
@@ -177,7 +177,7 @@ namespace DICOMPrintStudio.Data
                     return years + " " + strYears + " e " + months + " " + strMonths; 
                 return years + " " + strYears;
             }
-            else if (cultureInfo.Name == "en")
+            else if (cultureInfo.TwoLetterISOLanguageName == "en")
             {
                 if (years == 1)
                     strYears = "year";

@@ -195,6 +195,7 @@ namespace DICOMPrintStudio.Tapete
                     stringSize.Width = stringSize.Width * 25.4f / g.DpiX;
                 }
             }
+            f.Dispose();
 
             return stringSize.Width / filmWidthMillimeter;
         }

@@ -136,8 +136,9 @@ namespace DICOMPrintStudio.Tapete
             if (isPatientPhoto && m.Msg == 0x84)
             {  // Trap WM_NCHITTEST
                 // WM_NCHITTEST packs screen coordinates into LParam: the low 16 bits hold X and
-                // the high 16 bits hold Y.
-                var pos = this.PointToClient(new Point(m.LParam.ToInt32() & 0xffff, m.LParam.ToInt32() >> 16));
+                // the high 16 bits hold Y, both signed, as a screen left of the main one has them
+                // negative.
+                var pos = this.PointToClient(new Point((short)(m.LParam.ToInt32() & 0xffff), m.LParam.ToInt32() >> 16));
                 // Reporting the bottom-right border here lets Windows resize the control when the
                 // grip is dragged.
                 if (pos.X >= this.ClientSize.Width - grab && pos.Y >= this.ClientSize.Height - grab)

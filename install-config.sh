@@ -4,10 +4,10 @@
 set -e
 cd "$(dirname "$0")"
 studio="/usr/share/Dorneza Software/DicomStudio"
-install -D -m644 001_DICOMPrintStudio/config/config.xml "$studio/config.xml"
-install -D -m644 001_DICOMPrintStudio/config/DicomConfig.xml "$studio/Dcmprint/configs/DicomConfig.xml"
-install -m644 001_DICOMPrintStudio/config/printersCapacity.cfg 001_DICOMPrintStudio/config/PrintJobArgs.txt \
-  001_DICOMPrintStudio/config/PrintSCUArgs.txt "$studio/Dcmprint/configs/"
+install -D -m644 DICOMPrintStudio/config/config.xml "$studio/config.xml"
+install -D -m644 DICOMPrintStudio/config/DicomConfig.xml "$studio/Dcmprint/configs/DicomConfig.xml"
+install -m644 DICOMPrintStudio/config/printersCapacity.cfg DICOMPrintStudio/config/PrintJobArgs.txt \
+  DICOMPrintStudio/config/PrintSCUArgs.txt "$studio/Dcmprint/configs/"
 mkdir -p /var/lib/DICOMPS /var/lib/DICOMPSBACKUP
 
 # The console DICOM print: its settings, the printer's capacities and the DICOM tools (the

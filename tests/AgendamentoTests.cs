@@ -145,17 +145,17 @@ namespace Tests
                 Assert.Equal(barra.Maximum, barra.Value);
 
                 // Leaving without applying asks first; No keeps the window.
-                Assert.Single(Responder(() => Clicar(calibracao, "button3"), DialogResult.No));
+                Assert.Single(Responder(() => Clicar(calibracao, "btnFechar"), DialogResult.No));
                 Assert.False(calibracao.IsDisposed);
 
                 numero.Value = 2.5M;
-                Clicar(calibracao, "button1");
+                Clicar(calibracao, "btnAplicar");
                 Assert.Contains("<gammaValue>2,50</gammaValue>", File.ReadAllText(arquivo));
                 Assert.Equal("2,50", DicomConfig.gammaValue);
 
-                Clicar(calibracao, "button2");
+                Clicar(calibracao, "btnValoresPadrao");
                 Assert.Equal(2M, numero.Value);
-                Assert.Empty(Responder(() => Clicar(calibracao, "button3")));
+                Assert.Empty(Responder(() => Clicar(calibracao, "btnFechar")));
                 Assert.True(calibracao.IsDisposed);
             }
             finally

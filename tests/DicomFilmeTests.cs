@@ -87,8 +87,8 @@ namespace Tests
             ClicarNoBotao(Barra(form, 2), "DICOM Gamma");
             FormDicomPrintCalibration calibracao = Application.OpenForms.OfType<FormDicomPrintCalibration>().Single();
             Achar<NumericUpDown>(calibracao, "numGamma").Value = gamma;
-            Clicar(calibracao, "button1");
-            Clicar(calibracao, "button3");
+            Clicar(calibracao, "btnAplicar");
+            Clicar(calibracao, "btnFechar");
         }
 
         [Fact]

@@ -40,7 +40,7 @@ namespace Tests
         public static System.Collections.Generic.List<string> Escolher(ctrlImprimir imp, int indice, DialogResult resposta = DialogResult.Yes)
         {
             ctrlSelecionaTemplate sel = imp.ctrlSelecionaTemplate1;
-            Chamar(sel, "ImageLayout_Click", Achar<Panel>(sel, "panel1").Controls[indice], new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+            Chamar(sel, "ImageLayout_Click", Achar<Panel>(sel, "pnlLayouts").Controls[indice], new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
             return Responder(() => Chamar(sel, "btnNext_Click", null, EventArgs.Empty), resposta);
         }
 
@@ -96,7 +96,7 @@ namespace Tests
             frmMainForm form = Abrir();
             ctrlImprimir imp = AbrirFilme(form);
             ctrlSelecionaTemplate sel = imp.ctrlSelecionaTemplate1;
-            Panel painel = Achar<Panel>(sel, "panel1");
+            Panel painel = Achar<Panel>(sel, "pnlLayouts");
             Assert.True(sel.Visible);
             // The highlight, then landscape, portrait and periapical.
             Assert.Equal(4, painel.Controls.Count);

@@ -9,14 +9,14 @@ namespace DICOMPrintStudio
 	{
 		private IContainer components = null;
 
-		private Button button1;
+		private Button btnAplicar;
 		private Button btnMaisGamma;
 		private Button btnMenosGamma;
 		private NumericUpDown numGamma;
 		private Label lblGamma;
 		private TrackBar gammaTrackBar;
-		private Button button2;
-		private Button button3;
+		private Button btnValoresPadrao;
+		private Button btnFechar;
 
 		protected override void Dispose(bool disposing)
 		{
@@ -35,27 +35,27 @@ namespace DICOMPrintStudio
 		private void InitializeComponent()
 		{
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager (typeof(FormDicomPrintCalibration));
-			this.button1 = new System.Windows.Forms.Button ();
+			this.btnAplicar = new System.Windows.Forms.Button ();
 			this.btnMaisGamma = new System.Windows.Forms.Button ();
 			this.btnMenosGamma = new System.Windows.Forms.Button ();
 			this.numGamma = new System.Windows.Forms.NumericUpDown ();
 			this.lblGamma = new System.Windows.Forms.Label ();
 			this.gammaTrackBar = new System.Windows.Forms.TrackBar ();
-			this.button2 = new System.Windows.Forms.Button ();
-			this.button3 = new System.Windows.Forms.Button ();
+			this.btnValoresPadrao = new System.Windows.Forms.Button ();
+			this.btnFechar = new System.Windows.Forms.Button ();
 			((System.ComponentModel.ISupportInitialize)(this.numGamma)).BeginInit ();
 			((System.ComponentModel.ISupportInitialize)(this.gammaTrackBar)).BeginInit ();
 			this.SuspendLayout ();
 			// 
-			// button1
+			// btnAplicar
 			// 
-			this.button1.Location = new System.Drawing.Point (199, 83);
-			this.button1.Name = "button1";
-			this.button1.Size = new System.Drawing.Size (89, 31);
-			this.button1.TabIndex = 39;
-			this.button1.Text = "Aplicar";
-			this.button1.UseVisualStyleBackColor = true;
-			this.button1.Click += new System.EventHandler (this.button1_Click);
+			this.btnAplicar.Location = new System.Drawing.Point (199, 83);
+			this.btnAplicar.Name = "btnAplicar";
+			this.btnAplicar.Size = new System.Drawing.Size (89, 31);
+			this.btnAplicar.TabIndex = 39;
+			this.btnAplicar.Text = "Aplicar";
+			this.btnAplicar.UseVisualStyleBackColor = true;
+			this.btnAplicar.Click += new System.EventHandler (this.btnAplicar_Click);
 			// 
 			// btnMaisGamma
 			// 
@@ -129,39 +129,39 @@ namespace DICOMPrintStudio
 			this.gammaTrackBar.Value = 200;
 			this.gammaTrackBar.ValueChanged += new System.EventHandler (this.gammaTrackBar_ValueChanged);
 			// 
-			// button2
+			// btnValoresPadrao
 			// 
-			this.button2.Location = new System.Drawing.Point (100, 83);
-			this.button2.Name = "button2";
-			this.button2.Size = new System.Drawing.Size (93, 31);
-			this.button2.TabIndex = 56;
-			this.button2.Text = "Valores Padrão";
-			this.button2.UseVisualStyleBackColor = true;
-			this.button2.Click += new System.EventHandler (this.button2_Click);
+			this.btnValoresPadrao.Location = new System.Drawing.Point (100, 83);
+			this.btnValoresPadrao.Name = "btnValoresPadrao";
+			this.btnValoresPadrao.Size = new System.Drawing.Size (93, 31);
+			this.btnValoresPadrao.TabIndex = 56;
+			this.btnValoresPadrao.Text = "Valores Padrão";
+			this.btnValoresPadrao.UseVisualStyleBackColor = true;
+			this.btnValoresPadrao.Click += new System.EventHandler (this.btnValoresPadrao_Click);
 			// 
-			// button3
+			// btnFechar
 			// 
-			this.button3.Location = new System.Drawing.Point (295, 83);
-			this.button3.Name = "button3";
-			this.button3.Size = new System.Drawing.Size (89, 31);
-			this.button3.TabIndex = 61;
-			this.button3.Text = "Fechar";
-			this.button3.UseVisualStyleBackColor = true;
-			this.button3.Click += new System.EventHandler (this.button3_Click);
+			this.btnFechar.Location = new System.Drawing.Point (295, 83);
+			this.btnFechar.Name = "btnFechar";
+			this.btnFechar.Size = new System.Drawing.Size (89, 31);
+			this.btnFechar.TabIndex = 61;
+			this.btnFechar.Text = "Fechar";
+			this.btnFechar.UseVisualStyleBackColor = true;
+			this.btnFechar.Click += new System.EventHandler (this.btnFechar_Click);
 			// 
 			// FormDicomPrintCalibration
 			// 
 			this.AutoScaleDimensions = new System.Drawing.SizeF (6F, 13F);
 			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.ClientSize = new System.Drawing.Size (395, 129);
-			this.Controls.Add (this.button3);
-			this.Controls.Add (this.button2);
+			this.Controls.Add (this.btnFechar);
+			this.Controls.Add (this.btnValoresPadrao);
 			this.Controls.Add (this.btnMaisGamma);
 			this.Controls.Add (this.btnMenosGamma);
 			this.Controls.Add (this.numGamma);
 			this.Controls.Add (this.lblGamma);
 			this.Controls.Add (this.gammaTrackBar);
-			this.Controls.Add (this.button1);
+			this.Controls.Add (this.btnAplicar);
 			this.Name = "FormDicomPrintCalibration";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
 			this.Text = "Ajustes de Impressão";

@@ -16,9 +16,9 @@ namespace DICOMPrintStudio
 		}
 		public void LoadXML()
 		{
-			string text = _util.ToShortPathName(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Dorneza Software\\DicomStudio\\Dcmprint\\configs\\DicomConfig.xml");
+			string fileName = _util.ToShortPathName(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Dorneza Software\\DicomStudio\\Dcmprint\\configs\\DicomConfig.xml");
 			System.Xml.XmlDocument xmlDocument = new System.Xml.XmlDocument();
-			xmlDocument.Load(text);
+			xmlDocument.Load(fileName);
 			System.Xml.XmlNodeList xmlNodeList = xmlDocument.GetElementsByTagName("configurations");
 			for (int i = 0; i < xmlNodeList.Count; i++)
 			{
@@ -39,7 +39,7 @@ namespace DICOMPrintStudio
 			}
 		}
 
-		private void button1_Click(object sender, EventArgs e)
+		private void btnAplicar_Click(object sender, EventArgs e)
 		{
 			string fileName = _util.ToShortPathName(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Dorneza Software\\DicomStudio\\Dcmprint\\configs\\DicomConfig.xml");
 			System.Xml.XmlDocument xmlDocument = new System.Xml.XmlDocument();
@@ -88,7 +88,7 @@ namespace DICOMPrintStudio
 			this.gammaTrackBar.Value = (int)(this.numGamma.Value * 100);
 		}
 
-		private void button2_Click(object sender, EventArgs e)
+		private void btnValoresPadrao_Click(object sender, EventArgs e)
 		{
 			string fileName = _util.ToShortPathName(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData) + "\\Dorneza Software\\DicomStudio\\Dcmprint\\configs\\DicomConfig.xml");
 			System.Xml.XmlDocument xmlDocument = new System.Xml.XmlDocument();
@@ -106,7 +106,7 @@ namespace DICOMPrintStudio
 			}
 		}
 
-		private void button3_Click(object sender, EventArgs e)
+		private void btnFechar_Click(object sender, EventArgs e)
 		{
 			if (!this.aplicado)
 			{

@@ -18,7 +18,7 @@ namespace DICOMPrintStudio.Controls
         private void InitializeComponent()
         {
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
-            this.panel1 = new System.Windows.Forms.Panel();
+            this.pnlLayouts = new System.Windows.Forms.Panel();
             this.panel2 = new System.Windows.Forms.Panel();
             this.btnNext = new System.Windows.Forms.PictureBox();
             this.btnLeft = new System.Windows.Forms.PictureBox();
@@ -32,7 +32,7 @@ namespace DICOMPrintStudio.Controls
             // 
             this.tableLayoutPanel1.ColumnCount = 1;
             this.tableLayoutPanel1.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Percent, 100F));
-            this.tableLayoutPanel1.Controls.Add(this.panel1, 0, 0);
+            this.tableLayoutPanel1.Controls.Add(this.pnlLayouts, 0, 0);
             this.tableLayoutPanel1.Controls.Add(this.panel2, 0, 1);
             this.tableLayoutPanel1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.tableLayoutPanel1.Location = new System.Drawing.Point(0, 0);
@@ -43,15 +43,15 @@ namespace DICOMPrintStudio.Controls
             this.tableLayoutPanel1.Size = new System.Drawing.Size(896, 556);
             this.tableLayoutPanel1.TabIndex = 0;
             // 
-            // panel1
+            // pnlLayouts
             // 
-            this.panel1.AutoScroll = true;
-            this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.panel1.Location = new System.Drawing.Point(3, 3);
-            this.panel1.Name = "panel1";
-            this.panel1.Size = new System.Drawing.Size(890, 472);
-            this.panel1.TabIndex = 1;
-            this.panel1.VisibleChanged += new System.EventHandler(this.panel1_VisibleChanged);
+            this.pnlLayouts.AutoScroll = true;
+            this.pnlLayouts.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.pnlLayouts.Location = new System.Drawing.Point(3, 3);
+            this.pnlLayouts.Name = "pnlLayouts";
+            this.pnlLayouts.Size = new System.Drawing.Size(890, 472);
+            this.pnlLayouts.TabIndex = 1;
+            this.pnlLayouts.VisibleChanged += new System.EventHandler(this.pnlLayouts_VisibleChanged);
             // 
             // panel2
             // 
@@ -109,7 +109,7 @@ namespace DICOMPrintStudio.Controls
         #endregion
 
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
-        private System.Windows.Forms.Panel panel1;
+        private System.Windows.Forms.Panel pnlLayouts;
         private System.Windows.Forms.Panel panel2;
         private System.Windows.Forms.PictureBox btnNext;
         private System.Windows.Forms.PictureBox btnLeft;

@@ -23,7 +23,7 @@ namespace DICOMPrintStudio.Controls
         /// drawn.
         /// </summary>
         public PictureBoxPlus ImgClicked;
-        private PictureBoxPlus pictureBox1;
+        private PictureBoxPlus highlightBox;
         private PictureBoxPlus lImage;
         private bool populated = false;
         private string layoutOrientation;
@@ -76,76 +76,76 @@ namespace DICOMPrintStudio.Controls
             // The indexes here must mirror the order in which Populate adds thumbnails for the
             // same count, with index 0 being the overlay. For count 1 that is landscape, portrait
             // and periapical at Controls[1], [2] and [3].
-            if (panel1.Controls.Count > 0 && populated)
+            if (pnlLayouts.Controls.Count > 0 && populated)
             {
                 switch (SelectedPatientCount)
                 {
                     case 1:
-                        lImage = (PictureBoxPlus)panel1.Controls[1];
-                        lImage.Left = (panel1.Width / 4) - (lImage.Width / 2);
-                        lImage.Top = (panel1.Height / 4) - (lImage.Height / 2);
+                        lImage = (PictureBoxPlus)pnlLayouts.Controls[1];
+                        lImage.Left = (pnlLayouts.Width / 4) - (lImage.Width / 2);
+                        lImage.Top = (pnlLayouts.Height / 4) - (lImage.Height / 2);
 
-                        lImage = (PictureBoxPlus)panel1.Controls[2];
-                        lImage.Left = (3 * panel1.Width / 4) - (lImage.Width / 2);
-                        lImage.Top = (panel1.Height / 4) - (lImage.Height / 2);
+                        lImage = (PictureBoxPlus)pnlLayouts.Controls[2];
+                        lImage.Left = (3 * pnlLayouts.Width / 4) - (lImage.Width / 2);
+                        lImage.Top = (pnlLayouts.Height / 4) - (lImage.Height / 2);
 
-                        lImage = (PictureBoxPlus)panel1.Controls[3];    //periapical
-                        lImage.Left = (panel1.Width / 4) - (lImage.Width / 2);
-                        lImage.Top = (3 * panel1.Height / 4) - (lImage.Height / 2);
+                        lImage = (PictureBoxPlus)pnlLayouts.Controls[3];    //periapical
+                        lImage.Left = (pnlLayouts.Width / 4) - (lImage.Width / 2);
+                        lImage.Top = (3 * pnlLayouts.Height / 4) - (lImage.Height / 2);
                         break;
 
                     case 2:
-                        lImage = (PictureBoxPlus)panel1.Controls[1];
-                        lImage.Left = (panel1.Width / 4) - (lImage.Width / 2);
-                        lImage.Top = (panel1.Height / 2) - (lImage.Height / 2);
+                        lImage = (PictureBoxPlus)pnlLayouts.Controls[1];
+                        lImage.Left = (pnlLayouts.Width / 4) - (lImage.Width / 2);
+                        lImage.Top = (pnlLayouts.Height / 2) - (lImage.Height / 2);
 
-                        lImage = (PictureBoxPlus)panel1.Controls[2];
-                        lImage.Left = (3 * panel1.Width / 4) - (lImage.Width / 2);
-                        lImage.Top = (panel1.Height / 2) - (lImage.Height / 2);
+                        lImage = (PictureBoxPlus)pnlLayouts.Controls[2];
+                        lImage.Left = (3 * pnlLayouts.Width / 4) - (lImage.Width / 2);
+                        lImage.Top = (pnlLayouts.Height / 2) - (lImage.Height / 2);
                         break;
 
                     case 3:
-                        lImage = (PictureBoxPlus)panel1.Controls[1];
-                        lImage.Left = (panel1.Width / 4) - (lImage.Width / 2);
-                        lImage.Top = (panel1.Height / 4) - (lImage.Height / 2);
+                        lImage = (PictureBoxPlus)pnlLayouts.Controls[1];
+                        lImage.Left = (pnlLayouts.Width / 4) - (lImage.Width / 2);
+                        lImage.Top = (pnlLayouts.Height / 4) - (lImage.Height / 2);
 
-                        lImage = (PictureBoxPlus)panel1.Controls[2];
-                        lImage.Left = (3 * panel1.Width / 4) - (lImage.Width / 2);
-                        lImage.Top = (panel1.Height / 4) - (lImage.Height / 2);
+                        lImage = (PictureBoxPlus)pnlLayouts.Controls[2];
+                        lImage.Left = (3 * pnlLayouts.Width / 4) - (lImage.Width / 2);
+                        lImage.Top = (pnlLayouts.Height / 4) - (lImage.Height / 2);
 
-                        lImage = (PictureBoxPlus)panel1.Controls[3];
-                        lImage.Left = (panel1.Width / 4) - (lImage.Width / 2);
-                        lImage.Top = (3 * panel1.Height / 4) - (lImage.Height / 2);
+                        lImage = (PictureBoxPlus)pnlLayouts.Controls[3];
+                        lImage.Left = (pnlLayouts.Width / 4) - (lImage.Width / 2);
+                        lImage.Top = (3 * pnlLayouts.Height / 4) - (lImage.Height / 2);
 
-                        lImage = (PictureBoxPlus)panel1.Controls[4];
-                        lImage.Left = (3 * panel1.Width / 4) - (lImage.Width / 2);
-                        lImage.Top = (3 * panel1.Height / 4) - (lImage.Height / 2);
+                        lImage = (PictureBoxPlus)pnlLayouts.Controls[4];
+                        lImage.Left = (3 * pnlLayouts.Width / 4) - (lImage.Width / 2);
+                        lImage.Top = (3 * pnlLayouts.Height / 4) - (lImage.Height / 2);
                         break;
 
                     case 4:
-                        lImage = (PictureBoxPlus)panel1.Controls[1];
-                        lImage.Left = (panel1.Width / 4) - (lImage.Width / 2);
-                        lImage.Top = (panel1.Height / 2) - (lImage.Height / 2);
+                        lImage = (PictureBoxPlus)pnlLayouts.Controls[1];
+                        lImage.Left = (pnlLayouts.Width / 4) - (lImage.Width / 2);
+                        lImage.Top = (pnlLayouts.Height / 2) - (lImage.Height / 2);
 
-                        lImage = (PictureBoxPlus)panel1.Controls[2];
-                        lImage.Left = (3 * panel1.Width / 4) - (lImage.Width / 2);
-                        lImage.Top = (panel1.Height / 2) - (lImage.Height / 2);
+                        lImage = (PictureBoxPlus)pnlLayouts.Controls[2];
+                        lImage.Left = (3 * pnlLayouts.Width / 4) - (lImage.Width / 2);
+                        lImage.Top = (pnlLayouts.Height / 2) - (lImage.Height / 2);
 
                         break;
                 }
 
                 if (this.populated == true)
                 {
-                    this.pictureBox1.Invalidate();
+                    this.highlightBox.Invalidate();
                     if (this.ImgClicked != null)
                     {
                         // This keeps the overlay on top of the clicked thumbnail after the
                         // thumbnails move.
-                        this.pictureBox1.BackgroundImage = this.ImgClicked.image;
-                        this.pictureBox1.Left = this.ImgClicked.Left;
-                        this.pictureBox1.Top = this.ImgClicked.Top;
-                        this.pictureBox1.Width = this.ImgClicked.Width;
-                        this.pictureBox1.Height = this.ImgClicked.Height;
+                        this.highlightBox.BackgroundImage = this.ImgClicked.image;
+                        this.highlightBox.Left = this.ImgClicked.Left;
+                        this.highlightBox.Top = this.ImgClicked.Top;
+                        this.highlightBox.Width = this.ImgClicked.Width;
+                        this.highlightBox.Height = this.ImgClicked.Height;
                     }
                 }
             }
@@ -154,13 +154,13 @@ namespace DICOMPrintStudio.Controls
         public void Populate(int SelectedPatientCount)
         {
             // The highlight overlay is created and added before any thumbnail, so it is always
-            // panel1.Controls[0] and the thumbnails start at index 1. Being first in the
+            // pnlLayouts.Controls[0] and the thumbnails start at index 1. Being first in the
             // collection also puts it at the front of the z-order, over the thumbnail it copies.
-            if (pictureBox1 == null)
+            if (highlightBox == null)
             {
-                pictureBox1 = new PictureBoxPlus();
-                panel1.Controls.Add(pictureBox1);
-                pictureBox1.Paint += pictureBox1_Paint;
+                highlightBox = new PictureBoxPlus();
+                pnlLayouts.Controls.Add(highlightBox);
+                highlightBox.Paint += highlightBox_Paint;
 
             }
             if (this.lstLayout.Count <= 0)
@@ -176,65 +176,65 @@ namespace DICOMPrintStudio.Controls
                     // Thumbnails are centred on the quarter points of the panel. At 890 x 472 with
                     // a 200-wide thumbnail, the left column starts at 890/4 - 100 = 122 and the
                     // right one at 3*890/4 - 100 = 567, using integer division.
-                    lImage.Left = (panel1.Width / 4) - (lImage.Width / 2);
-                    lImage.Top = (panel1.Height / 4) - (lImage.Height / 2);
-                    this.panel1.Controls.Add(lImage);
+                    lImage.Left = (pnlLayouts.Width / 4) - (lImage.Width / 2);
+                    lImage.Top = (pnlLayouts.Height / 4) - (lImage.Height / 2);
+                    this.pnlLayouts.Controls.Add(lImage);
 
                     lImage = LoadLayouts("thumb_1_portrait.png", 0, "portrait", "regular");
-                    lImage.Left = (3 * panel1.Width / 4) - (lImage.Width / 2);
-                    lImage.Top = (panel1.Height / 4) - (lImage.Height / 2);
-                    this.panel1.Controls.Add(lImage);
+                    lImage.Left = (3 * pnlLayouts.Width / 4) - (lImage.Width / 2);
+                    lImage.Top = (pnlLayouts.Height / 4) - (lImage.Height / 2);
+                    this.pnlLayouts.Controls.Add(lImage);
 
                     lImage = LoadLayouts("thumb_1_periapical.png", 1, "landscape", "periapical");
-                    lImage.Left = (panel1.Width / 4) - (lImage.Width / 2);
-                    lImage.Top = (3 * panel1.Height / 4) - (lImage.Height / 2);
-                    this.panel1.Controls.Add(lImage);
+                    lImage.Left = (pnlLayouts.Width / 4) - (lImage.Width / 2);
+                    lImage.Top = (3 * pnlLayouts.Height / 4) - (lImage.Height / 2);
+                    this.pnlLayouts.Controls.Add(lImage);
                     break;
 
                 case 2:
                     lImage = LoadLayouts("thumb_2_landscape.png", 2, "landscape", "regular");
-                    lImage.Left = (panel1.Width / 4) - (lImage.Width / 2);
-                    lImage.Top = (panel1.Height / 2) - (lImage.Height / 2);
-                    this.panel1.Controls.Add(lImage);
+                    lImage.Left = (pnlLayouts.Width / 4) - (lImage.Width / 2);
+                    lImage.Top = (pnlLayouts.Height / 2) - (lImage.Height / 2);
+                    this.pnlLayouts.Controls.Add(lImage);
 
                     lImage = LoadLayouts("thumb_2_portrait.png", 3, "portrait", "regular");
-                    lImage.Left = (3 * panel1.Width / 4) - (lImage.Width / 2);
-                    lImage.Top = (panel1.Height / 2) - (lImage.Height / 2);
-                    this.panel1.Controls.Add(lImage);
+                    lImage.Left = (3 * pnlLayouts.Width / 4) - (lImage.Width / 2);
+                    lImage.Top = (pnlLayouts.Height / 2) - (lImage.Height / 2);
+                    this.pnlLayouts.Controls.Add(lImage);
                     break;
 
                 case 3:
                     lImage = LoadLayouts("thumb_3_landscape.png", 4, "landscape", "regular");
-                    lImage.Left = (panel1.Width / 4) - (lImage.Width / 2);
-                    lImage.Top = (panel1.Height / 4) - (lImage.Height / 2);
-                    this.panel1.Controls.Add(lImage);
+                    lImage.Left = (pnlLayouts.Width / 4) - (lImage.Width / 2);
+                    lImage.Top = (pnlLayouts.Height / 4) - (lImage.Height / 2);
+                    this.pnlLayouts.Controls.Add(lImage);
 
                     lImage = LoadLayouts("thumb_3_landscape_b.png", 5, "landscape", "regular");
-                    lImage.Left = (3 * panel1.Width / 4) - (lImage.Width / 2);
-                    lImage.Top = (panel1.Height / 4) - (lImage.Height / 2);
-                    this.panel1.Controls.Add(lImage);
+                    lImage.Left = (3 * pnlLayouts.Width / 4) - (lImage.Width / 2);
+                    lImage.Top = (pnlLayouts.Height / 4) - (lImage.Height / 2);
+                    this.pnlLayouts.Controls.Add(lImage);
 
                     lImage = LoadLayouts("thumb_3_portrait.png", 6, "portrait", "regular");
-                    lImage.Left = (panel1.Width / 4) - (lImage.Width / 2);
-                    lImage.Top = (3 * panel1.Height / 4) - (lImage.Height / 2);
-                    this.panel1.Controls.Add(lImage);
+                    lImage.Left = (pnlLayouts.Width / 4) - (lImage.Width / 2);
+                    lImage.Top = (3 * pnlLayouts.Height / 4) - (lImage.Height / 2);
+                    this.pnlLayouts.Controls.Add(lImage);
 
                     lImage = LoadLayouts("thumb_3_portrait_b.png", 7, "portrait", "regular");
-                    lImage.Left = (3 * panel1.Width / 4) - (lImage.Width / 2);
-                    lImage.Top = (3 * panel1.Height / 4) - (lImage.Height / 2);
-                    this.panel1.Controls.Add(lImage);
+                    lImage.Left = (3 * pnlLayouts.Width / 4) - (lImage.Width / 2);
+                    lImage.Top = (3 * pnlLayouts.Height / 4) - (lImage.Height / 2);
+                    this.pnlLayouts.Controls.Add(lImage);
                     break;
 
                 case 4:
                     lImage = LoadLayouts("thumb_4_landscape.png", 8, "landscape", "regular");
-                    lImage.Left = (panel1.Width / 4) - (lImage.Width / 2);
-                    lImage.Top = (panel1.Height / 2) - (lImage.Height / 2);
-                    this.panel1.Controls.Add(lImage);
+                    lImage.Left = (pnlLayouts.Width / 4) - (lImage.Width / 2);
+                    lImage.Top = (pnlLayouts.Height / 2) - (lImage.Height / 2);
+                    this.pnlLayouts.Controls.Add(lImage);
 
                     lImage = LoadLayouts("thumb_4_portrait.png", 9, "portrait", "regular");
-                    lImage.Left = (3 * panel1.Width / 4) - (lImage.Width / 2);
-                    lImage.Top = (panel1.Height / 2) - (lImage.Height / 2);
-                    this.panel1.Controls.Add(lImage);
+                    lImage.Left = (3 * pnlLayouts.Width / 4) - (lImage.Width / 2);
+                    lImage.Top = (pnlLayouts.Height / 2) - (lImage.Height / 2);
+                    this.pnlLayouts.Controls.Add(lImage);
                     break;
 
             }
@@ -251,14 +251,14 @@ namespace DICOMPrintStudio.Controls
             // that carries this handler.
             this.selectedLayout = lstLayout[tmp.LayoutIndex];
 
-            panel1.Invalidate();
+            pnlLayouts.Invalidate();
 
 
             // This is set after the selection fields so the overlay repaint below picks up the new
             // thumbnail.
             this.ImgClicked = tmp;
             tmp.Invalidate();
-            this.pictureBox1.Invalidate();
+            this.highlightBox.Invalidate();
         }
 
         /// <summary>
@@ -393,56 +393,56 @@ namespace DICOMPrintStudio.Controls
             };
         }
 
-        private void pictureBox1_Paint(object sender, PaintEventArgs e)
+        private void highlightBox_Paint(object sender, PaintEventArgs e)
         {
             Pen p = new Pen(Color.FromArgb(60, 128, 225), 7);
             if (ImgClicked != null)
             {
-                this.pictureBox1.BackgroundImage = this.ImgClicked.image;
-                this.pictureBox1.Left = this.ImgClicked.Left;
-                this.pictureBox1.Top = this.ImgClicked.Top;
-                this.pictureBox1.Width = this.ImgClicked.Width;
-                this.pictureBox1.Height = this.ImgClicked.Height;
+                this.highlightBox.BackgroundImage = this.ImgClicked.image;
+                this.highlightBox.Left = this.ImgClicked.Left;
+                this.highlightBox.Top = this.ImgClicked.Top;
+                this.highlightBox.Width = this.ImgClicked.Width;
+                this.highlightBox.Height = this.ImgClicked.Height;
 
                 // The border is drawn at 97% of the box so the right and bottom strokes of the
                 // 7-pixel pen stay visible. A 200 x 150 box gives a 194 x 145 rectangle.
-                Rectangle r = new Rectangle(0, 0, (int)(this.pictureBox1.Width - (this.pictureBox1.Width * 0.03f)), (int)(this.pictureBox1.Height - (this.pictureBox1.Height * 0.03f)));
+                Rectangle r = new Rectangle(0, 0, (int)(this.highlightBox.Width - (this.highlightBox.Width * 0.03f)), (int)(this.highlightBox.Height - (this.highlightBox.Height * 0.03f)));
                 e.Graphics.DrawRectangle(p, r);
 
             }
         }
 
         /// <summary>
-        /// Populate must have run at least once, because pictureBox1 is used without a null check.
+        /// Populate must have run at least once, because highlightBox is used without a null check.
         /// Setting it to null makes the next Populate recreate it at index 0.
         /// </summary>
         public void clearLayouts()
         {
-            pictureBox1.Paint -= new PaintEventHandler(pictureBox1_Paint);
-            pictureBox1.Dispose();
-            pictureBox1 = null;
+            highlightBox.Paint -= new PaintEventHandler(highlightBox_Paint);
+            highlightBox.Dispose();
+            highlightBox = null;
             if (ImgClicked != null)
             {
                 ImgClicked.Dispose();
                 ImgClicked = null;
             }
             // The loop runs from the end because disposing a child removes it from
-            // panel1.Controls, which would shift the indexes of a forward loop.
-            for (int i = panel1.Controls.Count - 1; i >= 0; i--)
+            // pnlLayouts.Controls, which would shift the indexes of a forward loop.
+            for (int i = pnlLayouts.Controls.Count - 1; i >= 0; i--)
             {
-                panel1.Controls[i].MouseDown -= new MouseEventHandler(ImageLayout_Click);
-                panel1.Controls[i].Dispose();
+                pnlLayouts.Controls[i].MouseDown -= new MouseEventHandler(ImageLayout_Click);
+                pnlLayouts.Controls[i].Dispose();
             }
-            panel1.Controls.Clear();
+            pnlLayouts.Controls.Clear();
             
         }
 
-        private void panel1_VisibleChanged(object sender, EventArgs e)
+        private void pnlLayouts_VisibleChanged(object sender, EventArgs e)
         {
             if (this.Visible == true)
             {
                 this.ctrlp.disableToolbar();
-                // The first Populate makes sure pictureBox1 exists, because clearLayouts
+                // The first Populate makes sure highlightBox exists, because clearLayouts
                 // dereferences it. clearLayouts then removes everything, including thumbnails left
                 // from an earlier showing with a different patient count, and the second Populate
                 // rebuilds a single set. The selection is dropped, so the user must click a

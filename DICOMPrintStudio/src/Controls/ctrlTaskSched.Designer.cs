@@ -28,8 +28,8 @@ namespace DICOMPrintStudio.Controls
         /// </summary>
         private void InitializeComponent()
         {
-            this.button3 = new System.Windows.Forms.Button();
-            this.button4 = new System.Windows.Forms.Button();
+            this.btnFluent = new System.Windows.Forms.Button();
+            this.btnEnumAll = new System.Windows.Forms.Button();
             this.btnScheduleBackups = new System.Windows.Forms.Button();
             this.lblScheduleDescription = new System.Windows.Forms.Label();
             this.pnlScheduler = new System.Windows.Forms.Panel();
@@ -53,31 +53,31 @@ namespace DICOMPrintStudio.Controls
             this.grpDiasDaSemana.SuspendLayout();
             this.SuspendLayout();
             // 
-            // button3
+            // btnFluent
             // 
-            this.button3.Enabled = false;
-            this.button3.Location = new System.Drawing.Point(122, 259);
-            this.button3.Margin = new System.Windows.Forms.Padding(2);
-            this.button3.Name = "button3";
-            this.button3.Size = new System.Drawing.Size(72, 29);
-            this.button3.TabIndex = 2;
-            this.button3.Text = "fluent";
-            this.button3.UseVisualStyleBackColor = true;
-            this.button3.Visible = false;
-            this.button3.Click += new System.EventHandler(this.button3_Click);
+            this.btnFluent.Enabled = false;
+            this.btnFluent.Location = new System.Drawing.Point(122, 259);
+            this.btnFluent.Margin = new System.Windows.Forms.Padding(2);
+            this.btnFluent.Name = "btnFluent";
+            this.btnFluent.Size = new System.Drawing.Size(72, 29);
+            this.btnFluent.TabIndex = 2;
+            this.btnFluent.Text = "fluent";
+            this.btnFluent.UseVisualStyleBackColor = true;
+            this.btnFluent.Visible = false;
+            this.btnFluent.Click += new System.EventHandler(this.btnFluent_Click);
             // 
-            // button4
+            // btnEnumAll
             // 
-            this.button4.Enabled = false;
-            this.button4.Location = new System.Drawing.Point(34, 259);
-            this.button4.Margin = new System.Windows.Forms.Padding(2);
-            this.button4.Name = "button4";
-            this.button4.Size = new System.Drawing.Size(72, 29);
-            this.button4.TabIndex = 3;
-            this.button4.Text = "enum all";
-            this.button4.UseVisualStyleBackColor = true;
-            this.button4.Visible = false;
-            this.button4.Click += new System.EventHandler(this.button4_Click);
+            this.btnEnumAll.Enabled = false;
+            this.btnEnumAll.Location = new System.Drawing.Point(34, 259);
+            this.btnEnumAll.Margin = new System.Windows.Forms.Padding(2);
+            this.btnEnumAll.Name = "btnEnumAll";
+            this.btnEnumAll.Size = new System.Drawing.Size(72, 29);
+            this.btnEnumAll.TabIndex = 3;
+            this.btnEnumAll.Text = "enum all";
+            this.btnEnumAll.UseVisualStyleBackColor = true;
+            this.btnEnumAll.Visible = false;
+            this.btnEnumAll.Click += new System.EventHandler(this.btnEnumAll_Click);
             // 
             // btnScheduleBackups
             // 
@@ -300,8 +300,8 @@ namespace DICOMPrintStudio.Controls
             this.Controls.Add(this.pnlScheduler);
             this.Controls.Add(this.lblScheduleDescription);
             this.Controls.Add(this.btnScheduleBackups);
-            this.Controls.Add(this.button4);
-            this.Controls.Add(this.button3);
+            this.Controls.Add(this.btnEnumAll);
+            this.Controls.Add(this.btnFluent);
             this.Margin = new System.Windows.Forms.Padding(2);
             this.Name = "ctrlTaskSched";
             this.Size = new System.Drawing.Size(634, 268);
@@ -316,8 +316,8 @@ namespace DICOMPrintStudio.Controls
 
         #endregion
 
-        private System.Windows.Forms.Button button3;
-        private System.Windows.Forms.Button button4;
+        private System.Windows.Forms.Button btnFluent;
+        private System.Windows.Forms.Button btnEnumAll;
         private System.Windows.Forms.Button btnScheduleBackups;
         private System.Windows.Forms.Label lblScheduleDescription;
         private System.Windows.Forms.Panel pnlScheduler;

@@ -252,11 +252,11 @@ namespace DICOMPrintStudio.Controls
         private void ActOnTask(Task t)
         {
         }
-        private void button4_Click(object sender, EventArgs e)
+        private void btnEnumAll_Click(object sender, EventArgs e)
         {
             EnumAllTasks();
         }
-        private void button3_Click(object sender, EventArgs e)
+        private void btnFluent_Click(object sender, EventArgs e)
         {
             fluent();
         }

@@ -192,7 +192,6 @@ namespace DICOMPrintStudio
                     }
 
                     ScannerName = configNodes[i]["scannerName"].InnerText;
-                    ScannerName = configNodes[i]["scannerName"].InnerText;
                     GammaPreset = Convert.ToDouble(configNodes[i]["gammaPreset"].InnerText);
                     databasePath = configNodes[i]["dataBase"].InnerText;
 

@@ -407,8 +407,8 @@ namespace DICOMPrintStudio
             {
                 // Takes the first match only; with no HG file the index throws and the catch below
                 // marks the run as failed.
-                string[] aaa = Directory.GetFiles(printFilesPath, "HG*.dcm");
-                string getfilename = Path.GetFileName(aaa[0]);
+                string[] hgFiles = Directory.GetFiles(printFilesPath, "HG*.dcm");
+                string getfilename = Path.GetFileName(hgFiles[0]);
                 //Remove the HG file on the dcmPrint folder
                 File.Delete(printFilesPath + "\\" + getfilename);
                 //Rename the raw file with the HG document name

@@ -38,7 +38,7 @@ namespace DICOMPrintStudio
                 // Set the film size before margins: the fraction is computed at assignment, so a
                 // zero width yields infinity and later size changes leave it stale. Example: 10 mm
                 // on 350 mm gives about 0.0286.
-                _marginLeftPercent = (value / (float)_filmWidthMilimmeters);
+                _marginLeftPercent = (value / _filmWidthMilimmeters);
                 _marginLeftMilimmeters = value;
             }
         }
@@ -48,7 +48,7 @@ namespace DICOMPrintStudio
             get { return _marginRightMilimmeters; }
             set
             {
-                _marginRightPercent = (value / (float)_filmWidthMilimmeters);
+                _marginRightPercent = (value / _filmWidthMilimmeters);
                 _marginRightMilimmeters = value;
             }
         }
@@ -58,7 +58,7 @@ namespace DICOMPrintStudio
             get { return _marginTopMilimmeters; }
             set
             {
-                _marginTopPercent = (value / (float)_filmHeightMilimmeters);
+                _marginTopPercent = (value / _filmHeightMilimmeters);
                 _marginTopMilimmeters = value;
             }
         }
@@ -68,7 +68,7 @@ namespace DICOMPrintStudio
             get { return _marginBottomMilimmeters; }
             set
             {
-                _marginBottomPercent = (value / (float)_filmHeightMilimmeters);
+                _marginBottomPercent = (value / _filmHeightMilimmeters);
                 _marginBottomMilimmeters = value;
             }
         }
@@ -123,11 +123,9 @@ namespace DICOMPrintStudio
             for (int j = 0; j < imageList.Count; j++)
             {
                 Tapete.XrayImage im = imageList[j];
-                int pos = im.patientIndex;
                 if (im.selected == true)
                 {
                     im.patArea.numImages--;
-                    int  num = im.patArea.numImages;
                     imageList.RemoveAt(j);
                     // Restarts scanning after each removal; -1 before the increment resumes at
                     // index 0.

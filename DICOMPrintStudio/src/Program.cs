@@ -60,7 +60,6 @@ namespace DICOMPrintStudio
                     // The configured language becomes both the UI and the formatting culture of
                     // this thread. DataFormat reads CurrentCulture, so dates and ages follow this
                     // setting.
-                    CultureInfo ci = Thread.CurrentThread.CurrentCulture;
                     Thread.CurrentThread.CurrentUICulture = cultureInfo;
                     Thread.CurrentThread.CurrentCulture = cultureInfo;
                     // Writes the normalized culture name back into the configuration.

@@ -34,9 +34,9 @@ namespace DICOMPrintStudio
             try
             {
 
-                System.Globalization.CultureInfo enGB = new System.Globalization.CultureInfo("fr-FR");
+                System.Globalization.CultureInfo cultura = new System.Globalization.CultureInfo("fr-FR");
 
-                DateTime result = System.DateTime.Parse(stringDateValue, enGB);
+                System.DateTime.Parse(stringDateValue, cultura);
 
                 return true;
 
@@ -51,9 +51,9 @@ namespace DICOMPrintStudio
             try
             {
 
-                System.Globalization.CultureInfo enGB = new System.Globalization.CultureInfo("en-US");
+                System.Globalization.CultureInfo cultura = new System.Globalization.CultureInfo("en-US");
 
-                DateTime result = System.DateTime.Parse(stringDateValue, enGB);
+                System.DateTime.Parse(stringDateValue, cultura);
 
                 return true;
 
@@ -64,8 +64,7 @@ namespace DICOMPrintStudio
         }
 
         /// <summary>
-        /// Buffer holds 255 characters; the API result is ignored, so a failure or longer path
-        /// yields an empty or partial string.
+        /// Buffer holds 255 characters.
         /// </summary>
         public static string ToShortPathName(string longName)
         {

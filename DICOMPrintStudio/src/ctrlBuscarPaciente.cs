@@ -46,7 +46,7 @@ namespace DICOMPrintStudio
             // Nothing happens when no patient is ticked.
             if (DICOMPrintStudio.Tapete.Globals.selectedPatientCount > 0) {
                 this.LoadSelectedPatients();
-                this.evtPacientesSelecionados((object) this, new EventArgs());
+                this.evtPacientesSelecionados(this, new EventArgs());
             }
         }
 

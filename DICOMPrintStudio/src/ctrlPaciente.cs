@@ -105,8 +105,7 @@ namespace DICOMPrintStudio
             DICOMPrintStudio.Forms.FormSelectDentists fd = new Forms.FormSelectDentists();
             blackList = fd.LoadXML();
 
-            DataSet dsAutoComplete = new DataSet();
-            dsAutoComplete = dataManager.listarDentistas();
+            DataSet dsAutoComplete = dataManager.listarDentistas();
 
             if (dsAutoComplete.Tables.Count != 0)
             {
@@ -481,8 +480,7 @@ namespace DICOMPrintStudio
         {
             DICOMPrintStudio.Forms.FormSelectDentists PainelDentistas = 
                 new DICOMPrintStudio.Forms.FormSelectDentists();
-            List<string> blackList = PainelDentistas.blackList;
-            blackList = PainelDentistas.LoadXML();
+            PainelDentistas.LoadXML();
 
             PainelDentistas.setCaller(this);
             PainelDentistas.Show();
@@ -501,7 +499,6 @@ namespace DICOMPrintStudio
         /// </summary>
         public void TraduzirForm()
         {
-            btnCancelar.Text = Resources.Rotulos.CancelarEdicao;
             lblNome.Text = Resources.Rotulos.NomeCompleto;
             lblIdPaciente.Text = Resources.Rotulos.Codigo;
             lblDataDeNascimento.Text = Resources.Rotulos.DataDeNascimento;

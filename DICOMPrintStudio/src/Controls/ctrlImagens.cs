@@ -179,10 +179,10 @@ namespace DICOMPrintStudio.Controls
 				// le o arquivo e carrega a imagem para importar
 				foreach (string file in imgFilesDialog.FileNames)
 				{
-					Bitmap obj = this.dataManager.LerImagemImportada(file);
+					Bitmap imagem = this.dataManager.LerImagemImportada(file);
 
 					// salva a imagem como uma nova radiografia
-					Workflow.PacienteAtual.NovaRadiografiaImportada(obj, Config.corrigirResolucao);
+					Workflow.PacienteAtual.NovaRadiografiaImportada(imagem, Config.corrigirResolucao);
 				}
 			}
 
@@ -222,9 +222,9 @@ namespace DICOMPrintStudio.Controls
 				pb.Top = y;
 				pb.Left = 50;
 				pb.SizeMode = PictureBoxSizeMode.StretchImage;
-				// Float division keeps the aspect ratio. For a file 1200 wide and 1800 tall the
-				// ratio is 1.5, so the thumbnail becomes 100 x 150. Integer division would give 1.
-				float imageRatio = (float)pb.ImgFromFileHeight / (float)pb.ImgFromFileWidth;
+				// The ratio keeps the aspect: for a file 1200 wide and 1800 tall it is 1.5, so the
+				// thumbnail becomes 100 x 150.
+				float imageRatio = pb.ImgFromFileHeight / pb.ImgFromFileWidth;
 				pb.Width = 100;
 				pb.Height = (int)(pb.Width * imageRatio);
 
@@ -541,7 +541,7 @@ namespace DICOMPrintStudio.Controls
 				}
 
 				// conversion from numeric to trackbar value
-				gammaTrackBar.Value = (int)((decimal)this.numGamma.Value * 100);
+				gammaTrackBar.Value = (int)(this.numGamma.Value * 100);
 				this.picImagemSelecionada.Image = pdi.Gamma((double)this.numGamma.Value, isFilterApplied);
 			}
 

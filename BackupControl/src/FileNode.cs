@@ -51,16 +51,16 @@ namespace BackupControl{
             }
 
             if(list2 == null){
-                FileNode[] res = new FileNode[(list1.Length)];
+                FileNode[] res = new FileNode[list1.Length];
                 list1.CopyTo(res, 0);
                 return res;
             }
 
-            if (((list1.Length) + (list2.Length)) == 0) {
+            if (list1.Length + list2.Length == 0) {
                 return new FileNode[0];
             }
 
-            var result = new FileNode[((list1.Length) + (list2.Length))];
+            var result = new FileNode[list1.Length + list2.Length];
             list1.CopyTo(result, 0);
             list2.CopyTo(result, list1.Length);
             return result;

@@ -76,7 +76,6 @@ namespace OpenCvImage
 
         public CvImage(Bitmap bitmap)
         {
-            image = new Mat();
             original = new Mat();
             image = bitmap.ToMat();
             image.CopyTo(original);
@@ -353,7 +352,6 @@ namespace OpenCvImage
 
             Mat blur = new Mat();
             Cv2.GaussianBlur(image, blur, new OpenCvSharp.Size(), radius);
-            Mat lowContrastMask = image - blur;
 
             image = image*(1+amount) + blur*-amount;
         }
@@ -415,7 +413,6 @@ namespace OpenCvImage
         public double FocusMeasure() {
             this.actionSave();            
             this.toGray();
-            var lap = new Mat();
             applyEdgeDetection();
             double mean = MatUtils.Mean(image);
             this.Undo(false);

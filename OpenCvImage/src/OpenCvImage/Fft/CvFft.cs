@@ -46,8 +46,6 @@ namespace OpenCvImage.Fft
             Mat complexI = new Mat();
             Cv2.Merge(planes, complexI);
 
-            outP = new Mat();
-
             Cv2.Dft(complexI, outP, 0);
 
             // Moves zero frequency to the centre; Ifft swaps the quadrants back, since swapping

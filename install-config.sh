@@ -14,8 +14,8 @@ mkdir -p /var/lib/DICOMPS /var/lib/DICOMPSBACKUP
 # stand-ins of stubs/dcmtk, which hand on to Debian's dcmtk, gdcm and ImageMagick).
 dcmprint="/usr/share/Dorneza Software/Dorneza Studio/Dcmprint"
 mkdir -p "$dcmprint/configs" /var/lib/dcmprscp
-install -m644 005_print/config/dcmPrint.config 005_print/config/printersCapacity.cfg \
-  005_print/config/PrintJobArgs.txt 005_print/config/PrintSCUArgs.txt "$dcmprint/configs/"
+install -m644 print/config/dcmPrint.config print/config/printersCapacity.cfg \
+  print/config/PrintJobArgs.txt print/config/PrintSCUArgs.txt "$dcmprint/configs/"
 install -m755 stubs/dcmtk/*.exe stubs/dcmtk/tool.sh "$dcmprint/"
 # The program's DICOM print runs the same tools from its own Dcmprint folder.
 install -m755 stubs/dcmtk/*.exe stubs/dcmtk/tool.sh "$studio/Dcmprint/"

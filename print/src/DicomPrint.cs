@@ -46,37 +46,38 @@ namespace print
 
         public delegate void OutputEventHandler(object sendingProcess, EventArgsForCommand e);
 
-        private OutputEventHandler t;
+        private OutputEventHandler outputReceived;
 
         /// <summary>
         /// Adds and removes with a compare-and-swap loop, so handlers can subscribe from any thread
-        /// without a lock. The loop retries until no other thread has changed t in between.
+        /// without a lock. The loop retries until no other thread has changed outputReceived in
+        /// between.
         /// </summary>
         public event OutputEventHandler OutputReceived
         {
             add
             {
-                OutputEventHandler v;
-                OutputEventHandler vv = t;
+                OutputEventHandler expected;
+                OutputEventHandler found = outputReceived;
                 do
                 {
-                    v = vv;
-                    OutputEventHandler vNew = (OutputEventHandler)System.Delegate.Combine(v, value);
-                    vv = System.Threading.Interlocked.CompareExchange(ref t, vNew, v);
+                    expected = found;
+                    OutputEventHandler updated = (OutputEventHandler)System.Delegate.Combine(expected, value);
+                    found = System.Threading.Interlocked.CompareExchange(ref outputReceived, updated, expected);
                 }
-                while (vv != v);
+                while (found != expected);
             }
             remove
             {
-                OutputEventHandler v;
-                OutputEventHandler vv = t;
+                OutputEventHandler expected;
+                OutputEventHandler found = outputReceived;
                 do
                 {
-                    v = vv;
-                    OutputEventHandler vNew = (OutputEventHandler)System.Delegate.Remove(v, value);
-                    vv = System.Threading.Interlocked.CompareExchange(ref t, vNew, v);
+                    expected = found;
+                    OutputEventHandler updated = (OutputEventHandler)System.Delegate.Remove(expected, value);
+                    found = System.Threading.Interlocked.CompareExchange(ref outputReceived, updated, expected);
                 }
-                while (vv != v);
+                while (found != expected);
             }
         }
 
@@ -448,7 +449,6 @@ namespace print
                 resizedImage.SetResolution(newResolution, newResolution);
                 using (System.Drawing.Graphics graphics = Graphics.FromImage(resizedImage))
                 {
-                    float mydpix = graphics.DpiX;
                     // Drawing in millimetres makes GDI+ place the source at its physical size on
                     // the 320 dpi target, not pixel for pixel.
                     graphics.PageUnit = GraphicsUnit.Millimeter;
@@ -459,7 +459,7 @@ namespace print
                         newHeightInMillimetres);
                     using (Stream tempPrint = System.IO.File.Create(printFilesPath + @"\tempPrint.jpg")) resizedImage.Save(tempPrint, ImageFormat.Jpeg);
                     // GDI+ under Mono writes no density into the JPEG: the 320 pixels per inch are written after.
-                    OpenCvImage.CvImageMetadata.CvImageMetadata.UpdateMetadada(printFilesPath + @"\tempPrint.jpg", new OpenCvImage.CvImageMetadata.Resolution { x = 320, y = 320 });
+                    OpenCvImage.CvImageMetadata.CvImageMetadata.UpdateMetadada(printFilesPath + @"\tempPrint.jpg", new OpenCvImage.CvImageMetadata.Resolution { x = (short)newResolution, y = (short)newResolution });
                     graphics.Dispose();
 
                     // Forces finalizers to run so leftover GDI+ image handles are released before
@@ -992,7 +992,7 @@ namespace print
             }
             catch (Exception) { }
 
-            data = outLine.Data.ToUpper(); ;
+            data = outLine.Data.ToUpper();
             if (data.StartsWith("ERROR:"))
             {
                 errorMessage = outLine.Data;
@@ -1005,11 +1005,11 @@ namespace print
                 echoResult = "nok";
             }
 
-            if (t != null)
+            if (outputReceived != null)
             {
                 EventArgsForCommand eventArgs = new EventArgsForCommand();
                 eventArgs.OutputData = outLine.Data;
-                t(this, eventArgs);
+                outputReceived(this, eventArgs);
             }
         }
 
@@ -1026,7 +1026,7 @@ namespace print
             }
             catch (Exception) { }
 
-            data = outLine.Data.ToUpper(); ;
+            data = outLine.Data.ToUpper();
             if (data.Contains("NO STORED PRINT FILES SPECIFIED"))
             {
                 errorMessage = outLine.Data;
@@ -1075,11 +1075,11 @@ namespace print
                 echoResult = "nok";
             }
 
-            if (t != null)
+            if (outputReceived != null)
             {
                 EventArgsForCommand eventArgs = new EventArgsForCommand();
                 eventArgs.OutputData = outLine.Data;
-                t(this, eventArgs);
+                outputReceived(this, eventArgs);
             }
         }
 
@@ -1096,7 +1096,7 @@ namespace print
             }
             catch (Exception) { }
 
-            data = outLine.Data.ToUpper(); ;
+            data = outLine.Data.ToUpper();
             if (data.StartsWith("ERROR:"))
             {
                 errorMessage = outLine.Data;
@@ -1109,11 +1109,11 @@ namespace print
                 echoResult = "nok";
             }
 
-            if (t != null)
+            if (outputReceived != null)
             {
                 EventArgsForCommand eventArgs = new EventArgsForCommand();
                 eventArgs.OutputData = outLine.Data;
-                t(this, eventArgs);
+                outputReceived(this, eventArgs);
             }
         }
 
@@ -1130,7 +1130,7 @@ namespace print
             }
             catch (Exception) { }
 
-            data = outLine.Data.ToUpper(); ;
+            data = outLine.Data.ToUpper();
             // These are substring tests, so any line containing the words, including file names or
             // verbose text, marks the echo as failed.
             if (data.Contains("FAILED") || data.Contains("ERROR") || data.Contains("REJECTED"))
@@ -1139,11 +1139,11 @@ namespace print
                 echoResult = "nok";
             }
 
-            if (t != null)
+            if (outputReceived != null)
             {
                 EventArgsForCommand eventArgs = new EventArgsForCommand();
                 eventArgs.OutputData = outLine.Data;
-                t(this, eventArgs);
+                outputReceived(this, eventArgs);
             }
         }
 
@@ -1160,18 +1160,18 @@ namespace print
             }
             catch (Exception) { }
 
-            data = outLine.Data.ToUpper(); ;
+            data = outLine.Data.ToUpper();
             if (data.Contains("FAILED") || data.Contains("ERROR"))
             {
                 errorMessage = outLine.Data;
                 echoResult = "nok";
             }
 
-            if (t != null)
+            if (outputReceived != null)
             {
                 EventArgsForCommand eventArgs = new EventArgsForCommand();
                 eventArgs.OutputData = outLine.Data;
-                t(this, eventArgs);
+                outputReceived(this, eventArgs);
             }
         }
 
@@ -1188,18 +1188,18 @@ namespace print
             }
             catch (Exception) { }
 
-            data = outLine.Data.ToUpper(); ;
+            data = outLine.Data.ToUpper();
             if (data.Contains("FAILED") || data.Contains("ERROR"))
             {
                 errorMessage = outLine.Data;
                 echoResult = "nok";
             }
 
-            if (t != null)
+            if (outputReceived != null)
             {
                 EventArgsForCommand eventArgs = new EventArgsForCommand();
                 eventArgs.OutputData = outLine.Data;
-                t(this, eventArgs);
+                outputReceived(this, eventArgs);
             }
         }
 
@@ -1215,11 +1215,8 @@ namespace print
         /// </summary>
         protected string CalculatePixelSpacing(Image originalImage)
         {
-            double widthSpacing = (double)0.0;
-            double heightSpacing = (double)0.0;
-
-            widthSpacing = (double)25.4 / originalImage.HorizontalResolution;
-            heightSpacing = (double)25.4 / originalImage.VerticalResolution;
+            double widthSpacing = 25.4 / originalImage.HorizontalResolution;
+            double heightSpacing = 25.4 / originalImage.VerticalResolution;
 
             string xtraCommandLine = string.Format("{0:0.00000}", widthSpacing) + @"\" + string.Format("{0:0.00000}", heightSpacing);
             xtraCommandLine = xtraCommandLine.Replace(',', '.');

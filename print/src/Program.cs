@@ -66,7 +66,7 @@ namespace print
             try
             {
                 CultureInfo provider = new CultureInfo("fr-FR");
-                DateTime foo = DateTime.Parse(stringDateValue, provider);
+                DateTime.Parse(stringDateValue, provider);
                 return true;
             }
             catch
@@ -79,7 +79,7 @@ namespace print
             try
             {
                 CultureInfo provider = new CultureInfo("en-US");
-                DateTime foo = DateTime.Parse(stringDateValue, provider);
+                DateTime.Parse(stringDateValue, provider);
                 return true;
             }
             catch

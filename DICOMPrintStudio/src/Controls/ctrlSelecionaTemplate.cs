@@ -243,21 +243,21 @@ namespace DICOMPrintStudio.Controls
 
         private void ImageLayout_Click(object sender, MouseEventArgs e)
         {
-            PictureBoxPlus tmp = (PictureBoxPlus)sender;
-            this.selectedLayoutIndex = tmp.LayoutIndex;
-            this.layoutOrientation = tmp.orientation;
-            this.layoutType = tmp.layoutType;
+            PictureBoxPlus thumbnail = (PictureBoxPlus)sender;
+            this.selectedLayoutIndex = thumbnail.LayoutIndex;
+            this.layoutOrientation = thumbnail.orientation;
+            this.layoutType = thumbnail.layoutType;
             // This requires createLayout to have run. Populate runs it before adding any thumbnail
             // that carries this handler.
-            this.selectedLayout = lstLayout[tmp.LayoutIndex];
+            this.selectedLayout = lstLayout[thumbnail.LayoutIndex];
 
             pnlLayouts.Invalidate();
 
 
             // This is set after the selection fields so the overlay repaint below picks up the new
             // thumbnail.
-            this.ImgClicked = tmp;
-            tmp.Invalidate();
+            this.ImgClicked = thumbnail;
+            thumbnail.Invalidate();
             this.highlightBox.Invalidate();
         }
 
